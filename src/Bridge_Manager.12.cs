@@ -1,5 +1,5 @@
 using UnityEngine;
-using XmlSaveLoad;
+using static XmlSaveLoad;
 
 public partial class Bridge_Manager : MonoBehaviour {
 

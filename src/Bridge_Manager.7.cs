@@ -589,6 +589,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 										
 										//데이터를 읽어옴
 										txt_U = (TextAsset) Resources.Load ("XML/Text/Resource_String_Ship_Status");
+										xml_U = new XmlDocument();
 										xml_U.LoadXml(txt_U.text);
 										// The string table entries are taken as the child nodes of
 										// the document's last node, and each entry's attributes
@@ -652,6 +653,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 										
 										//데이터를 읽어옴
 										txt_u = (TextAsset) Resources.Load ("XML/Text/Resource_String_Unit_Status");
+										xml_u = new XmlDocument();
 										xml_u.LoadXml(txt_u.text);
 										XmlNodeList subkey_u = ((XmlElement)xml_u.LastChild).ChildNodes;
 										

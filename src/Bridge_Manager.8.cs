@@ -3,32 +3,6 @@ using System.Collections.Generic;
 
 public partial class Bridge_Manager : MonoBehaviour
 {
-    public Bridge_ButtonManager ButtonMng;
-
-    private SpaceEvent[] CurrentChoiceEvent;  // 이벤트 정보
-
-    public SpaceStation CurrentStation;
-
-    public AudioClip Station;
-    public AudioClip Main;
-
-    public bool ConvertCheck_Station;       // 텍스트 변환 체크 요소
-    public bool ConvertCheck_Lounge;
-    public bool ConvertCheck_ServiceCenter;
-    public bool ConvertCheck_Store;
-
-    public string[] ConvertString;
-
-    private int CurrentGameLevel;           // 현재 단계
-
-    private SpaceEvent FinalChoiceEvent;    // ★이벤트 선택 정보(실제 이벤트 진행)★
-
-    private List<SpaceStationLoungeProduct> LoungeProductList;
-    public List<SpaceStationItemProduct> ItemProductList;
-
-    public List<SpaceStationLoungeProduct> CurrentLoungeProductList;
-    public List<SpaceStationItemProduct> CurrentUnitItemProductList;
-    public List<SpaceStationItemProduct> CurrentShipItemProductList;
 
     // 우주정거장 셋팅
     void SpaceStationSetting()

@@ -120,14 +120,14 @@ public struct Equip
         FireEndSound = FireStartSound = FireOnSound = string.Empty;
         Effect = new List<WeaponEffect>();
 
-        // The weapon rows are read first. The same XmlDocument is then reloaded with the string
-        // table.
+        // The weapon rows are read first. A new XmlDocument then holds the string table.
         textAsset = Resources.Load("XML/Unit/Ingame_User_Weapon") as TextAsset;
         xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(textAsset.text);
         nodelist_item = xmlDoc.GetElementsByTagName("Weapon");
 
         textAsset = Resources.Load("XML/Text/Resource_String_Unit_Item") as TextAsset;
+        xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(textAsset.text);
         // The string table's entries are taken as the children of the document's last node. Each
         // entry's inner text is a key, and its Kor, Eng, Dch, Rus and Ukr attributes hold the
@@ -293,6 +293,7 @@ public struct Equip
         nodelist_item = xmlDoc.GetElementsByTagName("Weapon");
 
         textAsset = Resources.Load("XML/Text/Resource_String_Unit_Item") as TextAsset;
+        xmlDoc = new XmlDocument();
         xmlDoc.LoadXml(textAsset.text);
         nodelist_string = xmlDoc.LastChild.ChildNodes;
 

@@ -112,8 +112,9 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 
 		//*언어  텍스트 붙이기*--------------
 		TextAsset MAN = Resources.Load("XML/Text/Resource_String_Ship_Status") as TextAsset;
-		// The same XmlDocument is reused. The research node list was taken before this load, so it
-		// is read from the earlier document, not from the text table.
+		// A new XmlDocument holds the text table, so the research node list taken above keeps the
+		// research rows.
+		xmlDoc = new XmlDocument();
 		xmlDoc.LoadXml(MAN.text);
 		// The text table's language entries are taken from the last child of the document, so the
 		// table must keep its root element last. This list is also handed to research and skill

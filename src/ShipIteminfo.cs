@@ -86,6 +86,7 @@ public struct ShipItemStatus
 		XmlNodeList nodes = xmlDoc.GetElementsByTagName("UserItem");
 
 		textAsset = (TextAsset)Resources.Load("XML/Text/Resource_String_Ship_Item");
+		xmlDoc = new XmlDocument();
 		xmlDoc.LoadXml(textAsset.text);
 		// Localized strings are read as the child nodes of the last top-level node of the string
 		// table; each one maps a key (its inner XML) to per-language attributes.
@@ -374,6 +375,7 @@ public struct ShipItemStatus
 		XmlNodeList nodes = xmlDoc.GetElementsByTagName("UserItem");
 
 		textAsset = (TextAsset)Resources.Load("XML/Text/Resource_String_Ship_Item");
+		xmlDoc = new XmlDocument();
 		xmlDoc.LoadXml(textAsset.text);
 		XmlNodeList nodeText = xmlDoc.LastChild.ChildNodes;
 		

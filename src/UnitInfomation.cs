@@ -131,6 +131,7 @@ using System.Collections.Generic;
             #endregion
             #region 유닛 xml 데이터 로드
             xmlText = (TextAsset)Resources.Load("XML/Text/Resource_String_Unit_Status") as TextAsset;
+            xd = new XmlDocument();
             xd.LoadXml(xmlText.text);
             // The root element is the document's last child, and its children are the string
             // entries. Each entry's InnerXml is the lookup key, and its Kor, Eng, Dch, Rus and Ukr
@@ -285,6 +286,7 @@ using System.Collections.Generic;
 
             // 유닛 xml 데이터 로드
             xmlText = (TextAsset)Resources.Load("XML/Text/Resource_String_Unit_Status") as TextAsset;
+            xd = new XmlDocument();
             xd.LoadXml(xmlText.text);
             XmlNodeList xl_Text = xd.LastChild.ChildNodes;
             #endregion
@@ -422,6 +424,7 @@ using System.Collections.Generic;
 
             // 유닛 xml 데이터 로드
             xmlText = (TextAsset)Resources.Load("XML/Text/Resource_String_Unit_Status") as TextAsset;
+            xd = new XmlDocument();
             xd.LoadXml(xmlText.text);
             XmlNodeList xl_Text = xd.LastChild.ChildNodes;
             #endregion

@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine: the built-in components the scripts touch. Sound, light, cameras,
+// renderers and particles keep their values and record Play/Stop; nothing is drawn or heard.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop;
+		public bool isPlaying { get; private set; }
+		/// <summary>How often Play has been called (the stand-in's record).</summary>
+		public int PlayCount;
+		public void Play() { isPlaying = true; PlayCount++; }
+		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip clip) { PlayCount++; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayCount++; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f;
+		public static Camera main
+		{
+			get
+			{
+				Camera found = null;
+				foreach (GameObject go in EngineHost.SceneObjects())
+					if (go.activeInHierarchy && go.tag == "MainCamera")
+					{
+						found = go.GetComponent<Camera>();
+						if (found is not null) break;
+					}
+				return found;
+			}
+		}
+		/// <summary>The pointer ray: straight down onto the floor point the host aims at.</summary>
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(Input.PointerWorld + Vector3.up * 1000f, Vector3.down); }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return new Vector3(position.x, position.z, 0f); }
+	}
+
+	public class Light : Behaviour
+	{
+		public float intensity = 1f;
+		public Color color = Color.white;
+	}
+
+	public class Renderer : Component
+	{
+		Material materialField;
+		public bool enabled = true;
+		public Material material { get { return materialField ?? (materialField = new Material()); } set { materialField = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+	}
+
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer { }
+
+	public class ParticleSystem : Component
+	{
+		public Color startColor = Color.white;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Play(bool withChildren) { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Simulate(float t, bool withChildren, bool restart) { }
+	}
+
+	public class LineRenderer : Renderer
+	{
+		public readonly List<Vector3> positions = new List<Vector3>();
+		public void SetVertexCount(int count)
+		{
+			while (positions.Count < count) positions.Add(Vector3.zero);
+			if (positions.Count > count) positions.RemoveRange(count, positions.Count - count);
+		}
+		public void SetPosition(int index, Vector3 position) { if (index >= positions.Count) SetVertexCount(index + 1); positions[index] = position; }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+	}
+}

@@ -1,0 +1,38 @@
+// Runs the game the way the host does: boot on a fresh save folder, then typed commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play : IDisposable
+{
+	public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter output = new StringWriter();
+
+	public Play(string scene, int seed = 1)
+	{
+		XmlSaveLoad.InfinityModeCheck = false;
+		XmlSaveLoad.InfiSettingCheck = false;
+		XmlSaveLoad.GameEndCheck = false;
+		GameHost.Out = output;
+		GameHost.Boot(SaveDir, seed, scene);
+	}
+
+	/// <summary>Runs the command lines and returns what they printed.</summary>
+	public string Run(params string[] lines)
+	{
+		output.GetStringBuilder().Clear();
+		foreach (string line in lines) GameHost.Execute(line);
+		return output.ToString().Trim();
+	}
+
+	public string Scene { get { return EngineHost.ActiveScene; } }
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Directory.Delete(SaveDir, true);
+	}
+}
