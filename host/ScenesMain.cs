@@ -1,0 +1,25 @@
+// Scene builders of the main menu (01_Main) and the loading scene (03_ClearLoadScene).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static bool MainMenu()
+	{
+		GameObject root = new GameObject("UI Root");
+		Option(root);
+		Child(root, "HowPanel").AddComponent<HowToPlayScript>();
+		Child(root, "BGM").AddComponent<AudioSource>();
+		root.AddComponent<Main_Button_Manager>();
+		return true;
+	}
+
+	static bool Loading()
+	{
+		GameObject manager = new GameObject("Scene_LoadManager");
+		GameObject ui = new GameObject("LoadingUI");
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = ui.transform;
+		new GameObject("TooltipLabel").AddComponent<UILabel>().transform.parent = ui.transform;
+		manager.AddComponent<Scene_LoadManager>().LoadingUI = ui;
+		return true;
+	}
+}
