@@ -60,14 +60,8 @@ public static class GameHost
 				case "label": Out.WriteLine(LabelText(Find(a[1]))); break;
 				case "show": Show(Find(a[1]).transform, ""); break;
 				case "get": Out.WriteLine(Format(Member(Component(Find(a[1]), a[2]), a[3], null))); break;
-				case "set":
-					Member(Component(Find(a[1]), a[2]), a[3], a[4]);
-					EngineHost.Frame();
-					break;
-				case "add":
-					Find(a[1], true).AddComponent(TypeOf(a[2]));
-					EngineHost.Frame();
-					break;
+				case "set": Member(Component(Find(a[1]), a[2]), a[3], a[4]); break;
+				case "add": Find(a[1], true).AddComponent(TypeOf(a[2])); break;
 				case "pause":
 					EngineHost.Broadcast("OnApplicationPause", true);
 					EngineHost.Broadcast("OnApplicationPause", false);
@@ -192,7 +186,7 @@ public static class GameHost
 			if (last && value != null && index < 0)
 			{
 				Type ft = f != null ? f.FieldType : p.PropertyType;
-				object v = ft.IsEnum ? Enum.Parse(ft, value) : ft == typeof(string) ? value : Convert.ChangeType(value, ft, CultureInfo.InvariantCulture);
+				object v = Parse(value, ft);
 				if (f != null) f.SetValue(obj, v); else p.SetValue(obj, v);
 				return v;
 			}
@@ -201,6 +195,29 @@ public static class GameHost
 			if (obj == null) return null;
 		}
 		return obj;
+	}
+
+	// A value typed for a field: an object or component by its path; an asset (a texture, a clip) is
+	// a blank one of that name, since no art is shipped; an array is a comma-separated list.
+	static object Parse(string value, Type type)
+	{
+		if (type.IsArray)
+		{
+			string[] items = value.Split(',');
+			Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+			for (int i = 0; i < items.Length; i++) array.SetValue(Parse(items[i], type.GetElementType()), i);
+			return array;
+		}
+		if (type == typeof(GameObject)) return Find(value, true);
+		if (typeof(Component).IsAssignableFrom(type)) return Find(value, true).GetComponent(type);
+		if (typeof(UnityEngine.Object).IsAssignableFrom(type))
+		{
+			UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
+			asset.name = value;
+			return asset;
+		}
+		if (type.IsEnum) return Enum.Parse(type, value);
+		return type == typeof(string) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 
 	static string Format(object v)

@@ -13,7 +13,7 @@ public class TextAlphaChange : MonoBehaviour {
 	void Start () {
 		fot = GetComponent<TextMesh>();
 		AlphaStatus = -1;
-		AlphaAmount = GetComponent<Renderer>().material.color.a;
+		AlphaAmount = GetComponent<Renderer>().material.color.a * 255f;
 
 	}
 	

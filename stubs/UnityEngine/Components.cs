@@ -61,11 +61,12 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public Color startColor = Color.white;
+		public float time;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Simulate(float t, bool withChildren, bool restart) { }
+		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
 	}
 
 	public class LineRenderer : Renderer
