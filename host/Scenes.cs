@@ -23,9 +23,12 @@ public static partial class Scenes
 
 	static GameObject Child(GameObject parent, string path) { return parent.transform.FindChild(path).gameObject; }
 
-	// The option window every scene holds under its UI root; the sliders report to Slider_Change.
+	// The option window every scene holds under its UI root (its graphic check marks off until Awake
+	// ticks the saved one); the sliders report to Slider_Change.
 	static OptionMng Option(GameObject uiRoot)
 	{
+		foreach (string check in new[] { "LowCheck", "MiddleCheck", "HighCheck" })
+			Child(uiRoot, "Option/GameObject/GraphicFrame/" + check + "/Check").SetActive(false);
 		OptionMng option = Child(uiRoot, "Option").AddComponent<OptionMng>();
 		foreach (string frame in new[] { "SensitiveFrame", "MusicFrame", "EffectSoundFrame" })
 			Child(uiRoot, "Option/GameObject/" + frame + "/ProgressBar").GetComponent<UISlider>().onChange.Add(new EventDelegate(option.Slider_Change));

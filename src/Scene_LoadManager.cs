@@ -116,9 +116,7 @@ public class Scene_LoadManager : MonoBehaviour {
 			
 			if(LoadingUI.transform.GetChild(n).name == "TooltipLabel")
 			{
-				// The integer maximum is exclusive, so with Count - 1 the last child is never
-				// picked.
-				LoadingUI.transform.GetChild(n).GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.StringConvert("Resource_String_Tooltip", xn.ChildNodes[Random.Range(0,xn.ChildNodes.Count - 1)].InnerText); 
+				LoadingUI.transform.GetChild(n).GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.StringConvert("Resource_String_Tooltip", xn.ChildNodes[Random.Range(0,xn.ChildNodes.Count)].InnerText); 
 			}
 		}
 

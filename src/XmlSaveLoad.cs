@@ -444,6 +444,7 @@ public class XmlSaveLoad : MonoBehaviour
     {
         InfinityModeCheck = false;
 
+        Game_Data = new GameSaveData();
         FileName = "GameSaveData.xml";
         LoadXML("GSD");
     }

@@ -82,6 +82,7 @@ namespace UnityEngine
 		public static bool fullScreen = true;
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		internal static void Reset() { width = 1920; height = 1080; fullScreen = true; }
 	}
 
 	public static class QualitySettings

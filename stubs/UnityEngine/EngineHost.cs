@@ -35,7 +35,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear(); scheduled.Clear(); touching.Clear();
 			Resources.Clear();
 			pendingScene = null; pendingLoad = null; ActiveScene = ""; QuitRequested = false; Errors.Clear();
-			Time.Reset(); Input.Reset();
+			Time.Reset(); Input.Reset(); Screen.Reset();
 		}
 
 		internal static void Register(GameObject go) { go.order = order++; objects.Add(go); }

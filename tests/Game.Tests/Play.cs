@@ -11,12 +11,16 @@ public class Play : IDisposable
 	public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter output = new StringWriter();
 
-	public Play(string scene, int seed = 1)
+	public Play(string scene, int seed = 1) { Restart(scene, seed); }
+
+	/// <summary>Starts the game again (as after a quit) on the same save folder.</summary>
+	public void Restart(string scene, int seed = 1)
 	{
 		XmlSaveLoad.InfinityModeCheck = false;
 		XmlSaveLoad.InfiSettingCheck = false;
 		XmlSaveLoad.GameEndCheck = false;
 		GameHost.Out = output;
+		output.GetStringBuilder().Clear();
 		GameHost.Boot(SaveDir, seed, scene);
 	}
 
