@@ -95,12 +95,14 @@ namespace UnityEngine
 		static void Guard(Action a)
 		{
 			try { a(); }
-			catch (Exception e)
-			{
-				if (e is TargetInvocationException && e.InnerException is not null) e = e.InnerException;
-				Errors.Add(e);
-				Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
-			}
+			catch (Exception e) { Report(e); }
+		}
+
+		static void Report(Exception e)
+		{
+			if (e is TargetInvocationException && e.InnerException is not null) e = e.InnerException;
+			Errors.Add(e);
+			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		internal static void Added(Component c)
@@ -274,7 +276,7 @@ namespace UnityEngine
 				IEnumerator top = c.stack.Peek();
 				bool more = false;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { Guard(() => throw e); c.done = true; return; }
+				catch (Exception e) { Report(e); c.done = true; return; }
 				if (!more)
 				{
 					c.stack.Pop();
