@@ -412,7 +412,7 @@ public partial class InShip_LevelManager : MonoBehaviour
             // The minimum distance scales with the selected ship's size but is capped at the
             // free-camera value. For example, a volume of 10 gives 15, and a volume of 30 gives
             // 35, not 45.
-            orbitCamera.minDistance = Mathf.Clamp(lastSelect_IS.max_Volume * 1.5f, 0.0f, 35.0f);
+            orbitCamera.minDistance = Mathf.Clamp(selectStatus.selectShip_TargetOBJ.shipStatus.max_Volume * 1.5f, 0.0f, 35.0f);
             orbitCamera.EnforcementRotate = false;
             gui_Setting.bb_CamRotMode.color = LDB.Function_ColorSetting[7];
             gui_Setting.bb_CamSlideMode.color = LDB.Function_ColorSetting[7];

@@ -8,23 +8,6 @@ using TickedPriorityQueue;
 
 public partial class InShip_LevelManager : MonoBehaviour
 {
-    public class StageLevel
-    {
-        public int Stage = 0;
-        public int Level = 0;
-        public int difficulty = 0;                      //난이도
-
-        public StageLevel()
-        {
-            // Decodes the saved value as difficulty * 1000 + stage part. For example, 1205 gives
-            // Stage 205 and difficulty 1. Level is then read from the decimal string, skipping one
-            // leading digit when Stage < 100 and two otherwise. So 1205 gives "05", which is Level
-            // 5.
-            this.Stage = XmlSaveLoad.Status_Data.shipStageLevel % 1000;
-            this.Level = int.Parse(XmlSaveLoad.Status_Data.shipStageLevel.ToString().Substring(this.Stage < 100 ? 1 : 2));
-            this.difficulty = XmlSaveLoad.Status_Data.shipStageLevel / 1000;
-        }
-    }
 
     public ShipOBJsData shipOBJsData;
     public WaveSpownPoint[] waveSpownPoint;
@@ -112,33 +95,11 @@ public partial class InShip_LevelManager : MonoBehaviour
 
     public List<InShip_Status> obstacleMergeListData = new List<InShip_Status>();        //Obstacle OBJS List
 
-    //백그라운드 워프에서 0 1 2 각각 순서
-    public class WarpShip
-    {
-        /// <summary>
-        /// Warp order entries, one per background warp slot numbered 0, 1 and 2.
-        /// </summary>
-        public List<int> WarpStackString = new List<int>();
-
-        public void DataClear()
-        {
-            this.WarpStackString.Clear();
-        }
-    };
     public WarpShip WarpShipStack = new WarpShip();
 
     public float InstWaveNearRange = 10.0f;
     public float InstWaveFarRange = 10.0f;
 
-    public class WarpEff
-    {
-        public float WarpEndCheckTimer = 0.0f;
-
-        public void DataClear()
-        {
-            this.WarpEndCheckTimer = 0.0f;
-        }
-    };
     public WarpEff WarpEndEffStack = new WarpEff();
     public GameObject WarpEndEffOBJ;
 
@@ -148,26 +109,10 @@ public partial class InShip_LevelManager : MonoBehaviour
     [System.NonSerialized]
     public GameObject WarpStartEffOBJ;
 
-    public class WarpStartEff
-    {
-        public List<GameObject> WarpStartEffStackOBJ = new List<GameObject>();
-        public float WarpStartCheckTimer = 0.0f;
-
-        public void DataClear()
-        {
-            this.WarpStartEffStackOBJ.Clear();
-            this.WarpStartCheckTimer = 0.0f;
-        }
-    };
     public WarpStartEff WarpStartEffControl = new WarpStartEff();
 
     public WarpPoint _WarpPointHexagonType;
 
-    public struct Pointer
-    {
-        public GameObject[] pointerOBJs;
-        public int pointerType;
-    }
     public Pointer pointer;
 
     public Transform selectTarget;                   //MyShip Target
@@ -180,12 +125,6 @@ public partial class InShip_LevelManager : MonoBehaviour
     public InShip_Status lastSelect_IS;              //사용 안함
     public InShip_Skill lastSelect_Skill;            //사용 안함
 
-    public struct SelectStatus
-    {
-        public InShip_Status selectStatus;
-        public Transform controlRoot;
-        public Transform controlCam;
-    };
 
     public SelectStatus selectStatus = new SelectStatus();
 
@@ -345,7 +284,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 
         // Rewrites the loaded node's text in place, replacing each string key with the text in the
         // player's language. Children whose text is "0" mark unused lines and are kept as "0".
-        for (int i = 0; i < SaveDialogue.ChildNodes.Count; i++)
+        for (int i = 0; SaveDialogue != null && i < SaveDialogue.ChildNodes.Count; i++)
         {
             if (SaveDialogue.ChildNodes[i].InnerText == "0")
                 continue;
@@ -642,36 +581,6 @@ public partial class InShip_LevelManager : MonoBehaviour
 
     public GUI_Setting gui_Setting;
 
-    public class GUI_Setting
-    {
-        public ResultUI ui_ResultUI;
-        public SelectShipInfoUI ui_SelectShipInfoUI;
-
-        public int skillNum = -1;
-
-        //Root
-        public GameObject _ResultUIRoot;
-        public GameObject _SelectShipInfoUIRoot;
-
-        ////////////////////////////////////////////////////////
-        public GameObject ui_BasicRoot;
-        public GameObject ui_DialogueRoot;
-
-        ////////////////////////////////////////////////////////
-        public Texture ui_D_Gray;
-        public Texture ui_D_Karl;
-        public Texture ui_D_Unhappy;
-        public Texture ui_D_Chindy;
-
-        ////////////////////////////////////////////////////////
-        public UITexture Radar_Area;
-        public UITexture Radar_AllyTarget;
-        public UITexture Radar_EnemyTarget;
-        public UISprite Radar_Status;
-        public UITexture Radar_TargetEntered;
-        public UILabel Radar_TargetEnteredTime;
-        public UILabel Radar_TargetEnteredCount;
-    }
 
     //Delegate Camera Control
 

@@ -138,7 +138,8 @@ namespace UnityEngine
 		}
 
 		// Moves rigidbodies by their velocity, the agents along their paths, and sends
-		// OnTriggerEnter/OnTriggerExit for the overlaps that begin or end.
+		// OnTriggerEnter/OnTriggerExit for the overlaps that begin or end (colliders of one rigidbody
+		// never meet each other).
 		internal static void Step(GameObject[] active, HashSet<(Collider, Collider)> touching)
 		{
 			foreach (GameObject go in active)
@@ -155,7 +156,7 @@ namespace UnityEngine
 				if (a.attachedRigidbody is null) continue;
 				foreach (Collider b in all)
 				{
-					if (a == b || a.transform.root == b.transform.root || !a.Overlaps(b)) continue;
+					if (a == b || ReferenceEquals(a.attachedRigidbody, b.attachedRigidbody) || !a.Overlaps(b)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b)))
 					{

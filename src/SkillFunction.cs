@@ -1,0 +1,20 @@
+/// <summary>
+/// 스킬 슬롯 설정
+/// One skill slot of a ship as the battle uses it: the skill object it launches (null = none),
+/// how many, over which fan angle and how far.
+/// </summary>
+public class SkillFunction
+{
+    public SkillOBJ ObjectStatus;
+    public float ObjectMaxCount;
+    public float useAngle;
+    public float useRange;
+
+    public SkillFunction(SkillMainInfo skill, SkillOBJ objectStatus)
+    {
+        ObjectStatus = objectStatus;
+        ObjectMaxCount = skill.ObjectMaxCount;
+        useAngle = skill.useAngle;
+        useRange = skill.useRange;
+    }
+}
