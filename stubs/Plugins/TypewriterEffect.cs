@@ -11,7 +11,9 @@ public class TypewriterEffect : MonoBehaviour
 	public bool SkipCheck;
 	string typing = "";
 	float shown;
+	bool done = true;
 
+	// Writes the label only while typing, as NGUI's typewriter does, so a script may clear it after.
 	void Update()
 	{
 		UILabel label = GetComponent<UILabel>();
@@ -20,12 +22,18 @@ public class TypewriterEffect : MonoBehaviour
 			typing = mText ?? "";
 			shown = 0f;
 			label.text = "";
+			done = typing.Length == 0;
 		}
-		if (typing.Length == 0) return;
+		if (done)
+		{
+			SkipCheck = false;
+			if (typing.Length > 0) EndCheck = true;
+			return;
+		}
 		if (SkipCheck) { shown = typing.Length; SkipCheck = false; }
-		else if (shown < typing.Length) shown += charsPerSecond * Time.unscaledDeltaTime;
+		else shown += charsPerSecond * Time.unscaledDeltaTime;
 		int n = Mathf.Min(typing.Length, (int)shown);
 		label.text = typing.Substring(0, n);
-		if (n == typing.Length && shown <= typing.Length + 1f) { EndCheck = true; shown = typing.Length + 2f; }
+		if (n == typing.Length) { EndCheck = true; done = true; }
 	}
 }
