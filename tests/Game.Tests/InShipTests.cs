@@ -8,13 +8,24 @@ public class InShipTests
 
 	// A new game (ships 0 and 1 deployed), the mission handed on, then the loading scene routes to
 	// the battle.
-	static Play Sortie(string mission)
+	static Play Sortie(string mission, int[] finalShip = null)
 	{
 		Play game = new Play("01_Main");
 		game.Run("click \"UI Root\" GameStart \"UI Root/Bottom/ModeTray/NormalTray/NewGame\"", "click \"UI Root\" DifficultSetting \"UI Root/ConfirmPanel/Confirm\"",
 			"click \"UI Root\" NewGameData \"UI Root/DifficultPanel/Easy\"");
 		XmlSaveLoad.Game_Data.InShipMissionNumber = mission;
+		XmlSaveLoad.Game_Data.RewardGold = 200;
+		if (finalShip != null) XmlSaveLoad.Game_Data.FinalShip = finalShip;
 		EngineHost.LoadNow("03_ClearLoadScene");
+		game.Run("wait 1");
+		return game;
+	}
+
+	// The sortie through its dialogue until the fleet is on the field.
+	static Play Battle(string mission, int[] finalShip = null)
+	{
+		Play game = Sortie(mission, finalShip);
+		while (Manager.updateSequence != 5) game.Run("click InShip DialogueClick", "wait 0.5");
 		game.Run("wait 1");
 		return game;
 	}
@@ -125,6 +136,146 @@ public class InShipTests
 			List<Vector3> free = grid.WarpAreaObstacleCheck(19, area, 10f, new List<InShip_Status> { obstacle });
 			Assert.Equal(12, free.Count);
 			Assert.All(free, p => Assert.True(p.magnitude > 40f));
+		}
+	}
+
+	static void Destroy(IEnumerable<InShip_LevelManager.StageWave> waves)
+	{
+		foreach (InShip_LevelManager.StageWave wave in waves)
+			foreach (InShip_LevelManager.Ship_TargetOBJ ship in wave.shipDatas)
+				if (ship.shipStatus != null) ship.shipStatus.ChangedHull(-10000f);
+	}
+
+	const string Ally0 = "InShip/InShipParentOBJ/AllyWarpArea/Ally_00", Enemy0 = "InShip/InShipParentOBJ/EnemyWarpArea_00/Enemy_00_00";
+
+	[Fact]
+	public void AMoveOrderSendsTheSelectedAllyToTheTappedPoint()
+	{
+		using (Play game = Battle("2010110101"))
+		{
+			string ship = "InShip/InShipParentOBJ/AllyWarpArea/Ally_01";
+			Assert.EndsWith("True", game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitButtonClick \"UI Root/BasicRoot/Fleet/Unit_01\"",
+				"get " + LM + "gui_Setting.orderBool"));
+			game.Run("point 30 -80", "mouse down", "mouse up", "click InShip MoveButtonStatus");
+			Vector3 start = Manager.stageLevel.allyLevel[0].shipDatas[1].shipOBJ.transform.position;
+			game.Run("wait 1");
+			Vector3 now = Manager.stageLevel.allyLevel[0].shipDatas[1].shipOBJ.transform.position;
+			Assert.Equal(11f, Vector3.Distance(start, now), 0);
+			Assert.True(Vector3.Distance(now, new Vector3(30f, 0f, -80f)) < Vector3.Distance(start, new Vector3(30f, 0f, -80f)) - 10f);
+			Assert.Equal("10110", game.Run("label \"UI Root/ShipInfoRoot/DShipCode\""));
+			Assert.Equal("15", game.Run("click InShip CameraRotationModeControl", "get InShip MouseOrbitV2 minDistance"));
+		}
+	}
+
+	[Fact]
+	public void ASkillsProjectilesLowerTheEnemysHullAndBreakValues()
+	{
+		using (Play game = Battle("2010110101"))
+		{
+			while (Manager.enemyListData.Count == 0) game.Run("wait 0.5");
+			game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitPressSelectClick " + Ally0,
+				"set " + LM + "gui_Setting.skillNum 5", "set " + LM + "gui_Setting.skillBool True", "click InShip AllyUnitReleaseSelectClick " + Enemy0, "wait 3");
+			Assert.Equal("80", game.Run("get " + Enemy0 + " InShip_Status SC.varHull"));
+			Assert.Equal("[59, 59, 59]", game.Run("get " + Enemy0 + " InShip_Status SC.varBreak"));
+			Assert.Equal("1500", game.Run("get " + Ally0 + " InShip_Status SC.varHull"));
+		}
+	}
+
+	[Fact]
+	public void DestroyingEveryEnemyWinsSavesTheFleetAndReturnsToTheBridgeWithTheRewardPending()
+	{
+		using (Play game = Battle("2010110101"))
+		{
+			Assert.Contains("cannot be tapped now", game.Run("click InShip WinCheat \"UI Root/Cheat/WinCheat\""));
+			game.Run("set " + Ally0 + " InShip_Status SC.varHull 1000");
+			Destroy(Manager.stageLevel.enemyLevel);
+			Assert.Contains("Success Type : All Kill", Finish(game));
+			Assert.Equal("Mission complete", game.Run("label \"UI Root/ResultRoot/DResultLabel\""));
+			GameSaveData data = XmlSaveLoad.Game_Data;
+			Assert.Equal(new[] { 1000, 1200 }, new[] { data.ShipInfo[0].ShipCurrentHealth, data.ShipInfo[1].ShipCurrentHealth });
+			Assert.Equal("", data.InShipMissionNumber);
+			Assert.Equal(200, data.RewardGold);
+			Assert.Contains("<InShipMissionNumber />", System.IO.File.ReadAllText(System.IO.Path.Combine(game.SaveDir, "GameSaveData.xml")));
+			game.Run("wait 4");
+			Assert.Equal("04_Bridge", game.Scene);
+		}
+	}
+
+	// Runs the battle to its end; returns what it printed.
+	static string Finish(Play game)
+	{
+		string log = "";
+		for (int i = 0; i < 100 && Manager.updateSequence == 5; i++) log += game.Run("wait 0.5");
+		return log;
+	}
+
+	[Theory]
+	[InlineData("2010110101", "enemies", "Mission complete")]
+	[InlineData("2000000101", "field", "Mission complete")]
+	[InlineData("2000000101", "", "Mission failed")]
+	[InlineData("2000000102", "eventEnemies", "Mission complete")]
+	[InlineData("2000000102", "eventAllies", "Mission failed")]
+	[InlineData("2000000103", "eventEnemies", "Mission complete")]
+	[InlineData("2000000103", "eventAllies", "Mission failed")]
+	[InlineData("2000000104", "eventEnemies", "Mission complete")]
+	[InlineData("2000000104", "Tumbler", "Mission failed")]
+	[InlineData("2010510101", "enemies", "Mission complete")]
+	[InlineData("2010510101", "Chindy", "Fleet lost")]
+	public void EachMissionTypeIsWonAndLostByItsOwnRule(string mission, string destroyed, string result)
+	{
+		using (Play game = Battle(mission))
+		{
+			InShip_LevelManager lm = Manager;
+			InShip_LevelManager.StageLevel level = lm.stageLevel;
+			while (destroyed == "field" && lm.enemyListData.Count < 2) game.Run("wait 0.5");
+			List<InShip_LevelManager.StageWave> field = new List<InShip_LevelManager.StageWave> { new InShip_LevelManager.StageWave() };
+			field[0].shipDatas.AddRange(lm.enemyListData);
+			List<InShip_LevelManager.StageWave> ally = new List<InShip_LevelManager.StageWave> { new InShip_LevelManager.StageWave() };
+			if (destroyed == "Chindy" || destroyed == "Tumbler") ally[0].shipDatas.Add(level.allyLevel[0].shipDatas[destroyed == "Chindy" ? 0 : 1]);
+			Destroy(destroyed == "enemies" ? level.enemyLevel : destroyed == "field" ? field : destroyed == "eventEnemies" ? level.eventEnemyLevel
+				: destroyed == "eventAllies" ? level.eventAllyLevel : ally);
+			Finish(game);
+			Assert.Equal(result, game.Run("label \"UI Root/ResultRoot/DResultLabel\""));
+		}
+	}
+
+	[Fact]
+	public void LosingEveryDeployedShipFailsAndForfeitsTheRewardLosingChindyLosesHer()
+	{
+		using (Play game = Battle("2010110101", new[] { 1, -1, -1 }))
+		{
+			Destroy(Manager.stageLevel.allyLevel);
+			Finish(game);
+			Assert.Equal("Mission failed", game.Run("label \"UI Root/ResultRoot/DResultLabel\""));
+			Assert.Equal(new[] { 0, 0, 2 }, new[] { XmlSaveLoad.Game_Data.ShipInfo[1].ShipCurrentHealth, XmlSaveLoad.Game_Data.RewardGold, XmlSaveLoad.Game_Data.ShipInfo.Count });
+		}
+		using (Play game = Battle("2010110101", new[] { 1, 0, -1 }))
+		{
+			Destroy(new[] { new InShip_LevelManager.StageWave { shipDatas = { Manager.stageLevel.allyLevel[0].shipDatas[1] } } });
+			Finish(game);
+			Assert.Contains("GameOverFrame\n", game.Run("show \"UI Root/ResultRoot\"").Replace("\r", ""));
+			Assert.Equal("10110", XmlSaveLoad.Game_Data.ShipInfo[0].ShipIndex);
+			Assert.Equal(new[] { 0, -1, -1 }, XmlSaveLoad.Game_Data.FinalShip);
+		}
+	}
+
+	[Fact]
+	public void HitsLowerTheHullDownToZeroAndEachBreakValueDownToZero()
+	{
+		using (new Play("01_Main"))
+		{
+			GameObject ship = new GameObject("Ship");
+			new GameObject("Body").AddComponent<SphereCollider>().transform.parent = ship.transform;
+			InShip_Status status = ship.AddComponent<InShip_Status>();
+			status.shipBody = ship.transform.GetChild(0).gameObject;
+			status.StatusSetting("40101", 100f, 150f, new float[] { 60f, 2f, 0f }, 10f, "Enemy_Ship", false);
+			status.ChangedHull(70f);
+			Assert.Equal(150f, status.SC.varHull);
+			status.ChangedHull(-70f);
+			status.ChangeBreak(1f, 5f, 1f);
+			Assert.Equal(new[] { 80f, 59f, 0f, 0f }, new[] { status.SC.varHull, status.SC.varBreak[0], status.SC.varBreak[1], status.SC.varBreak[2] });
+			status.ChangedHull(-100f);
+			Assert.Equal(0f, status.SC.varHull);
 		}
 	}
 }
