@@ -13,9 +13,9 @@ public class Player_Unit : MonoBehaviour
 
 	public Player_Weapon SubWeapon = null;
 	public Player_Weapon MainWeapon = null;
-	public Equip Armor = null;
-	public Equip Accessory = null;
-	public Equip Supply = null;
+	public Equip Armor;
+	public Equip Accessory;
+	public Equip Supply;
 
 	public int XmlSlotNum = 0;
 	//유닛의 몇번 슬롯에 장착되었는지(OwnUnitEquip.xml에서의 장착번호)
@@ -490,8 +490,7 @@ public class Player_Unit : MonoBehaviour
 								 SelectWeapon = 1;
 								 break;
 				// The "0" index means no main weapon is equipped.
-				case "0"       : MainWeapon.Index = "0";
-								 break;
+				case "0"       : break;
 				
 			}
 		}
@@ -841,9 +840,9 @@ public class Player_Unit : MonoBehaviour
 				{
 					Component[] ragdoll = this.GetComponentsInChildren(typeof(Rigidbody));
 			
-					foreach(Component temp in ragdoll)
+					foreach(Component part in ragdoll)
 					{
-						(temp as Rigidbody).isKinematic = false;
+						(part as Rigidbody).isKinematic = false;
 					}
 					
 					this.GetComponent<Collider>().enabled = false;

@@ -136,6 +136,15 @@ namespace UnityEngine
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 		}
+		/// <summary>Every collider on the ray within maxDistance, in no particular order (as Unity).</summary>
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
+		{
+			Ray ray = new Ray(origin, direction);
+			List<RaycastHit> hits = new List<RaycastHit>();
+			foreach (Collider c in Live(EngineHost.SceneObjects().Where(g => g.activeInHierarchy).ToArray()))
+				if (c.Raycast(ray, out float d) && d <= maxDistance) hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
+			return hits.ToArray();
+		}
 
 		// Moves rigidbodies by their velocity, the agents along their paths, and sends
 		// OnTriggerEnter/OnTriggerExit for the overlaps that begin or end (colliders of one rigidbody
