@@ -441,8 +441,8 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 			}
 			// The kept units keep their old relative order, so the slots are renumbered 0..Count-1
 			// in list order. Example: FinalUnit {4,1,-1} with six units leaves old units 1 and 4,
-			// and FinalUnit becomes {0,1,-1}, with old unit 1 now in slot 0. Slots past Count keep
-			// their old value.
+			// and FinalUnit becomes {0,1,-1}, with old unit 1 now in slot 0. Slots past Count are
+			// emptied (-1).
 			for(int i=0;i<3;i++)
 			{
 				if(i<XmlSaveLoad.Game_Data.UnitInfo.Count)
@@ -451,7 +451,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 				}
 				else
 				{
-					break;
+					XmlSaveLoad.Game_Data.FinalUnit[i]=-1;
 				}
 			}
 			// Units are removed from the end backwards so RemoveAt never shifts an index still to
@@ -479,7 +479,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 				}
 				else
 				{
-					break;
+					XmlSaveLoad.Game_Data.FinalShip[i]=-1;
 				}
 			}
 			BridgeMng.InfinitySettingEnd();	

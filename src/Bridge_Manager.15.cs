@@ -56,6 +56,7 @@ public partial class Bridge_Manager : MonoBehaviour
 					UnitObj.transform.FindChild ("SelectButton").GetComponent<UISprite> ().color = Color.red;
 					UnitObj.transform.FindChild ("SelectCheck/Sprite").gameObject.SetActive (true);
 					UnitObj.transform.FindChild ("DSelectLabel").GetComponent<UILabel> ().text = ConvertString [17];
+					break;
 				} else {
 					UnitObj.transform.FindChild ("DSelectLabel").GetComponent<UILabel> ().text = ConvertString [16];
 				}
@@ -116,7 +117,7 @@ public partial class Bridge_Manager : MonoBehaviour
 			ButtonMng.UnitChoice_UI.transform.FindChild ("ScrollBar").gameObject.SetActive (false);
 		} else {
 			ButtonMng.UnitChoice_UI.transform.FindChild ("Scroll View").GetComponent<UIScrollView> ().enabled = true;
-			ButtonMng.UnitChoice_UI.transform.FindChild ("ScrollBar").gameObject.SetActive (false);
+			ButtonMng.UnitChoice_UI.transform.FindChild ("ScrollBar").gameObject.SetActive (true);
 		}
 		XmlSaveLoad.XmlScript.TextUIConvert (ButtonMng.UnitChoice_UI);
 	}
@@ -190,6 +191,7 @@ public partial class Bridge_Manager : MonoBehaviour
 					ShipObj.transform.FindChild ("SeleteButton").GetComponent<UISprite> ().color = Color.red;
 					ShipObj.transform.FindChild ("SelectCheck/Sprite").gameObject.SetActive (true);
 					ShipObj.transform.FindChild ("DSelectLabel").GetComponent<UILabel> ().text = ConvertString [17];
+					break;
 				} else {
 					ShipObj.transform.FindChild ("DSelectLabel").GetComponent<UILabel> ().text = ConvertString [16];
 				}
