@@ -38,6 +38,8 @@ public partial class InShip_LevelManager : MonoBehaviour
                 break;
             case 2:
                 updateSequence = 0;
+                // The result and ship-info panels stayed up while UISetting read them; they hide
+                // until they are used.
                 gui_Setting._ResultUIRoot.gameObject.SetActive(false);
                 gui_Setting._SelectShipInfoUIRoot.gameObject.SetActive(false);
                 gui_Setting.A_SourceBGM.clip = gui_Setting.A_DialogueBGM;

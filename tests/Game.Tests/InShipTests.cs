@@ -198,6 +198,7 @@ public class InShipTests
 			Assert.Contains("<InShipMissionNumber />", System.IO.File.ReadAllText(System.IO.Path.Combine(game.SaveDir, "GameSaveData.xml")));
 			game.Run("wait 4");
 			Assert.Equal("04_Bridge", game.Scene);
+			Assert.Equal("200 Gold acquired", game.Run("label \"UI Root/Root UI 99 SelectReward/Frame/Label\""));
 		}
 	}
 
