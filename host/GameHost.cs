@@ -164,37 +164,40 @@ public static class GameHost
 		return c;
 	}
 
-	// Reads (value == null) or writes a field or property path such as "Game_Data.ShipInfo[0].ShipName".
+	// Reads (value == null) or writes a field or property path such as "Game_Data.ShipInfo[0].ShipName";
+	// a struct on the way (a list entry, a field) is written back, as the editor edits it in place.
 	static object Member(object obj, string path, string value)
 	{
-		string[] steps = path.Split('.');
-		for (int i = 0; i < steps.Length; i++)
+		int dot = path.IndexOf('.');
+		string step = dot < 0 ? path : path.Substring(0, dot);
+		int index = -1;
+		int b = step.IndexOf('[');
+		if (b >= 0) { index = int.Parse(step.Substring(b + 1, step.Length - b - 2)); step = step.Substring(0, b); }
+		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+		FieldInfo f = null; PropertyInfo p = null;
+		for (Type t = obj.GetType(); t != null && f == null && p == null; t = t.BaseType)
 		{
-			string step = steps[i];
-			int index = -1;
-			int b = step.IndexOf('[');
-			if (b >= 0) { index = int.Parse(step.Substring(b + 1, step.Length - b - 2)); step = step.Substring(0, b); }
-			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
-			FieldInfo f = null; PropertyInfo p = null;
-			for (Type t = obj.GetType(); t != null && f == null && p == null; t = t.BaseType)
-			{
-				f = t.GetField(step, flags);
-				if (f == null) p = t.GetProperty(step, flags);
-			}
-			if (f == null && p == null) throw new MissingMemberException(obj.GetType().Name + " has no " + step);
-			bool last = i == steps.Length - 1;
-			if (last && value != null && index < 0)
-			{
-				Type ft = f != null ? f.FieldType : p.PropertyType;
-				object v = Parse(value, ft);
-				if (f != null) f.SetValue(obj, v); else p.SetValue(obj, v);
-				return v;
-			}
-			obj = f != null ? f.GetValue(obj) : p.GetValue(obj);
-			if (index >= 0) obj = ((IList)obj)[index];
-			if (obj == null) return null;
+			f = t.GetField(step, flags);
+			if (f == null) p = t.GetProperty(step, flags);
 		}
-		return obj;
+		if (f == null && p == null) throw new MissingMemberException(obj.GetType().Name + " has no " + step);
+		if (dot < 0 && value != null && index < 0)
+		{
+			object v = Parse(value, f != null ? f.FieldType : p.PropertyType);
+			if (f != null) f.SetValue(obj, v); else p.SetValue(obj, v);
+			return v;
+		}
+		object member = f != null ? f.GetValue(obj) : p.GetValue(obj);
+		object next = index >= 0 ? ((IList)member)[index] : member;
+		if (dot < 0 || next == null) return next;
+		object result = Member(next, path.Substring(dot + 1), value);
+		if (value != null && next.GetType().IsValueType)
+		{
+			if (index >= 0) ((IList)member)[index] = next;
+			else if (f != null) f.SetValue(obj, next);
+			else p.SetValue(obj, next);
+		}
+		return result;
 	}
 
 	// A value typed for a field: an object or component by its path; an asset (a texture, a clip) is

@@ -1,6 +1,7 @@
 // Scene builder of the Bridge (04_Bridge, 04_Bridge Tutorial): the UI Root carries
 // Bridge_ButtonManager and Bridge_Manager; its panels are the objects their inspector fields name.
 // Everything else the scripts reach by path under a panel appears as a placeholder when first used.
+using System.Xml;
 using UnityEngine;
 
 public static partial class Scenes
@@ -85,6 +86,12 @@ public static partial class Scenes
 		manager.ButtonMng = buttons;
 		manager.ConvertString = (string[])BridgeConvertKeys.Clone();
 		buttons.BridgeMng = manager;
+		// Ship info skill frames draw from the skill atlas (art not shipped: a sprite per skill index).
+		UIAtlas skillAtlas = new GameObject("SkillAtlas").AddComponent<UIAtlas>();
+		XmlDocument skills = new XmlDocument();
+		skills.LoadXml((Resources.Load("XML/Ship/Inship_Vessel_Skill") as TextAsset).text);
+		foreach (XmlNode index in skills.GetElementsByTagName("Index")) skillAtlas.spriteList.Add(new UISpriteData { name = index.InnerText });
+		for (int i = 1; i <= 6; i++) Child(root, "Root UI 05 ShipInfoUI/ShipInfoFrame/SkillButton/Skill/0" + i + "_SkillFrame").AddComponent<UISprite>().atlas = skillAtlas;
 		// The route map's scroll bar moves the space background.
 		Child(root, "Root UI 01 WarpListUI/ScrollBar").AddComponent<UIScrollBar>().onChange.Add(new EventDelegate(manager.Slider_Change));
 		return true;

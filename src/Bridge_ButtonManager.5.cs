@@ -186,7 +186,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour
             }
         }
 
-        UILabel GoldLabel = UnitTraning_UI.transform.FindChild("TraningBG/GoldFrame/DLabel").GetComponent<UILabel>();
+        UILabel GoldLabel = UnitTraning_UI.transform.FindChild("TraningBG/ParticleFrame/DLabel").GetComponent<UILabel>();
 
         // The description and cost labels are blanked and the confirm button hidden until an icon
         // is clicked, so nothing from a previously viewed unit stays on screen.

@@ -125,9 +125,14 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 			}
 			else
 			{
-				// On the Fleet screen this branch always removes from ShipItemInventory, whatever
-				// CurrentEquipCheck holds.
-				XmlSaveLoad.Game_Data.ShipItemInventory.RemoveAt(CurrentSelectItemNum);
+				// An equipped item is released before its slot is emptied, as on the Soldier screen.
+				if(CurrentEquipCheck)
+				{
+					BridgeMng.ShipItemRelease(CurrentSlotNum, CurrentSelectItemNum);
+					XmlSaveLoad.Game_Data.ShipInfo[CurrentSlotNum].ShipEquip[CurrentSelectItemNum] = new ShipItemStatus();
+				}
+				else
+					XmlSaveLoad.Game_Data.ShipItemInventory.RemoveAt(CurrentSelectItemNum);
 				CurrentSelectItemNum = -1;
 				
 				if(BridgeMng.CurrentSelectEquipSlotNum == 0)
@@ -286,14 +291,6 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 				}
 				
 				XmlSaveLoad.Game_Data.CurrentResearchingList[i] = Dc;
-			}
-			
-			for(int i = 0; i < 3; i++)
-			{
-				if(XmlSaveLoad.Game_Data.FinalShip[i] == CurrentSlotNum)
-				{
-					XmlSaveLoad.Game_Data.FinalShip[i] = -1;
-				}
 			}
 			
 			BridgeMng.ResearchingListSetting();

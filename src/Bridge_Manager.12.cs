@@ -27,31 +27,31 @@ public partial class Bridge_Manager : MonoBehaviour {
 			// The scroll bar resets to the top only when a different slot is chosen. Tapping the
 			// selected slot again keeps the list position.
 			if (CurrentSelectEquipSlotNum != 0)
-				ButtonMng.UnitItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
+				ButtonMng.ShipItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
 			CurrentSelectEquipSlotNum = 0;
 		}
 		else if (Obj.name == "EquipSlot_02")
 		{
 			if (CurrentSelectEquipSlotNum != 1)
-				ButtonMng.UnitItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
+				ButtonMng.ShipItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
 			CurrentSelectEquipSlotNum = 1;
 		}
 		else if (Obj.name == "EquipSlot_03")
 		{
 			if (CurrentSelectEquipSlotNum != 2)
-				ButtonMng.UnitItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
+				ButtonMng.ShipItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
 			CurrentSelectEquipSlotNum = 2;
 		}
 		else if (Obj.name == "EquipSlot_04")
 		{
 			if (CurrentSelectEquipSlotNum != 3)
-				ButtonMng.UnitItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
+				ButtonMng.ShipItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
 			CurrentSelectEquipSlotNum = 3;
 		}
 		else if (Obj.name == "EquipSlot_05")
 		{
 			if (CurrentSelectEquipSlotNum != 4)
-				ButtonMng.UnitItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
+				ButtonMng.ShipItemSlot_UI.transform.FindChild ("Scroll Bar").GetComponent <UISlider> ().value = 0.0f;
 			CurrentSelectEquipSlotNum = 4;
 		}
 

@@ -850,13 +850,10 @@ public partial class Bridge_Manager : MonoBehaviour
                     {
                         ShipSkillInfo temp = Ship.ShipSkill[i];
 
-                        // This inverts the percentage reduction. For example, 80 with a value of
-                        // 20 gives 80 × 100 / 80 = 100. A value of 100 would divide by zero.
-                        temp.SkillPowerUse = temp.SkillPowerUse * 100 / (100 - (int)ItemDescrip.Value[effectNum]);
-
-                        // One is added when 100 is not an exact multiple of the value.
-                        if (100f % ItemDescrip.Value[effectNum] != 0f)
-                            temp.SkillPowerUse++;
+                        // This inverts the percentage reduction, rounding up what apply cut off.
+                        // For example, 80 with a value of 20 gives 80 × 100 / 80 = 100, and 10
+                        // with 30 gives 15. A value of 100 would divide by zero.
+                        temp.SkillPowerUse = (temp.SkillPowerUse * 100 + 99 - (int)ItemDescrip.Value[effectNum]) / (100 - (int)ItemDescrip.Value[effectNum]);
 
                         temp.SkillMainInfo.usePowerInterval = temp.SkillPowerUse;
 

@@ -233,12 +233,13 @@ public partial class Bridge_Manager : MonoBehaviour {
 						ButtonMng.transform.FindChild("Root UI 99 ResearchComplete/Frame/IconList_"+ResearchCompleteIconPos.ToString("00")+"/DLabel").GetComponent<UILabel>().text = XmlSaveLoad.Game_Data.CurrentResearchingList[i].ResearchName+" "+XmlSaveLoad.XmlScript.StringConvert("Resource_String_Bridge","BRIDGE_RESEARCH_TEXT_CONTENTS");
 						ResearchCompleteIconPos++;
 					}
-				}else{//아닐 시 완료된 연구 아이콘칸 비활성화
-					// Empty research slots clear their icon to "Alpha". ResearchCompleteUI then
-					// hides every slot left as "Alpha".
-					ButtonMng.transform.FindChild("Root UI 99 ResearchComplete/Frame/IconList_"+ResearchCompleteIconPos.ToString("00")+"/ResearchIcon").GetComponent<UISprite>().spriteName = "Alpha";
-					ButtonMng.transform.FindChild("Root UI 99 ResearchComplete/Frame/IconList_"+ResearchCompleteIconPos.ToString("00")).gameObject.SetActive(false);
 				}
+			}
+			for(; ResearchCompleteIconPos<3; ResearchCompleteIconPos++){//아닐 시 완료된 연구 아이콘칸 비활성화
+				// Icon slots no completion filled clear their icon to "Alpha". ResearchCompleteUI
+				// then hides every slot left as "Alpha".
+				ButtonMng.transform.FindChild("Root UI 99 ResearchComplete/Frame/IconList_"+ResearchCompleteIconPos.ToString("00")+"/ResearchIcon").GetComponent<UISprite>().spriteName = "Alpha";
+				ButtonMng.transform.FindChild("Root UI 99 ResearchComplete/Frame/IconList_"+ResearchCompleteIconPos.ToString("00")).gameObject.SetActive(false);
 			}
 			// Removal runs backwards so RemoveAt does not shift the entries still to be checked.
 			for(int i = 2; i>=0;i--){
