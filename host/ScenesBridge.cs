@@ -92,6 +92,8 @@ public static partial class Scenes
 		skills.LoadXml((Resources.Load("XML/Ship/Inship_Vessel_Skill") as TextAsset).text);
 		foreach (XmlNode index in skills.GetElementsByTagName("Index")) skillAtlas.spriteList.Add(new UISpriteData { name = index.InnerText });
 		for (int i = 1; i <= 6; i++) Child(root, "Root UI 05 ShipInfoUI/ShipInfoFrame/SkillButton/Skill/0" + i + "_SkillFrame").AddComponent<UISprite>().atlas = skillAtlas;
+		// The item panels' scroll bars (read as UISlider and as UIScrollBar).
+		foreach (string panel in new[] { "Root UI 99 ShipItemUI", "Root UI 99 UnitItemUI" }) Child(root, panel + "/Scroll Bar").AddComponent<UIScrollBar>();
 		// The route map's scroll bar moves the space background.
 		Child(root, "Root UI 01 WarpListUI/ScrollBar").AddComponent<UIScrollBar>().onChange.Add(new EventDelegate(manager.Slider_Change));
 		return true;

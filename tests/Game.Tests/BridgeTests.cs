@@ -26,7 +26,7 @@ public class BridgeTests
 	}
 
 	// Picks the first route event, warps (clicking through its warp lines) and opens its choices.
-	static string[] WarpToFirstEvent(int warpLines)
+	internal static string[] WarpToFirstEvent(int warpLines)
 	{
 		List<string> lines = new List<string> { "click \"UI Root\" SelectEventUI " + Route + "/01_WarpEvent\"", "click \"UI Root\" WarpClick " + Route + "/WarpButton\"", "wait 8" };
 		for (int i = 0; i < warpLines; i++) lines.AddRange(new[] { "click \"UI Root\" DialogueClick \"UI Root/Root UI 02 WarpDialogueUI/DialogueClick\"", "wait 2" });
