@@ -201,7 +201,7 @@ public static class GameHost
 	}
 
 	// A value typed for a field: an object or component by its path; an asset (a texture, a clip) is
-	// a blank one of that name, since no art is shipped; an array is a comma-separated list.
+	// a blank one of that name, since no art is shipped; an array or a position (x,y,z) is a comma-separated list.
 	static object Parse(string value, Type type)
 	{
 		if (type.IsArray)
@@ -220,6 +220,11 @@ public static class GameHost
 			return asset;
 		}
 		if (type.IsEnum) return Enum.Parse(type, value);
+		if (type == typeof(Vector3))
+		{
+			float[] v = value.Split(',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3(v[0], v[1], v[2]);
+		}
 		return type == typeof(string) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 	}
 
