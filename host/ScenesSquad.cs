@@ -68,9 +68,9 @@ public static partial class Scenes
 		return true;
 	}
 
-	// One unit: the model (collider, animator, agent, sound, weapon models with their muzzles and
-	// drop bodies, the SkanCircle beams of a robot, the drones of a CrossFire rifle), its tray and
-	// HUD, its planning markers, then its scripts.
+	// One unit: the model (collider, animator, agent, sound, weapon models with their muzzles, drop
+	// bodies and spinning barrels, the SkanCircle beams of a robot, the drones of a CrossFire rifle),
+	// its tray and HUD, its planning markers, then its scripts.
 	static Player_Unit Unit(GameObject uiRoot, InGame_Button_Manager buttons, int slot, int saveIndex)
 	{
 		UnitInfomation info = XmlSaveLoad.Game_Data.UnitInfo[saveIndex];
@@ -92,6 +92,7 @@ public static partial class Scenes
 			GameObject shoot = Child(model, muzzle.Split('/')[1]);
 			shoot.transform.localPosition = new Vector3(0, 5.5f, 1.6f);
 			shoot.AddComponent<ParticleSystem>();
+			if (model.name == "Minigun_02" || model.name == "SLZ") Child(model, "Barrel").AddComponent<TweenRotation>().to = new Vector3(0, 0, 360);
 		}
 		if (info.UnitIndex[5] == '2')
 			for (int i = 1; i <= 2; i++)
