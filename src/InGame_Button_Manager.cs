@@ -234,8 +234,13 @@ public class InGame_Button_Manager : MonoBehaviour {
 		IngameMng.ClickUISetting(IngameMng.SelectUnitNum);
 	}
 
+	// An order still being planned is dropped; the planned ones are played.
 	void TurnStart()
 	{
+		if(IngameMng.SelectUnitNum != -1)
+		{
+			OrderCancel(null);
+		}
 		IngameMng.ClickUISetting(-1);
 		IngameMng.SelectUnitNum = -1;
 		TurnStartButton.SetActive(false);
