@@ -185,14 +185,15 @@ public class InGame_Button_Manager : MonoBehaviour {
 	}
 
 	// From an order slot's icon: that slot and the one after it are dropped (a spent supply charge
-	// comes back). From a palette's cancel button: the order being planned is dropped.
+	// comes back). From a palette's cancel button: the order being planned (in the free slots) is
+	// dropped.
 	void OrderCancel(GameObject Button)
 	{
 		Player_Unit P = Unit;
 		int S = System.Array.IndexOf(OrderCancelButton, Button);
 		if(S == -1)
 		{
-			S = Slot;
+			S = P.TurnBehaviour[0] == 0 ? 0 : P.TurnBehaviour[1] == 0 ? 1 : 2;
 		}
 		P.MoveSettingCheck = P.AttackSettingCheck = P.AimingSettingCheck = P.BulletSettingCheck = P.ActiveSupplySettingCheck = P.TargetSupplySettingCheck = false;
 		for(int i = 1; i >= S; i--)
