@@ -99,6 +99,9 @@ public static class GameHost
 			return;
 		}
 		receiver.SendMessage(function, button);
+		// The button's other messages of that function reach their targets too.
+		foreach (UIButtonMessage other in button.GetComponents<UIButtonMessage>())
+			if (other.functionName == function && other.target != receiver) other.target.SendMessage(function, button);
 		EngineHost.Frame();
 	}
 

@@ -61,11 +61,56 @@ public static partial class Scenes
 		buttons.MoveArea = new[] { Hidden(new GameObject("MoveArea_0"), null).transform, Hidden(new GameObject("MoveArea_1"), null).transform };
 		Option(uiRoot);
 
+		// The field tutorial runs before the units, so it sees the hits they take before they do.
+		bool tutorial = name == "10005101N";
+		if (tutorial) Tutorial(uiRoot, buttons.OrderFrame, mng);
 		int[] final = XmlSaveLoad.Game_Data.FinalUnit;
 		for (int slot = 0; slot < final.Length; slot++)
 			if (final[slot] != -1) mng.PU.Add(Unit(uiRoot, buttons, mng.PU.Count, final[slot]));
-		for (int i = 0; i < 3; i++) mng.EU.Add(Enemy(i, new Vector3(-10 + 10 * i, 0, 22)));
+		if (tutorial) foreach (Player_Unit unit in mng.PU) unit.transform.position += new Vector3(50, 0, 0);
+		else for (int i = 0; i < 3; i++) mng.EU.Add(Enemy(i, new Vector3(-10 + 10 * i, 0, 22)));
 		return true;
+	}
+
+	// The field tutorial: the squad stands (moved 50 east) up to 26 west of the weapon crate, two
+	// covers and the three training targets (the enemies, hidden until the tutorial sends them in)
+	// lie east of it; under the UI root the tutorial with its tooltips and end panels, and the
+	// crate's button (ClickObj, off until the squad reaches the crate). The order buttons report to
+	// the tutorial as well, and the attack and reload orders are hidden until the targets come.
+	static void Tutorial(GameObject uiRoot, GameObject orderFrame, GameMng mng)
+	{
+		GameObject tutorial = Child(uiRoot, "Tutorial");
+		foreach (string tip in new[] { "OrderTooltip", "MoveTooltip", "OrderCancelTooltip", "WeaponActiveTooltip", "EnemyWaveTooltip", "GuardTooltip",
+			"SurvivalTooltip_01", "SurvivalTooltip_02", "BreakTooltip", "ShootTooltip", "AimShootTooltip", "ReloadTooltip", "Panel" })
+			Hidden(tutorial, tip);
+		GameObject end = Hidden(tutorial, "TutorialEnd");
+		end.AddComponent<TweenAlpha>().enabled = false;
+		end.AddComponent<BoxCollider>();
+		Child(uiRoot, "ClickObj").AddComponent<BoxCollider>().enabled = false;
+		foreach (string order in new[] { "Move", "Shoot", "Aim", "Reload" })
+		{
+			GameObject button = Child(orderFrame, "Order/" + (order == "Aim" ? "Aimed" : order) + "Button");
+			button.SetActive(order == "Move");
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = tutorial;
+			message.functionName = order + "Order";
+		}
+
+		OldTutorialScript script = tutorial.AddComponent<OldTutorialScript>();
+		script.WeaponObject = new GameObject("WeaponBox");
+		script.WeaponObject.transform.position = new Vector3(70, 0, 0);
+		script.GuardObj = new[] { new GameObject("Guard_0"), new GameObject("Guard_1") };
+		script.GuardObj[0].transform.position = new Vector3(86, 0, 8);
+		script.GuardObj[1].transform.position = new Vector3(86, 0, -8);
+		script.Prefab = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			Enemy_Unit target = Enemy(i, new Vector3(125, 0, 15 * i - 15));
+			target.gameObject.AddComponent<NavMeshAgent>();
+			target.gameObject.SetActive(false);
+			script.Prefab[i] = target.gameObject;
+			mng.EU.Add(target);
+		}
 	}
 
 	// One unit: the model (collider, animator, agent, sound, weapon models with their muzzles, drop

@@ -46,6 +46,17 @@ public class Enemy_Unit : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Called each frame while the enemy walks to Target: its agent heads there and Anim runs until
+	/// it arrives.
+	/// </summary>
+	public void MoveAction(Animator Anim, Vector3 Target)
+	{
+		NavMeshAgent Agent = GetComponent<NavMeshAgent>();
+		Agent.destination = Target;
+		Anim.SetBool("Run", Agent.remainingDistance > 0.5f);
+	}
+
+	/// <summary>
 	/// One shot at the nearest living player unit within Distance that is not invisible. The unit
 	/// dodges with a chance of DefaultDodge + DodgeBuff percent; a hit adds the damage and the
 	/// break values to the unit, which takes them in its own Update.

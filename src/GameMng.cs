@@ -85,7 +85,8 @@ public class GameMng : MonoBehaviour {
 		{
 			BattleEnd(false);
 		}
-		else if(EU.TrueForAll(E => E.Dead))
+		// The field tutorial ends itself (OldTutorialScript).
+		else if(EU.TrueForAll(E => E.Dead) && Application.loadedLevelName != "10005101N")
 		{
 			BattleEnd(true);
 		}
@@ -139,13 +140,14 @@ public class GameMng : MonoBehaviour {
 		}
 	}
 
-	// Each living enemy fires in turn; then the units and drones may act again.
+	// Each living enemy on the field (the tutorial's targets are hidden until they come) fires in
+	// turn; then the units and drones may act again.
 	IEnumerator EnemyTurnCoroutine()
 	{
 		EnemyTurn = true;
 		foreach(Enemy_Unit E in EU)
 		{
-			if(!E.Dead)
+			if(!E.Dead && E.gameObject.activeSelf)
 			{
 				E.Attack();
 				yield return new WaitForSeconds(0.5f);

@@ -33,6 +33,9 @@ public class InGame_Button_Manager : MonoBehaviour {
 	void Start()
 	{
 		IngameMng = Camera.main.GetComponent<GameMng>();
+		// A scene that has a dialogue opens with it.
+		transform.FindChild("DialogueUI").gameObject.SetActive(true);
+		StartCoroutine("DialogueCoroutine");
 	}
 
 	Player_Unit Unit

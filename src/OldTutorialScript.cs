@@ -72,13 +72,13 @@ public class OldTutorialScript : MonoBehaviour {
                 // Every unit must be within 20 of the crate. A single farther unit returns from
                 // Update for the whole frame, which also skips the damage and guard checks below.
                 if (Vector3.Distance(WeaponObject.transform.position, IngameMng.PU[i].transform.position) >= 20) return;
+            }
                 WeaponObject.SetActive(false);
                 transform.parent.FindChild("ClickObj").GetComponent<Collider>().enabled = true;
                 transform.parent.FindChild("ClickObj/Sprite").GetComponent<TweenPosition>().PlayForward();
                 transform.parent.FindChild("ClickObj/Right").GetComponent<TweenPosition>().PlayForward();
                 transform.parent.FindChild("ClickObj/Left").GetComponent<TweenPosition>().PlayForward();
                 transform.parent.FindChild("ClickObj/Label").GetComponent<UILabel>().enabled = true;
-            }
             // Moves the dialogue on by 3. The next branch waits for the coroutine to reach 36.
             ButtonMng.DialogueSequence += 3;
             TutorialSequence += 1;
@@ -207,7 +207,7 @@ public class OldTutorialScript : MonoBehaviour {
         XmlNodeList elem = xmldoc.GetElementsByTagName("ToolTip");
         // Random.Range with ints excludes the maximum, so any child of the first ToolTip element
         // can be picked. The element needs at least one child, otherwise the indexer returns null.
-        transform.FindChild("Panel/TooltipLabel").GetComponent<UILabel>().text = elem[0].ChildNodes[Random.Range(0, elem[0].ChildNodes.Count)].InnerText;
+        transform.FindChild("Panel/TooltipLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.StringConvert("Resource_String_Tooltip", elem[0].ChildNodes[Random.Range(0, elem[0].ChildNodes.Count)].InnerText);
         // Gives the loading panel and tooltip half a second on screen before the load starts.
         yield return new WaitForSeconds(0.5f);
         AsyncOperation AO = Application.LoadLevelAsync("02_InShip Tutorial");
