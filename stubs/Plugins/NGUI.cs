@@ -88,7 +88,6 @@ public class UIButtonMessage : MonoBehaviour
 
 public class UIPlaySound : MonoBehaviour
 {
-	public AudioClip audioClip;
 	public float volume = 1f;
 }
 

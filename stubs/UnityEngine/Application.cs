@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f; frameCount = 0; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input
 	{
@@ -79,17 +79,15 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1920, height = 1080;
-		public static bool fullScreen = true;
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		internal static void Reset() { width = 1920; height = 1080; fullScreen = true; }
+		public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
+		internal static void Reset() { width = 1920; height = 1080; }
 	}
 
 	public static class QualitySettings
 	{
 		static int level = 2;
 		public static string[] names { get { return new[] { "LOW", "MID", "HIGH" }; } }
-		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
@@ -98,7 +96,6 @@ namespace UnityEngine
 		/// <summary>Where Debug output goes (the host prints it).</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static void Log(object message) { Output(message?.ToString()); }
-		public static void LogWarning(object message) { Output("Warning: " + message); }
 		public static void LogError(object message) { Output("Error: " + message); }
 	}
 

@@ -24,9 +24,7 @@ namespace UnityEngine
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public void SetFloat(string property, float value) { floats[property] = value; }
-		public float GetFloat(string property) { return floats.TryGetValue(property, out float v) ? v : 0f; }
 		public void SetColor(string property, Color value) { colors[property] = value; }
-		public Color GetColor(string property) { return colors.TryGetValue(property, out Color v) ? v : Color.white; }
 	}
 
 	public static class Resources

@@ -45,7 +45,6 @@ namespace UnityEngine
 					EngineHost.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledField && gameObjectField.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -53,24 +52,12 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal List<Coroutine> routines = new List<Coroutine>();
 
-		public static void print(object message) { Debug.Log(message); }
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine); }
+		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = EngineHost.FindMessage(GetType(), methodName, value);
+			MethodInfo m = EngineHost.FindMessage(GetType(), methodName, null);
 			if (m is null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started"); return null; }
-			IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
-			return EngineHost.StartRoutine(this, routine, methodName);
-		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in routines.ToArray()) if (c.methodName == methodName) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine is not null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.done = true; }
-
-		public void Invoke(string methodName, float time)
-		{
-			EngineHost.Schedule(Time.time + time, () => { if (this && gameObjectField.activeInHierarchy) SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver); });
+			return EngineHost.StartRoutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null }));
 		}
 	}
 
@@ -81,7 +68,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingOn;
-		internal string methodName;
 		internal bool done;
 		internal int lastFrame;
 	}
@@ -96,7 +82,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -37,22 +37,15 @@ namespace UnityEngine
 		}
 		/// <summary>The pointer ray: straight down onto the floor point the host aims at.</summary>
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(Input.PointerWorld + Vector3.up * 1000f, Vector3.down); }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return new Vector3(position.x, position.z, 0f); }
 	}
 
-	public class Light : Behaviour
-	{
-		public float intensity = 1f;
-		public Color color = Color.white;
-	}
+	public class Light : Behaviour { }
 
 	public class Renderer : Component
 	{
 		Material materialField;
 		public bool enabled = true;
 		public Material material { get { return materialField ?? (materialField = new Material()); } set { materialField = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 	}
 
 	public class MeshRenderer : Renderer { }

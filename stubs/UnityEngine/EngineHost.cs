@@ -257,9 +257,9 @@ namespace UnityEngine
 				}
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner, methodName = name, lastFrame = Time.frameCount };
+			Coroutine c = new Coroutine { owner = owner, lastFrame = Time.frameCount };
 			if (routine is null) { c.done = true; return c; }
 			c.stack.Push(routine);
 			owner.routines.Add(c);

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ob ? this == ob : o is null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
@@ -42,7 +41,6 @@ namespace UnityEngine
 			if (t > 0f) EngineHost.Schedule(Time.time + t, () => Destroy(obj));
 			else EngineHost.QueueDestroy(obj);
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

@@ -102,7 +102,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity = Vector3.zero;
 		public bool isKinematic;
-		public bool useGravity = true;
 		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force; }
 	}
 
@@ -207,7 +206,6 @@ namespace UnityEngine
 		bool moving;
 		public NavMeshPath path = new NavMeshPath();
 		public Vector3 destination { get { return destinationField; } set { SetDestination(value); } }
-		public bool hasPath { get { return moving; } }
 		public float remainingDistance { get { return moving ? Vector3.Distance(transform.position, destinationField) : 0f; } }
 		public bool SetDestination(Vector3 target)
 		{
@@ -236,9 +234,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public int fullPathHash;
-		public int nameHash { get { return fullPathHash; } }
 		public float normalizedTime;
-		public bool IsName(string name) { return Animator.StringToHash(name) == fullPathHash || Animator.StringToHash("Base Layer." + name) == fullPathHash; }
 	}
 
 	public class Animator : Behaviour
@@ -264,11 +260,8 @@ namespace UnityEngine
 			if (TriggerStates.TryGetValue(name, out string state)) { State = state; stateTime = 0f; }
 			else parameters[name] = true;
 		}
-		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			return new AnimatorStateInfo { fullPathHash = StringToHash(State), normalizedTime = stateTime };

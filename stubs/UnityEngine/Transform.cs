@@ -43,7 +43,6 @@ namespace UnityEngine
 			return children[index];
 		}
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public int GetSiblingIndex() { return parentField is null ? 0 : parentField.children.IndexOf(this); }
 
 		public Transform Find(string path)
 		{
@@ -70,7 +69,6 @@ namespace UnityEngine
 			pendingChildren.Add(go.transformField);
 			return go.transformField;
 		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t is not null; t = t.parentField) if (t == p) return true; return false; }
 
 		public Vector3 localPosition { get { return localPositionField; } set { gameObjectField.Touch(); localPositionField = value; } }
 		public Quaternion localRotation { get { return localRotationField; } set { gameObjectField.Touch(); localRotationField = value; } }
@@ -91,7 +89,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -102,7 +99,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
@@ -110,8 +106,5 @@ namespace UnityEngine
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
 		}
-		public void Rotate(Vector3 eulers) { localRotation = localRotationField * Quaternion.Euler(eulers); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 v) { position += rotation * v; }
 	}
 }
