@@ -28,7 +28,7 @@ public class LoadingTests
 
 	[Theory]
 	[InlineData(null, "01_Main")]
-	[InlineData("1005100101", "02_InShip")]
+	[InlineData("2010110101", "02_InShip")]
 	[InlineData("0000000000", "10005101N")]
 	[InlineData("1111111111", "02_InShip Tutorial")]
 	[InlineData("2222222222", "04_Bridge Tutorial")]
