@@ -349,8 +349,7 @@ public partial class InShip_LevelManager : MonoBehaviour
                 gui_Setting.orderActionBool = false;
 
                 // Only ships whose status allows control receive a new target. With no selected
-                // object the stored position is sent; with one, Vector3.zero is sent, presumably
-                // with the target object taking over.
+                // object the stored position is sent; with one, the ship follows that object.
                 if(selectStatus.selectShip_TargetOBJ.shipStatus.IsControl)
                 {
                     if (selectTarget == null)
@@ -359,7 +358,7 @@ public partial class InShip_LevelManager : MonoBehaviour
                     }
                     else
                     {
-                        selectStatus.selectShip_TargetOBJ.shipStatus.SMC.mainTargetInfo.TargetChange(Vector3.zero);
+                        selectStatus.selectShip_TargetOBJ.shipStatus.SMC.mainTargetInfo.TargetChange(selectTarget, selectStatus.selectShip_TargetOBJ.shipStatus.max_Volume);
                     }
                 }
 

@@ -78,7 +78,8 @@ public partial class InShip_LevelManager : MonoBehaviour
         WarpEndEffStack = new WarpEff(WarpEndEffOBJ);
         pointer = new Pointer();
 
-        // One entry per sortie slot; an empty slot keeps an empty entry.
+        // One entry per sortie slot; an empty slot keeps an empty entry and its fleet button is
+        // not shown. A deployed ship's break values are the resistance its damage statuses leave.
         StageWave allyWave = new StageWave();
         Transform allyArea = WarpAreaCreate("AllyWarpArea", waveSpownPoint[0].wavePoint[0]);
         for (int i = 0; i < XmlSaveLoad.Game_Data.FinalShip.Length; i++)
@@ -89,8 +90,12 @@ public partial class InShip_LevelManager : MonoBehaviour
                 ShipInfomation info = XmlSaveLoad.Game_Data.ShipInfo[XmlSaveLoad.Game_Data.FinalShip[i]];
                 ship = ShipCreate(shipOBJsData.allyShips, info.ShipIndex, allyArea, "Ally_" + i.ToString("00"));
                 ship.shipStatus.StatusSetting(info.ShipIndex, info.ShipCurrentHealth, info.ShipMaxHealth,
-                    new float[] { info.EngineStatus, info.GeneratorStatus, info.CrackStatus }, info.ShipSpeed, "Player", true);
+                    new float[] { info.EngineMaxStatus - info.EngineStatus, info.GeneratorMaxStatus - info.GeneratorStatus, info.CrackMaxStatus - info.CrackStatus }, info.ShipSpeed, "Player", true);
                 ship.shipOBJ.GetComponent<InShip_Skill>().SkillSetting(info.ShipSkill, LDB._SkillDB);
+            }
+            else
+            {
+                gui_Setting.bb_AllyUnitStatus[i].thisOBJ.SetActive(false);
             }
             allyWave.shipDatas.Add(ship);
             InShip_ComboMissionData.CMD.LoadData.RefISList.Add(ship.shipStatus);
@@ -162,13 +167,33 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// An enemy or NPC ship with the values of its vessel row.
+    /// An enemy or NPC ship with the values of its vessel row, and the AI rows of its side: its
+    /// move row and the skills its skill rows name (an ally NPC takes the user AI tables).
     /// </summary>
     private Ship_TargetOBJ NpcShipCreate(string code, Transform area, string name, string tag)
     {
         Enemy_Ship_Data data = LDB._ShipDB.EnemyShipDataList.Find(e => e.Index == code);
         Ship_TargetOBJ ship = ShipCreate(shipOBJsData.enemyShips, code, area, name);
         ship.shipStatus.StatusSetting(code, data.HP, data.HP, (float[])data.MaxBreakResist.Clone(), data.MoveSpeed, tag, false);
+
+        bool ally = tag == "Player";
+        foreach (AI_MoveScript move in ally ? LDB._ShipDB.UserAIDataList : LDB._ShipDB.EnemyAIDataList)
+        {
+            if (move.Index == code)
+            {
+                ship.shipStatus.moveAI = move;
+            }
+        }
+        // The battle shows no names of these skills, so no string table is handed on.
+        List<ShipSkillInfo> skills = new List<ShipSkillInfo>();
+        foreach (AI_SkillScript skill in ally ? LDB._ShipDB.UserSkillAIDataList : LDB._ShipDB.EnemySkillAIDataList)
+        {
+            if (skill.Index == code)
+            {
+                skills.Add(new ShipSkillInfo(skill.SkillIndex, new System.Xml.XmlDocument().ChildNodes));
+            }
+        }
+        ship.shipOBJ.GetComponent<InShip_Skill>().SkillSetting(skills, LDB._SkillDB);
         return ship;
     }
 
@@ -206,6 +231,7 @@ public partial class InShip_LevelManager : MonoBehaviour
         FirstUnitSelectAnchor();
         PointerControl();
         ShipDestroyCheck();
+        ShipAIControl();
 
         if (gui_Setting._SelectShipInfoUIRoot.gameObject.activeSelf && selectStatus.selectShip_TargetOBJ.shipStatus != null)
         {
@@ -329,6 +355,46 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The ships the player does not command fight on their own: each heads for the nearest ship
+    /// of the other side on the field, holding at the range of its AI move row, and casts its
+    /// skills at it.
+    /// </summary>
+    private void ShipAIControl()
+    {
+        foreach (List<Ship_TargetOBJ> side in new List<Ship_TargetOBJ>[] { allyListData, enemyListData })
+        {
+            List<Ship_TargetOBJ> others = side == allyListData ? enemyListData : allyListData;
+            foreach (Ship_TargetOBJ ship in side)
+            {
+                if (ship.shipStatus.IsControl || ship.shipStatus.moveAI == null)
+                {
+                    continue;
+                }
+
+                Ship_TargetOBJ target = null;
+                float distance = 0f;
+                foreach (Ship_TargetOBJ other in others)
+                {
+                    float d = Vector3.Distance(ship.shipOBJ.transform.position, other.shipOBJ.transform.position);
+                    if (target == null || d < distance)
+                    {
+                        target = other;
+                        distance = d;
+                    }
+                }
+
+                if (target == null)
+                {
+                    ship.shipStatus.SMC.mainTargetInfo.IsMove = false;
+                    continue;
+                }
+                ship.shipStatus.SMC.mainTargetInfo.TargetChange(target.shipOBJ.transform, ship.shipStatus.moveAI.TargetRange);
+                ship.shipOBJ.GetComponent<InShip_Skill>().A_SkillSelectByAI(target.shipStatus, distance);
+            }
+        }
+    }
+
+    /// <summary>
     /// A destroyed enemy drops a ship item with its drop rate (percent); which item is drawn by the
     /// items' rates.
     /// </summary>
@@ -387,10 +453,11 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes what the Bridge reads on return: each deployed ship's hull and break values, the
-    /// battle's time and score, on a win the distance travelled, the items picked up and whether
-    /// the mission goes on to a boarding mission, otherwise the event's rewards are forfeit; on a
-    /// defeat the lost ships are gone. The event is over, so the Bridge rolls new ones.
+    /// Writes what the Bridge reads on return: each deployed ship's hull and the damage statuses
+    /// its lost break resistance gives, the battle's time and score, on a win the distance
+    /// travelled, the items picked up and whether the mission goes on to a boarding mission,
+    /// otherwise the event's rewards are forfeit; on a defeat the lost ships are gone and the
+    /// voyage ends (the Bridge's last event). The event is over, so the Bridge rolls new ones.
     /// </summary>
     private void MissionResultSave(int result)
     {
@@ -405,9 +472,9 @@ public partial class InShip_LevelManager : MonoBehaviour
             }
             ShipInfomation info = data.ShipInfo[data.FinalShip[i]];
             info.ShipCurrentHealth = (int)ships[i].SC.varHull;
-            info.EngineStatus = (int)ships[i].SC.varBreak[0];
-            info.GeneratorStatus = (int)ships[i].SC.varBreak[1];
-            info.CrackStatus = (int)ships[i].SC.varBreak[2];
+            info.EngineStatus = info.EngineMaxStatus - (int)ships[i].SC.varBreak[0];
+            info.GeneratorStatus = info.GeneratorMaxStatus - (int)ships[i].SC.varBreak[1];
+            info.CrackStatus = info.CrackMaxStatus - (int)ships[i].SC.varBreak[2];
             data.ShipInfo[data.FinalShip[i]] = info;
             if (info.ShipCurrentHealth <= 0)
             {
@@ -436,6 +503,7 @@ public partial class InShip_LevelManager : MonoBehaviour
 
         if (result == 3)
         {
+            XmlSaveLoad.GameEndCheck = true;
             // Highest index first, so the indexes still to remove stay valid.
             lost.Sort();
             lost.Reverse();

@@ -13,6 +13,7 @@ public class InShip_Skill : MonoBehaviour
     public SkillFunction[] _SetSkill = new SkillFunction[0];
 
     private InShip_PerfusionOBJ[] perfusions = new InShip_PerfusionOBJ[0];
+    private float[] coolTimeEnd = new float[0];     // 스킬별 재사용 가능 시간 (AI)
 
     /// <summary>
     /// One slot per skill of the ship, in the ship's skill order.
@@ -21,6 +22,7 @@ public class InShip_Skill : MonoBehaviour
     {
         _SetSkill = new SkillFunction[skills.Count];
         perfusions = new InShip_PerfusionOBJ[skills.Count];
+        coolTimeEnd = new float[skills.Count];
         for (int i = 0; i < skills.Count; i++)
         {
             _SetSkill[i] = new SkillFunction(skills[i].SkillMainInfo, skillDB.SelectSkillOBJ(skills[i].SkillObjectIndex));
@@ -51,5 +53,23 @@ public class InShip_Skill : MonoBehaviour
         root.position = IS.shipBody.transform.position;
         root.LookAt(targetPos);
         perfusions[skillNum].PerfusionInitialize(_SetSkill[skillNum].ObjectStatus.Speed);
+    }
+
+    /// <summary>
+    /// A ship the player does not command casts each of its skills at its target once the target
+    /// is within the skill's range and the skill has cooled down since its last cast.
+    /// </summary>
+    public void A_SkillSelectByAI(InShip_Status target, float distance)
+    {
+        for (int i = 0; i < _SetSkill.Length; i++)
+        {
+            if (Time.time < coolTimeEnd[i] || distance > _SetSkill[i].useRange)
+            {
+                continue;
+            }
+
+            coolTimeEnd[i] = Time.time + _SetSkill[i].coolTime;
+            A_SkillSelectByControl(i, target, target.shipBody.transform.position);
+        }
     }
 }

@@ -13,6 +13,7 @@ public class InShip_Status : MonoBehaviour
 
     public string shipCode;                 // 함선 번호
     public bool IsControl;                  // 플레이어 명령 가능 여부
+    public AI_MoveScript moveAI;            // 명령 받지 않는 함선의 AI 이동 정보
 
     public StatusControl SC = new StatusControl();
     public MoveControl SMC = new MoveControl();
@@ -22,7 +23,7 @@ public class InShip_Status : MonoBehaviour
         public float varHull;
         public float maxHull;
         /// <summary>
-        /// Engine, generator and hull-crack values; a break lowers them down to 0.
+        /// Engine, generator and hull-crack resistance left; a break lowers it down to 0.
         /// </summary>
         public float[] varBreak = new float[3];
         public string ThisTag;              // "Player" or "Enemy_Ship"
@@ -38,6 +39,8 @@ public class InShip_Status : MonoBehaviour
     public class TargetInfo
     {
         public Vector3 targetPos;
+        public Transform targetOBJ;         // 따라가는 함선 (없으면 targetPos 지점으로)
+        public float targetRange;           // 따라가는 함선과 유지하는 거리
         public bool IsMove;
 
         /// <summary>
@@ -46,6 +49,17 @@ public class InShip_Status : MonoBehaviour
         public void TargetChange(Vector3 pos)
         {
             targetPos = pos;
+            targetOBJ = null;
+            IsMove = true;
+        }
+
+        /// <summary>
+        /// The ship follows this ship and holds at range from it.
+        /// </summary>
+        public void TargetChange(Transform target, float range)
+        {
+            targetOBJ = target;
+            targetRange = range;
             IsMove = true;
         }
     }
@@ -95,9 +109,18 @@ public class InShip_Status : MonoBehaviour
             return;
         }
 
+        if (SMC.mainTargetInfo.targetOBJ != null)
+        {
+            SMC.mainTargetInfo.targetPos = SMC.mainTargetInfo.targetOBJ.position;
+        }
         Transform body = shipMobilityBody.transform;
         Vector3 target = new Vector3(SMC.mainTargetInfo.targetPos.x, body.position.y, SMC.mainTargetInfo.targetPos.z);
         body.LookAt(target);
+        // A ship that follows another holds once it is within range.
+        if (SMC.mainTargetInfo.targetOBJ != null && Vector3.Distance(body.position, target) <= SMC.mainTargetInfo.targetRange)
+        {
+            return;
+        }
         body.position = Vector3.MoveTowards(body.position, target, SMC.moveSpeed * Time.deltaTime);
         if (body.position == target)
         {

@@ -1,7 +1,7 @@
 /// <summary>
 /// 스킬 슬롯 설정
 /// One skill slot of a ship as the battle uses it: the skill object it launches (null = none),
-/// how many, over which fan angle and how far.
+/// how many, over which fan angle and how far, and how long it cools down after a cast.
 /// </summary>
 public class SkillFunction
 {
@@ -9,6 +9,7 @@ public class SkillFunction
     public float ObjectMaxCount;
     public float useAngle;
     public float useRange;
+    public float coolTime;
 
     public SkillFunction(SkillMainInfo skill, SkillOBJ objectStatus)
     {
@@ -16,5 +17,6 @@ public class SkillFunction
         ObjectMaxCount = skill.ObjectMaxCount;
         useAngle = skill.useAngle;
         useRange = skill.useRange;
+        coolTime = skill.coolTimeInterval;
     }
 }

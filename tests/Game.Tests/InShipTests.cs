@@ -164,6 +164,14 @@ public class InShipTests
 			Assert.True(Vector3.Distance(now, new Vector3(30f, 0f, -80f)) < Vector3.Distance(start, new Vector3(30f, 0f, -80f)) - 10f);
 			Assert.Equal("10110", game.Run("label \"UI Root/ShipInfoRoot/DShipCode\""));
 			Assert.Equal("15", game.Run("click InShip CameraRotationModeControl", "get InShip MouseOrbitV2 minDistance"));
+
+			// An order onto a ship sends the ally after that ship; the empty slot's button is not there.
+			while (Manager.enemyListData.Count == 0) game.Run("wait 0.5");
+			game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitButtonClick \"UI Root/BasicRoot/Fleet/Unit_01\"",
+				"click InShip AllyUnitReleaseSelectClick " + Enemy0, "click InShip MoveButtonStatus");
+			game.Run("wait 10");
+			Assert.Equal(10f, Vector3.Distance(Manager.stageLevel.allyLevel[0].shipDatas[1].shipOBJ.transform.position, GameHost.Find(Enemy0).transform.position), 0);
+			Assert.Contains("cannot be tapped now", game.Run("click InShip AllyUnitButtonClick \"UI Root/BasicRoot/Fleet/Unit_02\""));
 		}
 	}
 
@@ -174,10 +182,36 @@ public class InShipTests
 		{
 			while (Manager.enemyListData.Count == 0) game.Run("wait 0.5");
 			game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitPressSelectClick " + Ally0,
-				"set " + LM + "gui_Setting.skillNum 5", "set " + LM + "gui_Setting.skillBool True", "click InShip AllyUnitReleaseSelectClick " + Enemy0, "wait 3");
+				"set " + LM + "gui_Setting.skillNum 5", "set " + LM + "gui_Setting.skillBool True", "click InShip AllyUnitReleaseSelectClick " + Enemy0, "wait 0.2");
+			// The torpedoes leave through the caster's own hull without touching it.
+			Assert.Equal("1500", game.Run("get " + Ally0 + " InShip_Status SC.varHull"));
+			game.Run("wait 3");
 			Assert.Equal("80", game.Run("get " + Enemy0 + " InShip_Status SC.varHull"));
 			Assert.Equal("[59, 59, 59]", game.Run("get " + Enemy0 + " InShip_Status SC.varBreak"));
-			Assert.Equal("1500", game.Run("get " + Ally0 + " InShip_Status SC.varHull"));
+		}
+	}
+
+	[Fact]
+	public void EnemiesCloseInAndTheirFireLowersTheAlliesHullAndRaisesTheDamageStatusTheBridgeRepairs()
+	{
+		using (Play game = Battle("2010110101"))
+		{
+			InShip_LevelManager lm = Manager;
+			while (lm.EnemyWave < 2 || lm.enemyListData.Count < 4) game.Run("wait 0.5");
+			InShip_Status chindy = lm.stageLevel.allyLevel[0].shipDatas[0].shipStatus;
+			Transform raider = lm.stageLevel.enemyLevel[1].shipDatas[0].shipOBJ.transform;
+			float before = Vector3.Distance(raider.position, chindy.transform.position);
+			game.Run("wait 8");
+			Assert.Equal(45f, Vector3.Distance(raider.position, chindy.transform.position), 0);
+			Assert.True(before > 60f);
+			Assert.True(chindy.SC.varHull < 1500f);
+			float[] resistance = (float[])chindy.SC.varBreak.Clone();
+			Assert.True(resistance[0] < 100f);
+			Destroy(lm.stageLevel.enemyLevel);
+			Finish(game);
+			ShipInfomation saved = XmlSaveLoad.Game_Data.ShipInfo[0];
+			Assert.Equal(new[] { (int)chindy.SC.varHull, 100 - (int)resistance[0], 100 - (int)resistance[1], 100 - (int)resistance[2] },
+				new[] { saved.ShipCurrentHealth, saved.EngineStatus, saved.GeneratorStatus, saved.CrackStatus });
 		}
 	}
 
@@ -250,13 +284,16 @@ public class InShipTests
 			Assert.Equal("Mission failed", game.Run("label \"UI Root/ResultRoot/DResultLabel\""));
 			Assert.Equal(new[] { 0, 0, 2 }, new[] { XmlSaveLoad.Game_Data.ShipInfo[1].ShipCurrentHealth, XmlSaveLoad.Game_Data.RewardGold, XmlSaveLoad.Game_Data.ShipInfo.Count });
 		}
-		using (Play game = Battle("2010110101", new[] { 1, 0, -1 }))
+		// Left without orders, the enemies' fire destroys Chindy: the voyage ends in the Bridge's last event.
+		using (Play game = Battle("2010110101"))
 		{
-			Destroy(new[] { new InShip_LevelManager.StageWave { shipDatas = { Manager.stageLevel.allyLevel[0].shipDatas[1] } } });
-			Finish(game);
+			Assert.Contains("Fail Type : Chindy Dead", Finish(game));
 			Assert.Contains("GameOverFrame\n", game.Run("show \"UI Root/ResultRoot\"").Replace("\r", ""));
 			Assert.Equal("10110", XmlSaveLoad.Game_Data.ShipInfo[0].ShipIndex);
-			Assert.Equal(new[] { 0, -1, -1 }, XmlSaveLoad.Game_Data.FinalShip);
+			Assert.Equal(new[] { -1, 0, -1 }, XmlSaveLoad.Game_Data.FinalShip);
+			game.Run("wait 4");
+			Assert.Equal("04_Bridge", game.Scene);
+			Assert.Equal("821810101", game.Run("get \"UI Root\" Bridge_Manager FinalChoiceEvent.Index"));
 		}
 	}
 
