@@ -1,5 +1,5 @@
 // Stand-in for the FOV2D vision cone asset as the game modified it (public eyes, public
-// UpdateArea): the cone is not drawn; UpdateArea takes the angle its eyes were given.
+// UpdateArea): the cone is not drawn, so UpdateArea has nothing to do.
 using UnityEngine;
 
 public class FOV2DEyes : MonoBehaviour
@@ -10,6 +10,5 @@ public class FOV2DEyes : MonoBehaviour
 public class FOV2DVisionCone : MonoBehaviour
 {
 	public FOV2DEyes eyes;
-	public int ShownAngle;
-	public void UpdateArea() { ShownAngle = eyes.fovAngle; }
+	public void UpdateArea() { }
 }

@@ -48,7 +48,6 @@ namespace UnityEngine
 			loaded[path] = o;
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 		internal static void Clear() { loaded.Clear(); }

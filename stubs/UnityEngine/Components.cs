@@ -10,12 +10,10 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool isPlaying { get; private set; }
-		/// <summary>How often Play has been called (the stand-in's record).</summary>
-		public int PlayCount;
-		public void Play() { isPlaying = true; PlayCount++; }
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { PlayCount++; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayCount++; }
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public class Camera : Behaviour
@@ -49,7 +47,6 @@ namespace UnityEngine
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 
 	public class ParticleSystem : Component
 	{
@@ -57,7 +54,6 @@ namespace UnityEngine
 		public float time;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
 	}

@@ -192,14 +192,13 @@ namespace UnityEngine
 			c.destroyed = true;
 		}
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject src = original as GameObject ?? (original as Component)?.gameObjectField;
 			if (src is null) return original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(src, map);
 			copy.name = src.name + "(Clone)";
-			if (parent is not null) copy.transformField.SetParent(parent, false);
 			if (position.HasValue) copy.transformField.position = position.Value;
 			if (rotation.HasValue) copy.transformField.rotation = rotation.Value;
 			foreach (Object o in map.Values)

@@ -47,11 +47,8 @@ namespace UnityEngine
 			if (go is not null) go.transform.root.gameObject.persistent = true;
 		}
 
-		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation, null); }
-		public static Object Instantiate(Object original, Transform parent) { return EngineHost.Clone(original, null, null, parent); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)EngineHost.Clone(original, position, rotation, null); }
+		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
@@ -89,10 +86,6 @@ namespace UnityEngine
 			transformField.gameObjectField = this;
 			components.Add(transformField);
 			EngineHost.Register(this);
-		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		internal override bool IsNullLike { get { return destroyed || pending; } }
@@ -182,9 +175,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics, navigation and animation, only as far as the scripts
 // need them: colliders are spheres or axis-aligned boxes, rigidbodies move by their velocity and
-// send OnTriggerEnter when they come to overlap another collider; NavMesh paths are straight lines
+// send OnTriggerEnter when a sphere comes to overlap another sphere; NavMesh paths are straight lines
 // that NavMeshAgent walks at its speed; Animator keeps its parameters and moves to the state that a
 // trigger leads to in a small trigger-to-state table that the host sets.
 using System;
@@ -35,39 +35,27 @@ namespace UnityEngine
 			get { for (Transform t = transform; t is not null; t = t.parent) { Rigidbody r = t.gameObject.GetComponents<Rigidbody>().FirstOrDefault(); if (r is not null) return r; } return null; }
 		}
 		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
-		internal abstract Vector3 HalfExtents { get; }
-		internal abstract float Radius { get; }
-		internal bool IsSphere { get { return this is SphereCollider; } }
 
+		// Only spheres meet (the skill projectiles and the ships they hit).
 		internal bool Overlaps(Collider o)
 		{
-			Vector3 a = WorldCenter, b = o.WorldCenter;
-			if (IsSphere && o.IsSphere) return Vector3.Distance(a, b) <= Radius + o.Radius;
-			if (!IsSphere && !o.IsSphere)
-			{
-				Vector3 ha = HalfExtents, hb = o.HalfExtents;
-				return Math.Abs(a.x - b.x) <= ha.x + hb.x && Math.Abs(a.y - b.y) <= ha.y + hb.y && Math.Abs(a.z - b.z) <= ha.z + hb.z;
-			}
-			Collider box = IsSphere ? o : this, sphere = IsSphere ? this : o;
-			Vector3 c = box.WorldCenter, h = box.HalfExtents, s = sphere.WorldCenter;
-			Vector3 closest = new Vector3(Mathf.Clamp(s.x, c.x - h.x, c.x + h.x), Mathf.Clamp(s.y, c.y - h.y, c.y + h.y), Mathf.Clamp(s.z, c.z - h.z, c.z + h.z));
-			return Vector3.Distance(closest, s) <= sphere.Radius;
+			return this is SphereCollider a && o is SphereCollider b && Vector3.Distance(WorldCenter, o.WorldCenter) <= a.Radius + b.Radius;
 		}
 
 		internal bool Raycast(Ray ray, out float distance)
 		{
 			distance = 0f;
 			Vector3 c = WorldCenter;
-			if (IsSphere)
+			if (this is SphereCollider sphere)
 			{
 				Vector3 oc = ray.origin - c;
-				float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - Radius * Radius, disc = b * b - q;
+				float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - sphere.Radius * sphere.Radius, disc = b * b - q;
 				if (disc < 0f) return false;
 				distance = -b - (float)Math.Sqrt(disc);
 				if (distance < 0f) distance = 0f;
 				return -b + Math.Sqrt(disc) >= 0f;
 			}
-			Vector3 h = HalfExtents;
+			Vector3 h = ((BoxCollider)this).HalfExtents;
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
 			{
@@ -85,15 +73,13 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		internal override Vector3 HalfExtents { get { return Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
-		internal override float Radius { get { return HalfExtents.magnitude; } }
+		internal Vector3 HalfExtents { get { return Vector3.Scale(size, transform.lossyScale) * 0.5f; } }
 	}
 
 	public class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		internal override Vector3 HalfExtents { get { return Vector3.one * Radius; } }
-		internal override float Radius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
+		internal float Radius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
 	}
 
 	public class MeshCollider : BoxCollider { }
@@ -146,8 +132,7 @@ namespace UnityEngine
 		}
 
 		// Moves rigidbodies by their velocity, the agents along their paths, and sends
-		// OnTriggerEnter/OnTriggerExit for the overlaps that begin or end (colliders of one rigidbody
-		// never meet each other).
+		// OnTriggerEnter for the overlaps that begin (colliders of one rigidbody never meet each other).
 		internal static void Step(GameObject[] active, HashSet<(Collider, Collider)> touching)
 		{
 			foreach (GameObject go in active)
@@ -155,7 +140,6 @@ namespace UnityEngine
 				{
 					if (c is Rigidbody rb && !rb.isKinematic && rb.velocity != Vector3.zero) go.transformField.position += rb.velocity * Time.deltaTime;
 					else if (c is NavMeshAgent agent && agent.enabled) agent.Move();
-					else if (c is Animator anim && anim.enabled) anim.Tick();
 				}
 			Collider[] all = Live(active).ToArray();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -173,12 +157,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (var pair in touching.Where(p => !now.Contains(p)).ToArray())
-				if (pair.Item1 && pair.Item2)
-				{
-					pair.Item1.gameObject.SendMessage("OnTriggerExit", pair.Item2, SendMessageOptions.DontRequireReceiver);
-					pair.Item2.gameObject.SendMessage("OnTriggerExit", pair.Item1, SendMessageOptions.DontRequireReceiver);
-				}
 			touching.Clear();
 			touching.UnionWith(now);
 		}
@@ -201,7 +179,7 @@ namespace UnityEngine
 
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f, angularSpeed = 120f, stoppingDistance;
+		public float speed = 3.5f, angularSpeed = 120f;
 		Vector3 destinationField;
 		bool moving;
 		public NavMeshPath path = new NavMeshPath();
@@ -222,7 +200,7 @@ namespace UnityEngine
 			Vector3 flat = new Vector3(destinationField.x, t.position.y, destinationField.z);
 			if (flat != t.position) t.LookAt(flat);
 			t.position = Vector3.MoveTowards(t.position, flat, speed * Time.deltaTime);
-			if (Vector3.Distance(t.position, flat) <= Math.Max(stoppingDistance, 0.01f)) moving = false;
+			if (Vector3.Distance(t.position, flat) <= 0.01f) moving = false;
 		}
 	}
 
@@ -234,7 +212,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public int fullPathHash;
-		public float normalizedTime;
 	}
 
 	public class Animator : Behaviour
@@ -243,7 +220,6 @@ namespace UnityEngine
 		public static Dictionary<string, string> TriggerStates = new Dictionary<string, string>();
 		public float speed = 1f;
 		public string State = "Base Layer.Idle";
-		float stateTime;
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
 		public static int StringToHash(string name)
@@ -257,15 +233,14 @@ namespace UnityEngine
 		}
 		public void SetTrigger(string name)
 		{
-			if (TriggerStates.TryGetValue(name, out string state)) { State = state; stateTime = 0f; }
+			if (TriggerStates.TryGetValue(name, out string state)) State = state;
 			else parameters[name] = true;
 		}
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return new AnimatorStateInfo { fullPathHash = StringToHash(State), normalizedTime = stateTime };
+			return new AnimatorStateInfo { fullPathHash = StringToHash(State) };
 		}
-		internal void Tick() { stateTime += Time.deltaTime * speed; }
 	}
 }

@@ -74,7 +74,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return localRotationField; } set { gameObjectField.Touch(); localRotationField = value; } }
 		public Vector3 localScale { get { return localScaleField; } set { gameObjectField.Touch(); localScaleField = value; } }
 		public Vector3 localEulerAngles { get { return localRotationField.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentField is null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField); } }
 
 		public Vector3 position
@@ -89,7 +88,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
