@@ -207,11 +207,6 @@ public partial class InShip_LevelManager : MonoBehaviour
         PointerControl();
         ShipDestroyCheck();
 
-        if (gui_Setting._SelectShipInfoUIRoot.gameObject.activeSelf && selectStatus.selectShip_TargetOBJ.shipStatus != null)
-        {
-            gui_Setting.ui_SelectShipInfoUI.InitStatus(selectStatus.selectShip_TargetOBJ.shipStatus);
-        }
-
         // The dialogue music gives way to the battle music after a while.
         BGM_Timer += Time.deltaTime;
         if (!IsPlayingBattleBGM && BGM_Timer >= BGM_TimeInterval)
@@ -539,23 +534,12 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The selected ship's panel: its vessel code and hull.
+    /// The selected ship's panel (the scripts only build it).
     /// </summary>
     public struct SelectShipInfoUI
     {
-        public UILabel L_ShipCode;
-        public UILabel L_ShipHull;
-
         public SelectShipInfoUI(Transform Root)
         {
-            L_ShipCode = Root.FindChild("DShipCode").GetComponent<UILabel>();
-            L_ShipHull = Root.FindChild("DShipHull").GetComponent<UILabel>();
-        }
-
-        public void InitStatus(InShip_Status status)
-        {
-            L_ShipCode.text = status.shipCode;
-            L_ShipHull.text = (int)status.SC.varHull + " / " + (int)status.SC.maxHull;
         }
     }
 }

@@ -25,25 +25,12 @@ public class InShip_SoundManager : MonoBehaviour
         }
 
         /// <summary>
-        /// A one-shot sound plays from the target's place; a looping one gets a source of its own
-        /// that follows the target.
+        /// The sound plays once from the target's place (every caller asks for no loop).
         /// </summary>
-        public AudioSource SoundUse(AudioClip clip, bool loop, Transform target)
+        public void SoundUse(AudioClip clip, bool loop, Transform target)
         {
-            if (loop)
-            {
-                AudioSource loopSource = new GameObject("LoopSound").AddComponent<AudioSource>();
-                loopSource.transform.parent = target;
-                loopSource.transform.localPosition = Vector3.zero;
-                loopSource.clip = clip;
-                loopSource.loop = true;
-                loopSource.Play();
-                return loopSource;
-            }
-
             soundRoot.transform.position = target.position;
             oneShotSource.PlayOneShot(clip);
-            return oneShotSource;
         }
     }
 }

@@ -49,14 +49,6 @@ public class Player_Weapon
 	{
 		this.Muzzle = T.FindChild("Bip002/Bip002 Pelvis/Bip002 Spine/Bip002 Spine1/" + MuzzlePath).GetComponentsInChildren<ParticleSystem>();
 		this.Index = equip.EquipIndex;
-		switch(XmlSaveLoad.Status_Data.GameLanguage)
-		{
-			case "Kor" : this.Name = equip.EquipName; break;
-			case "Eng" : this.Name = equip.EquipName_Eng; break;
-			case "Dch" : this.Name = equip.EquipName_Dch; break;
-			case "Rus" : this.Name = equip.EquipName_Rus; break;
-			case "Ukr" : this.Name = equip.EquipName_Ukr; break;
-		}
 		this.MaxMagazine = this.RemainMaxMagazine = equip.EquipMaxMagazine;
 		this.Magazine = equip.EquipMagazine;
 		this.CurrentAimtime = equip.EquipCurrentAimtime;

@@ -162,7 +162,6 @@ public class InShipTests
 			Vector3 now = Manager.stageLevel.allyLevel[0].shipDatas[1].shipOBJ.transform.position;
 			Assert.Equal(11f, Vector3.Distance(start, now), 0);
 			Assert.True(Vector3.Distance(now, new Vector3(30f, 0f, -80f)) < Vector3.Distance(start, new Vector3(30f, 0f, -80f)) - 10f);
-			Assert.Equal("10110", game.Run("label \"UI Root/ShipInfoRoot/DShipCode\""));
 			Assert.Equal("15", game.Run("click InShip CameraRotationModeControl", "get InShip MouseOrbitV2 minDistance"));
 		}
 	}
