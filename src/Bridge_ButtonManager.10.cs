@@ -569,7 +569,15 @@ public partial class Bridge_ButtonManager : MonoBehaviour
 	}
 	public string ItemDescriptionConvert(ShipItemStatus EQ)
 	{	
-		string _des = XmlSaveLoad.Status_Data.GameLanguage=="Eng" ? EQ.ItemDescription_Eng : XmlSaveLoad.Status_Data.GameLanguage=="Dch" ? EQ.ItemDescription_Dch : XmlSaveLoad.Status_Data.GameLanguage=="Rus" ? EQ.ItemDescription_Rus : XmlSaveLoad.Status_Data.GameLanguage=="Ukr" ? EQ.ItemDescription_Ukr : EQ.ItemDescription;
+		string _des = EQ.ItemDescription;
+		if(XmlSaveLoad.Status_Data.GameLanguage=="Eng")
+			_des = EQ.ItemDescription_Eng;
+		else if(XmlSaveLoad.Status_Data.GameLanguage=="Dch")
+			_des = EQ.ItemDescription_Dch;
+		else if(XmlSaveLoad.Status_Data.GameLanguage=="Rus")
+			_des = EQ.ItemDescription_Rus;
+		else if(XmlSaveLoad.Status_Data.GameLanguage=="Ukr")
+			_des = EQ.ItemDescription_Ukr;
 		StringBuilder _sb = new StringBuilder();
 		for(int i =0;i<_des.Length;i++)
 		{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 
 /// <summary>
 /// A pooled player bullet. The shooter puts it at the muzzle and gives it its values; it flies
@@ -26,9 +25,20 @@ public class Bullet_Script : MonoBehaviour
 	void Update()
 	{
 		float Step = Speed * Time.deltaTime;
-		foreach(RaycastHit H in Physics.RaycastAll(transform.position, transform.forward, Step).OrderBy(h => h.distance))
+		RaycastHit[] Hits = Physics.RaycastAll(transform.position, transform.forward, Step);
+		for(int i = 0; i < Hits.Length; i++)
 		{
-			if(DamageCount > 0 && H.transform.root.gameObject != MotherObj && Hit(H.transform.root, Damage, RewardGold, RewardParticle, ItemDrop))
+			// 가까운 순서로
+			for(int j = i + 1; j < Hits.Length; j++)
+			{
+				if(Hits[j].distance < Hits[i].distance)
+				{
+					RaycastHit Temp = Hits[i];
+					Hits[i] = Hits[j];
+					Hits[j] = Temp;
+				}
+			}
+			if(DamageCount > 0 && Hits[i].transform.root.gameObject != MotherObj && Hit(Hits[i].transform.root, Damage, RewardGold, RewardParticle, ItemDrop))
 			{
 				DamageCount--;
 			}

@@ -81,12 +81,20 @@ public class GameMng : MonoBehaviour {
 		{
 			return;
 		}
+		bool EnemyDead = true;
+		foreach(Enemy_Unit E in EU)
+		{
+			if(!E.Dead)
+			{
+				EnemyDead = false;
+			}
+		}
 		if(ChindyTeamDeadCheck || PUCount <= 0)
 		{
 			BattleEnd(false);
 		}
 		// The field tutorial ends itself (OldTutorialScript).
-		else if(EU.TrueForAll(E => E.Dead) && Application.loadedLevelName != "10005101N")
+		else if(EnemyDead && Application.loadedLevelName != "10005101N")
 		{
 			BattleEnd(true);
 		}

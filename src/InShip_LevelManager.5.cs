@@ -123,7 +123,15 @@ public partial class InShip_LevelManager : MonoBehaviour
         for (int i = 0; i < LevelMissionDB.ObjectCreatePointStatusList.Count; i++)
         {
             ObjectCreatePointStatus point = LevelMissionDB.ObjectCreatePointStatusList[i];
-            List<ObjectStatus> objects = LevelMissionDB.ObjectStatusList.Find(l => l[0].MissionType == point.MissionType && l[0].ObjectType == point.ObjectType);
+            List<ObjectStatus> objects = null;
+            foreach (List<ObjectStatus> list in LevelMissionDB.ObjectStatusList)
+            {
+                if (list[0].MissionType == point.MissionType && list[0].ObjectType == point.ObjectType)
+                {
+                    objects = list;
+                    break;
+                }
+            }
             bool ally = point.ObjectType == 1;
             StageWave wave = new StageWave();
             Transform area = WarpAreaCreate("EventWarpArea_" + point.Index, point.Position);
@@ -153,7 +161,15 @@ public partial class InShip_LevelManager : MonoBehaviour
     /// </summary>
     private Ship_TargetOBJ ShipCreate(ShipOBJAttribute[] prefabs, string code, Transform area, string name)
     {
-        GameObject shipOBJ = Instantiate(System.Array.Find(prefabs, p => p.shipName == code).shipOBJ) as GameObject;
+        GameObject shipOBJ = null;
+        foreach (ShipOBJAttribute prefab in prefabs)
+        {
+            if (prefab.shipName == code)
+            {
+                shipOBJ = Instantiate(prefab.shipOBJ) as GameObject;
+                break;
+            }
+        }
         shipOBJ.name = name;
         shipOBJ.transform.parent = area;
         shipOBJ.transform.localPosition = Vector3.zero;
@@ -166,7 +182,15 @@ public partial class InShip_LevelManager : MonoBehaviour
     /// </summary>
     private Ship_TargetOBJ NpcShipCreate(string code, Transform area, string name, string tag)
     {
-        Enemy_Ship_Data data = LDB._ShipDB.EnemyShipDataList.Find(e => e.Index == code);
+        Enemy_Ship_Data data = null;
+        foreach (Enemy_Ship_Data enemy in LDB._ShipDB.EnemyShipDataList)
+        {
+            if (enemy.Index == code)
+            {
+                data = enemy;
+                break;
+            }
+        }
         Ship_TargetOBJ ship = ShipCreate(shipOBJsData.enemyShips, code, area, name);
         ship.shipStatus.StatusSetting(code, data.HP, data.HP, (float[])data.MaxBreakResist.Clone(), data.MoveSpeed, tag, false);
         return ship;
@@ -336,7 +360,10 @@ public partial class InShip_LevelManager : MonoBehaviour
         }
 
         int total = 0;
-        drop.DropItemRate.ForEach(rate => total += rate);
+        foreach (int rate in drop.DropItemRate)
+        {
+            total += rate;
+        }
         int roll = Random.Range(0, total);
         for (int i = 0; i < drop.DropItemIndex.Count; i++)
         {

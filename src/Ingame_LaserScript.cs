@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 
 /// <summary>
 /// A beam (SkanCircle). While laserOn it casts forward up to Distance every frame: hit_check and
@@ -19,13 +18,12 @@ public class Ingame_LaserScript : MonoBehaviour
 		{
 			return;
 		}
-		foreach(RaycastHit H in Physics.RaycastAll(transform.position, transform.forward, Distance).OrderBy(h => h.distance))
+		foreach(RaycastHit H in Physics.RaycastAll(transform.position, transform.forward, Distance))
 		{
-			if(H.transform.root != transform.root)
+			if(H.transform.root != transform.root && (!hit_check || H.distance < hit.distance))
 			{
 				hit = H;
 				hit_check = true;
-				break;
 			}
 		}
 		LineRenderer Beam = GetComponent<LineRenderer>();

@@ -13,7 +13,15 @@ public class PlayerBulletPool : MonoBehaviour
 
 	public Bullet_Script Player_UseBullet()
 	{
-		Bullet_Script B = Bullets.Find(b => !b.gameObject.activeSelf);
+		Bullet_Script B = null;
+		foreach(Bullet_Script Pooled in Bullets)
+		{
+			if(!Pooled.gameObject.activeSelf)
+			{
+				B = Pooled;
+				break;
+			}
+		}
 		if(B == null)
 		{
 			B = new GameObject("PlayerBullet").AddComponent<Bullet_Script>();
@@ -26,7 +34,15 @@ public class PlayerBulletPool : MonoBehaviour
 
 	public SLZScript SLZ_Use()
 	{
-		SLZScript S = Walls.Find(w => !w.gameObject.activeSelf);
+		SLZScript S = null;
+		foreach(SLZScript Pooled in Walls)
+		{
+			if(!Pooled.gameObject.activeSelf)
+			{
+				S = Pooled;
+				break;
+			}
+		}
 		if(S == null)
 		{
 			S = new GameObject("SLZWall").AddComponent<SLZScript>();

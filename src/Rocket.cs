@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 
 // 유탄 발사기
 
@@ -22,12 +21,13 @@ internal class Rocket : Player_Weapon
 		Vector3 Direction = Aim(PU, IngameMng) * Vector3.forward;
 		Direction.y = 0;
 		Vector3 Target = Start + Direction.normalized * Distance;
-		foreach(RaycastHit H in Physics.RaycastAll(Start, Direction, Distance).OrderBy(h => h.distance))
+		float Nearest = float.MaxValue;
+		foreach(RaycastHit H in Physics.RaycastAll(Start, Direction, Distance))
 		{
-			if(H.transform.root.CompareTag("Enemy"))
+			if(H.transform.root.CompareTag("Enemy") && H.distance < Nearest)
 			{
 				Target = H.transform.root.position;
-				break;
+				Nearest = H.distance;
 			}
 		}
 

@@ -29,6 +29,13 @@ public class SkillDB
     /// </summary>
     public SkillOBJ SelectSkillOBJ(string Index)
     {
-        return SkillOBJList.Find(a => a.Index == Index);
+        foreach (SkillOBJ skillOBJ in SkillOBJList)
+        {
+            if (skillOBJ.Index == Index)
+            {
+                return skillOBJ;
+            }
+        }
+        return null;
     }
 }
