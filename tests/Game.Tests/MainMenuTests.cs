@@ -79,13 +79,20 @@ public class MainMenuTests
 	{
 		using (Play game = new Play("01_Main"))
 		{
-			File.WriteAllText(Path.Combine(game.SaveDir, "Infinite_GameSaveData.xml"), EndlessSave);
+			// An endless run set up with the first unit and the first ship, then left.
+			string units = "Root UI 80 InfinityUnitSelectUI/", ships = "Root UI 80 InfinityShipSelectUI/";
+			game.Run(Click("InfinityMode", "Bottom/ModeTray/NormalTray/InfinityMode"), Click("GameStart", "Bottom/ModeTray/InfinityTray/InfinityNewGame"),
+				Click("DifficultSetting", "ConfirmPanel/Confirm"), "wait 1", "click \"UI Root\" InfinityResearchEnd",
+				Click("InfinityUnitSelect", units + "Scroll View/00_Slot/Button"), Click("InfinityUnitSelectEnd", units + "Button"),
+				Click("InfinityShipSelect", ships + "Scroll View/00_Slot/Button"), Click("InfinityShipSelectEnd", ships + "Button"), "quit");
+			game.Restart("01_Main");
 			game.Run(Click("InfinityMode", "Bottom/ModeTray/NormalTray/InfinityMode"));
 			Assert.StartsWith("Continue the endless run.\nLast played", game.Run("label \"" + Tray + "InfinityTray/InfinityContinueGame/Frame/MAIN_COMMON_TEXT_CONTINUE_DESCRIPTION_03\""));
 			game.Run("click \"UI Root\" ContinueInfinityModeGame", "wait 1");
 			Assert.Equal("04_Bridge", game.Scene);
+			Assert.Equal("10101", game.Run("get XmlSaveLoad XmlSaveLoad Game_Data.ShipInfo[0].ShipIndex"));
 			game.Run("quit");
-			Assert.Contains("<ShipIndex>10102</ShipIndex>", Save(game, "Infinite_GameSaveData.xml"));
+			Assert.Contains("<ShipIndex>10101</ShipIndex>", Save(game, "Infinite_GameSaveData.xml"));
 			Assert.DoesNotContain("<ShipIndex>", Save(game, "GameSaveData.xml"));
 		}
 	}

@@ -1,5 +1,6 @@
 // Runs the game the way the host does: boot on a fresh save folder, then typed commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -10,12 +11,14 @@ public class Play : IDisposable
 {
 	public readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter output = new StringWriter();
+	readonly List<Exception> errors = new List<Exception>();
 
 	public Play(string scene, int seed = 1) { Restart(scene, seed); }
 
 	/// <summary>Starts the game again (as after a quit) on the same save folder.</summary>
 	public void Restart(string scene, int seed = 1)
 	{
+		errors.AddRange(EngineHost.Errors);
 		XmlSaveLoad.InfinityModeCheck = false;
 		XmlSaveLoad.InfiSettingCheck = false;
 		XmlSaveLoad.GameEndCheck = false;
@@ -34,9 +37,12 @@ public class Play : IDisposable
 
 	public string Scene { get { return EngineHost.ActiveScene; } }
 
+	// A script that threw during the test fails it.
 	public void Dispose()
 	{
+		errors.AddRange(EngineHost.Errors);
 		EngineHost.Reset();
 		Directory.Delete(SaveDir, true);
+		Assert.True(errors.Count == 0, string.Join("\n", errors));
 	}
 }
