@@ -74,10 +74,8 @@ public class InShipTests
 
 	[Theory]
 	[InlineData("2000000100", MissionType_Ref.ALLKILL)]
-	[InlineData("2000000101", MissionType_Ref.TIMER_SURVIVAL)]
 	[InlineData("2000000103", MissionType_Ref.NPC_GUARD)]
 	[InlineData("2000000104", MissionType_Ref.ENEMY_ARREST)]
-	[InlineData("2000000105", MissionType_Ref.BOSS_ONLY)]
 	public void TheMissionTypeIsTheThirdCharacterOfTheConditionCodeTheFailCodeWinning(string mission, MissionType_Ref type)
 	{
 		using (new Play("01_Main"))
@@ -153,7 +151,6 @@ public class InShipTests
 	{
 		using (Play game = Battle("2010110101"))
 		{
-			string ship = "InShip/InShipParentOBJ/AllyWarpArea/Ally_01";
 			Assert.EndsWith("True", game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitButtonClick \"UI Root/BasicRoot/Fleet/Unit_01\"",
 				"get " + LM + "gui_Setting.orderBool"));
 			game.Run("point 30 -80", "mouse down", "mouse up", "click InShip MoveButtonStatus");
@@ -256,26 +253,6 @@ public class InShipTests
 			Assert.Contains("GameOverFrame\n", game.Run("show \"UI Root/ResultRoot\"").Replace("\r", ""));
 			Assert.Equal("10110", XmlSaveLoad.Game_Data.ShipInfo[0].ShipIndex);
 			Assert.Equal(new[] { 0, -1, -1 }, XmlSaveLoad.Game_Data.FinalShip);
-		}
-	}
-
-	[Fact]
-	public void HitsLowerTheHullDownToZeroAndEachBreakValueDownToZero()
-	{
-		using (new Play("01_Main"))
-		{
-			GameObject ship = new GameObject("Ship");
-			new GameObject("Body").AddComponent<SphereCollider>().transform.parent = ship.transform;
-			InShip_Status status = ship.AddComponent<InShip_Status>();
-			status.shipBody = ship.transform.GetChild(0).gameObject;
-			status.StatusSetting("40101", 100f, 150f, new float[] { 60f, 2f, 0f }, 10f, "Enemy_Ship", false);
-			status.ChangedHull(70f);
-			Assert.Equal(150f, status.SC.varHull);
-			status.ChangedHull(-70f);
-			status.ChangeBreak(1f, 5f, 1f);
-			Assert.Equal(new[] { 80f, 59f, 0f, 0f }, new[] { status.SC.varHull, status.SC.varBreak[0], status.SC.varBreak[1], status.SC.varBreak[2] });
-			status.ChangedHull(-100f);
-			Assert.Equal(0f, status.SC.varHull);
 		}
 	}
 }

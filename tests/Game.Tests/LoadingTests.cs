@@ -39,7 +39,8 @@ public class LoadingTests
 		using (Play game = AfterTheMenu())
 		{
 			XmlSaveLoad.Game_Data.InShipMissionNumber = mission;
-			Assert.Contains("LoadSceneName : " + scene + "\n", game.Run("wait 1").Replace("\r", ""));
+			game.Run("wait 1");
+			Assert.Equal(scene, game.Scene);
 		}
 	}
 
