@@ -128,7 +128,15 @@ public partial class InShip_LevelManager : MonoBehaviour
         for (int i = 0; i < LevelMissionDB.ObjectCreatePointStatusList.Count; i++)
         {
             ObjectCreatePointStatus point = LevelMissionDB.ObjectCreatePointStatusList[i];
-            List<ObjectStatus> objects = LevelMissionDB.ObjectStatusList.Find(l => l[0].MissionType == point.MissionType && l[0].ObjectType == point.ObjectType);
+            List<ObjectStatus> objects = null;
+            foreach (List<ObjectStatus> list in LevelMissionDB.ObjectStatusList)
+            {
+                if (list[0].MissionType == point.MissionType && list[0].ObjectType == point.ObjectType)
+                {
+                    objects = list;
+                    break;
+                }
+            }
             bool ally = point.ObjectType == 1;
             StageWave wave = new StageWave();
             Transform area = WarpAreaCreate("EventWarpArea_" + point.Index, point.Position);
@@ -158,7 +166,15 @@ public partial class InShip_LevelManager : MonoBehaviour
     /// </summary>
     private Ship_TargetOBJ ShipCreate(ShipOBJAttribute[] prefabs, string code, Transform area, string name)
     {
-        GameObject shipOBJ = Instantiate(System.Array.Find(prefabs, p => p.shipName == code).shipOBJ) as GameObject;
+        GameObject shipOBJ = null;
+        foreach (ShipOBJAttribute prefab in prefabs)
+        {
+            if (prefab.shipName == code)
+            {
+                shipOBJ = Instantiate(prefab.shipOBJ) as GameObject;
+                break;
+            }
+        }
         shipOBJ.name = name;
         shipOBJ.transform.parent = area;
         shipOBJ.transform.localPosition = Vector3.zero;
@@ -172,7 +188,15 @@ public partial class InShip_LevelManager : MonoBehaviour
     /// </summary>
     private Ship_TargetOBJ NpcShipCreate(string code, Transform area, string name, string tag)
     {
-        Enemy_Ship_Data data = LDB._ShipDB.EnemyShipDataList.Find(e => e.Index == code);
+        Enemy_Ship_Data data = null;
+        foreach (Enemy_Ship_Data enemy in LDB._ShipDB.EnemyShipDataList)
+        {
+            if (enemy.Index == code)
+            {
+                data = enemy;
+                break;
+            }
+        }
         Ship_TargetOBJ ship = ShipCreate(shipOBJsData.enemyShips, code, area, name);
         ship.shipStatus.StatusSetting(code, data.HP, data.HP, (float[])data.MaxBreakResist.Clone(), data.MoveSpeed, tag, false);
 
@@ -232,11 +256,6 @@ public partial class InShip_LevelManager : MonoBehaviour
         PointerControl();
         ShipDestroyCheck();
         ShipAIControl();
-
-        if (gui_Setting._SelectShipInfoUIRoot.gameObject.activeSelf && selectStatus.selectShip_TargetOBJ.shipStatus != null)
-        {
-            gui_Setting.ui_SelectShipInfoUI.InitStatus(selectStatus.selectShip_TargetOBJ.shipStatus);
-        }
 
         // The dialogue music gives way to the battle music after a while.
         BGM_Timer += Time.deltaTime;
@@ -407,7 +426,10 @@ public partial class InShip_LevelManager : MonoBehaviour
         }
 
         int total = 0;
-        drop.DropItemRate.ForEach(rate => total += rate);
+        foreach (int rate in drop.DropItemRate)
+        {
+            total += rate;
+        }
         int roll = Random.Range(0, total);
         for (int i = 0; i < drop.DropItemIndex.Count; i++)
         {
@@ -607,23 +629,12 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The selected ship's panel: its vessel code and hull.
+    /// The selected ship's panel (the scripts only build it).
     /// </summary>
     public struct SelectShipInfoUI
     {
-        public UILabel L_ShipCode;
-        public UILabel L_ShipHull;
-
         public SelectShipInfoUI(Transform Root)
         {
-            L_ShipCode = Root.FindChild("DShipCode").GetComponent<UILabel>();
-            L_ShipHull = Root.FindChild("DShipHull").GetComponent<UILabel>();
-        }
-
-        public void InitStatus(InShip_Status status)
-        {
-            L_ShipCode.text = status.shipCode;
-            L_ShipHull.text = (int)status.SC.varHull + " / " + (int)status.SC.maxHull;
         }
     }
 }
