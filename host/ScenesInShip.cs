@@ -65,7 +65,7 @@ public static partial class Scenes
 		perfusion.instPerfusionExplosionEFF = new List<ParticleSystem>();
 		perfusion.perfusionOBJ = Model(launcher, "Shell");
 		perfusion.perfusionOBJ.AddComponent<Rigidbody>();
-		perfusion.perfusionOBJ.AddComponent<SphereCollider>().isTrigger = true;
+		perfusion.perfusionOBJ.AddComponent<SphereCollider>();
 		perfusion.perfusionOBJ.AddComponent<InShip_PerfusionOBJ>();
 		perfusion.perfusionExplosionEFF = Model(launcher, "Explosion");
 		GameObject particle = Model(perfusion.perfusionExplosionEFF, "Particle");

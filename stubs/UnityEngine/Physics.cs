@@ -28,7 +28,6 @@ namespace UnityEngine
 	public abstract class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Vector3 center = Vector3.zero;
 		public Rigidbody attachedRigidbody
 		{
