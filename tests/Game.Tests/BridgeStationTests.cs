@@ -205,6 +205,7 @@ public class BridgeStationTests
 			Assert.Equal(300, Save.Gold);
 			Assert.False(XmlSaveLoad.InfiSettingCheck);
 			Assert.Equal("True\nFalse", game.Run(Active("Root UI 01 WarpListUI"), Active("Root UI 80 InfinityShipSelectUI")));
+			Assert.All(XmlSaveLoad.XmlScript.EventScriptList, script => Assert.Contains(script.SelectScriptNum, choice => choice.RequireResource.Count == 0));
 		}
 	}
 

@@ -74,6 +74,19 @@ public class BridgeTests
 	}
 
 	[Fact]
+	public void EveryEventOffersAChoiceANewGameCanTake()
+	{
+		OnNewGame(16, bridge =>
+		{
+			Assert.All(XmlSaveLoad.XmlScript.EventScriptList, script => Assert.Contains(script.SelectScriptNum, choice => choice.RequireResource.Count == 0));
+			// This seed's first route is the merchant convoy: its free choice moves on.
+			bridge.Run(WarpToFirstEvent(2));
+			bridge.Run("click \"UI Root\" EventDialogueClick " + Event + "/Select_02\"");
+			Assert.Contains("00_Record [05_Event_Convoy]", bridge.Run("show " + Route + "\""));
+		});
+	}
+
+	[Fact]
 	public void AFatalHullLossShowsGameOverRemovesTheSaveAndBridgeBackGoesToTheMenu()
 	{
 		OnNewGame(5, bridge =>
