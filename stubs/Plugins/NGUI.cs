@@ -91,22 +91,21 @@ public class UIPlaySound : MonoBehaviour
 	public float volume = 1f;
 }
 
-/// <summary>Moves its value from "from" to "to" over duration seconds (unscaled time) once played.</summary>
+/// <summary>Moves its value from "from" to "to" over duration seconds (unscaled time) while enabled, and
+/// disables itself when done. It starts disabled, as the scenes hold the tweens the scripts play.</summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f;
 	public float tweenFactor;
 	float direction = 1f;
-	bool playing, firstEnable = true;
 
 	protected abstract void OnUpdate(float factor);
 
-	void OnEnable() { if (!firstEnable) playing = true; firstEnable = false; }
+	protected UITweener() { enabled = false; }
 
 	public void Play(bool forward)
 	{
 		direction = forward ? 1f : -1f;
-		playing = true;
 		enabled = true;
 	}
 	public void PlayForward() { Play(true); }
@@ -119,10 +118,9 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		if (!playing) return;
 		tweenFactor = Mathf.Clamp01(tweenFactor + direction * (duration > 0f ? Time.unscaledDeltaTime / duration : 1f));
 		OnUpdate(tweenFactor);
-		if (tweenFactor == (direction > 0f ? 1f : 0f)) { playing = false; enabled = false; }
+		if (tweenFactor == (direction > 0f ? 1f : 0f)) enabled = false;
 	}
 }
 

@@ -210,6 +210,20 @@ public class BridgeStationTests
 	}
 
 	[Fact]
+	public void TheEndlessSetupsNextStillMovesOnAfterABackStep()
+	{
+		using (Play game = NewEndlessRun())
+		{
+			game.Run("click \"UI Root\" InfinityResearchEnd", Click("InfinityUnitSelect", Units + "/Scroll View/00_Slot/Button"), Click("InfinityUnitSelectEnd", Units + "/Button"),
+				Click("InfinityShipSelect", Ships + "/Scroll View/00_Slot/Button"), Click("InfinityBackButton", Ships + "/BackButton"), "wait 2", Click("InfinityUnitSelectEnd", Units + "/Button"));
+			Assert.Equal("True", game.Run(Active("Root UI 80 InfinityShipSelectUI")));
+			game.Run(Click("DetailButtonClick", Ships + "/Scroll View/00_Slot/ShipDetail"), Click("InfinityInfoBack", "UI Root/Root UI 05 ShipInfoUI/InfoBack"), "wait 2",
+				Click("InfinityShipSelectEnd", Ships + "/Button"));
+			Assert.Equal("True", game.Run(Active("Root UI 01 WarpListUI")));
+		}
+	}
+
+	[Fact]
 	public void TheEndlessSetupStepsBackAndLeavesForTheMenuFromResearch()
 	{
 		using (Play game = NewEndlessRun())
