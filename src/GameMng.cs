@@ -141,13 +141,13 @@ public class GameMng : MonoBehaviour {
 	}
 
 	// Each living enemy on the field (the tutorial's targets are hidden until they come) fires in
-	// turn; then the units and drones may act again.
+	// turn until the battle has ended; then the units and drones may act again.
 	IEnumerator EnemyTurnCoroutine()
 	{
 		EnemyTurn = true;
 		foreach(Enemy_Unit E in EU)
 		{
-			if(!E.Dead && E.gameObject.activeSelf)
+			if(!E.Dead && E.gameObject.activeSelf && !EndCheck)
 			{
 				E.Attack();
 				yield return new WaitForSeconds(0.5f);

@@ -149,4 +149,16 @@ public class SquadTests
 			Assert.Contains("<UnitDead>true</UnitDead>", File.ReadAllText(Path.Combine(game.SaveDir, "GameSaveData.xml")));
 		}
 	}
+
+	[Fact]
+	public void NoEnemyFiresOnceACoreUnitsDeathHasEndedTheBattle()
+	{
+		using (Play game = Squad())
+		{
+			game.Run("set Unit_0 Player_Unit CurrentHealth 1", TurnStart, "wait 5");
+			Assert.Equal("True", game.Run("get " + Manager + "EndCheck"));
+			string health = string.Join(" ", game.Run("get Unit_0 Player_Unit CurrentHealth", "get Unit_1 Player_Unit CurrentHealth", "get Unit_2 Player_Unit CurrentHealth").Split(Environment.NewLine));
+			Assert.Equal(health, string.Join(" ", Regex.Matches(File.ReadAllText(Path.Combine(game.SaveDir, "GameSaveData.xml")), "<UnitCurrentHealth>(\\d+)<").Select(m => m.Groups[1].Value)));
+		}
+	}
 }
