@@ -9,10 +9,11 @@ public static partial class Scenes
 		Option(root);
 		Child(root, "HowPanel").AddComponent<HowToPlayScript>();
 		Child(root, "BGM").AddComponent<AudioSource>();
-		// The description labels the menu renames to text keys; the loading panel opens on a tap.
+		// The description labels the menu renames to text keys; the loading and credits panels open on a tap.
 		foreach (string button in new[] { "NormalTray/NewGame", "NormalTray/ContinueGame", "InfinityTray/InfinityNewGame", "InfinityTray/InfinityContinueGame" })
 			Child(root, "Bottom/ModeTray/" + button + "/Frame/DynamicLabel").AddComponent<UILabel>();
 		Child(root, "Panel").SetActive(false);
+		Child(root, "CreatorPanel").SetActive(false);
 		root.AddComponent<Main_Button_Manager>();
 		return true;
 	}

@@ -124,6 +124,16 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void TheCreditsPanelStartsClosedUntilCreatorButtonOpensIt()
+	{
+		using (Play game = new Play("01_Main"))
+		{
+			Assert.Contains("CreatorPanel (inactive)", game.Run("show \"UI Root/CreatorPanel\""));
+			Assert.DoesNotContain("inactive", game.Run(Click("CreatorButton", "Creator"), "show \"UI Root/CreatorPanel\""));
+		}
+	}
+
+	[Fact]
 	public void EscapeClosesTheTopmostWindowThenTogglesTheExitWindow()
 	{
 		using (Play game = new Play("01_Main"))
