@@ -368,6 +368,9 @@ namespace UnityEngine
 			pendingScene = null; pendingLoad = null;
 			LoadNow(name);
 			op.isDone = true;
+			// The new scene's scripts start before a player can tap, as in the first frame's Start pass.
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObjectField.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
 		}
 	}
 }

@@ -58,6 +58,17 @@ public class OptionTests
 	}
 
 	[Fact]
+	public void TheCommandRightAfterTheLanguageReloadFindsTheMenuStarted()
+	{
+		using (Play game = OpenOptions())
+		{
+			game.Run("click \"UI Root/Option\" LangueOption \"" + Frame + "Flag_RU/Background\"");
+			Assert.Equal("Версия - 1.0.0", game.Run("label \"UI Root/MAIN_OTHER_TEXT_11\""));
+			Assert.DoesNotContain("HowPanel (inactive)", game.Run("click \"UI Root\" HowToPlay", "wait 1", "show \"UI Root/HowPanel\""));
+		}
+	}
+
+	[Fact]
 	public void ConfirmAndMainMenuCloseThePanelAndTutorialOpensTheGuide()
 	{
 		using (Play game = OpenOptions())
