@@ -84,7 +84,7 @@ public static partial class Scenes
 			"SurvivalTooltip_01", "SurvivalTooltip_02", "BreakTooltip", "ShootTooltip", "AimShootTooltip", "ReloadTooltip", "Panel" })
 			Hidden(tutorial, tip);
 		GameObject end = Hidden(tutorial, "TutorialEnd");
-		end.AddComponent<TweenAlpha>().enabled = false;
+		end.AddComponent<TweenAlpha>();
 		end.AddComponent<BoxCollider>();
 		Child(uiRoot, "ClickObj").AddComponent<BoxCollider>().enabled = false;
 		foreach (string order in new[] { "Move", "Shoot", "Aim", "Reload" })

@@ -307,12 +307,7 @@ namespace UnityEngine
 		{
 			Time.Advance(FrameTime);
 			MonoBehaviour[] snapshot = behaviours.Where(b => !b.destroyed).ToArray();
-			foreach (MonoBehaviour mb in snapshot)
-				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObjectField.activeInHierarchy)
-				{
-					mb.started = true;
-					Call(mb, "Start");
-				}
+			StartPass(snapshot);
 			Physics.Step(objects.Where(g => !g.isAsset && !g.destroyed && g.activeInHierarchy).ToArray(), touching);
 			foreach (MonoBehaviour mb in snapshot)
 				if (mb && mb.started && mb.enabled && mb.gameObjectField.activeInHierarchy) Call(mb, "Update");
@@ -367,9 +362,19 @@ namespace UnityEngine
 			pendingScene = null; pendingLoad = null;
 			LoadNow(name);
 			op.isDone = true;
-			// The new scene's scripts start before a player can tap, as in the first frame's Start pass.
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObjectField.activeInHierarchy) { mb.started = true; Call(mb, "Start"); }
+			// The new scene's scripts start before a player can tap.
+			StartPass(behaviours.ToArray());
+		}
+
+		// Start runs once, before a script's first Update.
+		static void StartPass(MonoBehaviour[] scripts)
+		{
+			foreach (MonoBehaviour mb in scripts)
+				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObjectField.activeInHierarchy)
+				{
+					mb.started = true;
+					Call(mb, "Start");
+				}
 		}
 	}
 }
