@@ -30,6 +30,7 @@ public static partial class Scenes
 		gui.ui_MissionCautionWinCondition = Label(ui, "BasicRoot/Mission/DCautionWinCondition");
 		gui.ui_MissionCautionLoseCondition = Label(ui, "BasicRoot/Mission/DCautionLoseCondition");
 		gui.bb_AllyUnitStatus = Enumerable.Range(0, 3).Select(i => new UI_AllyShipInteractive { thisOBJ = Child(ui, "BasicRoot/Fleet/Unit_0" + i) }).ToArray();
+		for (int i = 0; i < 6; i++) Child(ui, "BasicRoot/Skill/Skill_0" + i);
 		gui.bb_CamRotMode = Child(ui, "BasicRoot/CamRotMode").AddComponent<UISprite>();
 		gui.bb_CamSlideMode = Child(ui, "BasicRoot/CamSlideMode").AddComponent<UISprite>();
 		gui.ui_CamModeRoot = Child(ui, "CamModeRoot");

@@ -305,6 +305,19 @@ public partial class InShip_LevelManager : MonoBehaviour
     }
 
     /// <summary>
+    /// UI 버튼 클릭에 대한 이벤트 : 스킬 버튼(Skill_00 ~ Skill_05)이 가리키는 스킬 슬롯 선택
+    /// </summary>
+    /// <param name="sender"></param>
+    public void SkillButtonStatus(GameObject sender)
+    {
+        gui_Setting.skillBool = true;
+        gui_Setting.skillNum = int.Parse(sender.name.Substring(sender.name.Length - 2));
+
+        //이동표시 화면 재조절
+        GUI_RootManager();
+    }
+
+    /// <summary>
     /// UI 버튼 클릭에 대한 이벤트
     /// </summary>
     /// <param name="stop"></param>

@@ -178,8 +178,9 @@ public class InShipTests
 		{
 			while (Manager.enemyListData.Count == 0) game.Run("wait 0.5");
 			game.Run("click InShip CameraRotationModeControl", "click InShip AllyUnitPressSelectClick " + Ally0,
-				"set " + LM + "gui_Setting.skillNum 5", "set " + LM + "gui_Setting.skillBool True", "click InShip AllyUnitReleaseSelectClick " + Enemy0, "wait 0.2");
-			// The torpedoes leave through the caster's own hull without touching it.
+				"click InShip SkillButtonStatus \"UI Root/BasicRoot/Skill/Skill_05\"", "click InShip AllyUnitReleaseSelectClick " + Enemy0, "wait 0.2");
+			// The tapped button's slot launched; the torpedoes leave through the caster's own hull without touching it.
+			Assert.Equal("5", game.Run("get \"InShip/InShipParentOBJ/AllyWarpArea/SkillObject(Clone)\" InShip_PerfusionOBJ _SkillNum"));
 			Assert.Equal("1500", game.Run("get " + Ally0 + " InShip_Status SC.varHull"));
 			game.Run("wait 3");
 			Assert.Equal("80", game.Run("get " + Enemy0 + " InShip_Status SC.varHull"));
