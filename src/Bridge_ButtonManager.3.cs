@@ -365,6 +365,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "102" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.Effect[i].EffectValue;		// Unit Max Healt = Unit Max Health - Effect Value, location is at unit status
+						RevertBuffShare(ref Unit, ApplyEquip.Effect[i].EffectValue);
 						// After max health drops, current health is clamped so it never exceeds
 						// the new max.
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
@@ -374,6 +375,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "103" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.Effect[i].EffectValue;
+						RevertBuffShare(ref Unit, ApplyEquip.Effect[i].EffectValue);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -381,6 +383,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "104" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.Effect[i].EffectValue;
+						RevertBuffShare(ref Unit, ApplyEquip.Effect[i].EffectValue);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -403,6 +406,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "202" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.Effect[i].EffectValue;
+						RevertBuffShare(ref Unit, ApplyEquip.Effect[i].EffectValue);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -434,6 +438,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "102" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.EquipBasicEffect[i].Value;		// Unit Max Healt = Unit Max Health - Effect Value, location is at unit status
+						RevertBuffShare(ref Unit, ApplyEquip.EquipBasicEffect[i].Value);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -441,6 +446,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "103" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.EquipBasicEffect[i].Value;
+						RevertBuffShare(ref Unit, ApplyEquip.EquipBasicEffect[i].Value);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -448,6 +454,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "104" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.EquipBasicEffect[i].Value;
+						RevertBuffShare(ref Unit, ApplyEquip.EquipBasicEffect[i].Value);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -475,6 +482,7 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 					case "202" :
 						// Unit Max Health
 						Unit.UnitMaxHealth -= ApplyEquip.EquipBasicEffect[i].Value;
+						RevertBuffShare(ref Unit, ApplyEquip.EquipBasicEffect[i].Value);
 						if(Unit.UnitCurrentHealth > Unit.UnitMaxHealth)
 							Unit.UnitCurrentHealth = Unit.UnitMaxHealth;
 						break;
@@ -504,6 +512,16 @@ public partial class Bridge_ButtonManager : MonoBehaviour {
 		}
 
 		BridgeMng.StatApply(UnitSlotNum);		// Apply status
+	}
+
+	// A health stat worn under the special health buff also added its buff share to buff health
+	// and max health (see ItemApply), so taking it off removes that share too.
+	private void RevertBuffShare(ref UnitInfomation Unit, int Value) {
+		if(Unit.UnitBuffHealthPercent != 0) {
+			int buffShare = Mathf.RoundToInt((float)Value * (float)Unit.UnitBuffHealthPercent * 0.01f);
+			Unit.UnitBuffHealth -= buffShare;
+			Unit.UnitMaxHealth -= buffShare;
+		}
 	}
 	
 	// When repair Ship.

@@ -251,6 +251,14 @@ public class BridgeEquipmentTests
 			Assert.Equal("110 / 143\n15%\n10m", game.Run(shown));
 			Assert.Equal(3, Data.UnitInfo[1].DefaultItemDrop);
 			Assert.Equal(13, Data.UnitInfo[1].UnitBuffHealth);
+			// An accessory's health worn under that buff (+20 and 10% of it) comes off whole.
+			Equip charm = new Equip("1000301");
+			charm.EquipBasicEffect = new[] { new BasicEffect { Index = "202", Value = 20 }, new BasicEffect { Index = "0" } };
+			Data.Inventory.Add(charm);
+			Assert.Equal("110 / 165", game.Run(Click("ItemEnd", UnitItems + "Backbutton"), Click("UnitInventorySetting", UnitUI + "AccessorySlot"),
+				Click("ItemSlotClick", UnitItems + "Scroll View/0"), shown[0]));
+			Assert.Equal("110 / 143", game.Run(Click("ItemRevertButtonClick"), shown[0]));
+			game.Run(Click("ItemEnd", UnitItems + "Backbutton"), Click("UnitInventorySetting", UnitUI + "ArmorSlot"));
 			game.Run(Click("ItemRevertButtonClick"));
 			Assert.Equal("110 / 110\n10%\n8m", game.Run(shown));
 			Assert.Equal(0, Data.UnitInfo[1].DefaultItemDrop);
