@@ -232,7 +232,7 @@ public partial class Bridge_Manager : MonoBehaviour
 						} break;
 					}
 					// q is the index the ship held before removal. FinalShip entries are ShipInfo
-					// indexes. An entry equal to q, negative, or not below the new count becomes
+					// indexes. An entry equal to q, negative, or not below the old count becomes
 					// -1, and entries above q shift down by one. For example, with q = 2, an entry
 					// of 3 becomes 2.
 					int q = i;
@@ -242,7 +242,7 @@ public partial class Bridge_Manager : MonoBehaviour
 						if( arr[j] < 0 ){
 							arr[j]			= -1;
 						}
-						else if( arr[j] >= XmlSaveLoad.Game_Data.ShipInfo.Count ){
+						else if( arr[j] > XmlSaveLoad.Game_Data.ShipInfo.Count ){
 							arr[j]			= -1;
 						}
 						else if( arr[j] == q ){

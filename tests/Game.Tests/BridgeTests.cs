@@ -156,6 +156,24 @@ public class BridgeTests
 	}
 
 	[Fact]
+	public void AShipLostToHullDamageFreesItsSortieSlotAndMovesTheLaterShipsSlotsDown()
+	{
+		using (Play game = new Play("04_Bridge"))
+		{
+			// The fleet's second ship is nearly wrecked; a third ship is added behind it.
+			XmlSaveLoad.Game_Data.ShipInfo.Add(new ShipInfomation("10102"));
+			ShipInfomation wreck = XmlSaveLoad.Game_Data.ShipInfo[1];
+			wreck.ShipCurrentHealth = 1;
+			XmlSaveLoad.Game_Data.ShipInfo[1] = wreck;
+			XmlSaveLoad.Game_Data.FinalShip = new[] { 0, 1, 2 };
+			XmlSaveLoad.Game_Data.ShipDamage = 10;
+			Manager.RewardUI();
+			Assert.Equal(new[] { "10101", "10102" }, XmlSaveLoad.Game_Data.ShipInfo.Select(s => s.ShipIndex));
+			Assert.Equal(new[] { 0, -1, 1 }, XmlSaveLoad.Game_Data.FinalShip);
+		}
+	}
+
+	[Fact]
 	public void TheRollDocksEveryFifthWarpAndKeepsEachEventsLimit()
 	{
 		using (Play game = new Play("04_Bridge"))
