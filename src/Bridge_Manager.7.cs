@@ -43,7 +43,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 		else 
 		{
 			//자원 검사
-			for(int i=0;i<CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource.Count;i++)
+			for(int i=0;CurrentEventScript.SelectScriptNum.Count != 0 && i<CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource.Count;i++)
 			{
 				// Every requirement is checked before anything is spent, so a shortfall in any
 				// entry leaves both Gold and Particles untouched.
@@ -71,7 +71,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 			
 			
 			//요구했던 조건만큼 자원 소모시킴
-			for(int i=0;i<CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource.Count;i++)
+			for(int i=0;CurrentEventScript.SelectScriptNum.Count != 0 && i<CurrentEventScript.SelectScriptNum[SelectedSlotNumber].RequireResource.Count;i++)
 			{
 				// This runs only after the check loop passed for every entry, so neither resource
 				// can go below zero here.
@@ -87,7 +87,7 @@ public partial class Bridge_Manager : MonoBehaviour {
 			
 			GoldParticleRefresh();
 
-			// An event with no options ends here. The spend has already happened and no reward is
+			// An event with no options ends here. Nothing is spent and no reward is
 			// granted. The warp UI is then brought back.
 			if (CurrentEventScript.SelectScriptNum.Count == 0) {
 				//보상을 받았으니 우주정거장에 도착했는지 안했는지 정보도 리셋한다.
