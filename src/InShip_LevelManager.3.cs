@@ -409,6 +409,9 @@ public partial class InShip_LevelManager : MonoBehaviour {
 				// from the front in the same order the ships were gathered.
 				List<Vector3> WarpPoint = LM._WarpPointHexagonType.WarpAreaObstacleCheck(LevelWarpReadyDataShipStack[0].shipOBJ.transform.parent, LevelWarpReadyDataShipStack, LM.obstacleMergeListData);
 				for(int j = 0; j < LevelWarpReadyDataShipList.Count; j++) {
+					if(WarpPoint.Count == 0) {
+						break;
+					}
 					int WarpReadyDataShipIndex = LevelWarpReadyDataShipList[j];
 					if(WarpReadyDataStack[WarpReadyDataShipIndex].WarpDelay < Time.time) {
 						WarpReadyDataShip = WarpReadyDataStack[WarpReadyDataShipIndex].WarpShip;
@@ -625,7 +628,7 @@ public partial class InShip_LevelManager : MonoBehaviour {
 				float distance = Vector3.Distance(ppPos, obstacleMergeListData[i].transform.position);
 				float warpAreaVolume = obstacleMergeListData [i].max_Volume;
 				if (warpAreaVolume == 0) {
-					warpAreaVolume -= obstacleMergeListData[i].SC.ThisBound.magnitude;
+					warpAreaVolume += obstacleMergeListData[i].SC.ThisBound.magnitude;
 				}
 				distance -= warpAreaVolume;
 				if (distance < baseDistance) {
@@ -651,7 +654,7 @@ public partial class InShip_LevelManager : MonoBehaviour {
 				float distance = Vector3.Distance(ppPos, obstacleMergeListData[i].transform.position);
 				float warpAreaVolume = obstacleMergeListData [i].max_Volume;
 				if (warpAreaVolume == 0) {
-					warpAreaVolume -= obstacleMergeListData[i].SC.ThisBound.magnitude;
+					warpAreaVolume += obstacleMergeListData[i].SC.ThisBound.magnitude;
 				}
 				distance -= warpAreaVolume;
 				if (distance < baseDistance) {
