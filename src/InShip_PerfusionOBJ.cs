@@ -183,8 +183,8 @@ public class InShip_PerfusionOBJ : MonoBehaviour {
                 case "1303" :
                     // The shots are spread evenly from −useAngle/2 to +useAngle/2. For example, 5
                     // shots over 60 degrees go to −30, −15, 0, 15 and 30. With a count of 1, the
-                    // divisor is 0.
-                    instPerfusionOBJ[i].transform.localEulerAngles = Vector3.up * (-_SetSkill.useAngle * 0.5f + (i * _SetSkill.useAngle / (instPerfusionOBJ.Count-1)));
+                    // single shot goes straight ahead.
+                    instPerfusionOBJ[i].transform.localEulerAngles = Vector3.up * (-_SetSkill.useAngle * 0.5f + (instPerfusionOBJ.Count > 1 ? i * _SetSkill.useAngle / (instPerfusionOBJ.Count-1) : _SetSkill.useAngle * 0.5f));
                     instPerfusionOBJ[i].transform.position = transform.position;
                     injectionVec[i] = instPerfusionOBJ[i].transform.TransformDirection(Vector3.forward);
                     // Travel time is range divided by speed. For example, range 30 at speed 10
