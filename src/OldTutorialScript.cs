@@ -63,7 +63,7 @@ public class OldTutorialScript : MonoBehaviour {
             transform.FindChild("OrderTooltip").gameObject.SetActive(true);
             TutorialSequence = 1;
         }
-        else if (TutorialSequence == 4 && IngameMng.PU[IngameMng.SelectUnitNum].MoveTarget[0] != Vector3.zero) {
+        else if (TutorialSequence == 4 && IngameMng.SelectUnitNum != -1 && IngameMng.PU[IngameMng.SelectUnitNum].MoveTarget[0] != Vector3.zero) {
             transform.FindChild("OrderCancelTooltip").gameObject.SetActive(true);
             TutorialSequence = 5;
         }

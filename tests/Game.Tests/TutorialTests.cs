@@ -37,6 +37,18 @@ public class TutorialTests
 	static string Shows(Play game, string path) { return game.Run("show \"UI Root/Tutorial/" + path + "\""); }
 
 	[Fact]
+	public void StartingTheTurnBeforeTheMoveTargetLeavesNoUnitSelectedAndTheTutorialWaits()
+	{
+		using (Play game = Tutorial())
+		{
+			game.Run(Read(7));
+			game.Run(Click(44, 0));
+			game.Run(Close("OrderTooltip"), MoveButton, Close("MoveTooltip"), TurnStart, "wait 2");
+			Assert.Equal("4", game.Run("get \"UI Root/Tutorial\" OldTutorialScript TutorialSequence"));
+		}
+	}
+
+	[Fact]
 	public void FollowingTheTutorialArmsTheSquadAtTheCrateAndAfterTheTargetsLoadsTheShipTutorial()
 	{
 		using (Play game = Tutorial())
