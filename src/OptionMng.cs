@@ -17,7 +17,9 @@ public class OptionMng : MonoBehaviour {
             // it exists.
             GraphicOption(null);
 
-            transform.FindChild("GameObject/SensitiveFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.SensitiveLevel;
+            float sensitive = XmlSaveLoad.Status_Data.SensitiveLevel;
+            if (Application.platform == RuntimePlatform.IPhonePlayer) { sensitive /= 0.3f; }
+            transform.FindChild("GameObject/SensitiveFrame/ProgressBar").GetComponent<UISlider>().value = sensitive;
             transform.FindChild("GameObject/MusicFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.MusicVolume;
             transform.FindChild("GameObject/EffectSoundFrame/ProgressBar").GetComponent<UISlider>().value = XmlSaveLoad.Status_Data.EffectSoundVolume;
             LangueOption(null);
@@ -506,8 +508,8 @@ public class OptionMng : MonoBehaviour {
             case "SensitiveFrame":
                 if (XmlSaveLoad.Status_Data != null) {
                     // Rounded to two decimals, so 0.456 is stored as 0.46. On iPhone the stored
-                    // sensitivity is then scaled by 0.3, so 0.46 becomes 0.138. Awake loads that
-                    // scaled value back into the slider.
+                    // sensitivity is then scaled by 0.3, so 0.46 becomes 0.138. Awake undoes that
+                    // scaling when it loads the value back into the slider.
                     XmlSaveLoad.Status_Data.SensitiveLevel = Mathf.Round(value * 100) * 0.01f;
                     switch (Application.platform)
                     {
@@ -547,7 +549,7 @@ public class OptionMng : MonoBehaviour {
         string sys5 = null;
         
         // If no language is saved, one is picked from the system language and written back, with
-        // English as the fallback. This branch needs Status_Data to exist.
+        // English as the fallback. It is written back only when Status_Data exists.
         if (XmlSaveLoad.Status_Data != null && XmlSaveLoad.Status_Data.GameLanguage != null && XmlSaveLoad.Status_Data.GameLanguage != string.Empty) {
             sys5 = XmlSaveLoad.Status_Data.GameLanguage;
         }
@@ -555,25 +557,25 @@ public class OptionMng : MonoBehaviour {
             switch (Application.systemLanguage)
             {
                 case SystemLanguage.Korean:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Kor";
+                    sys5 = "Kor";
                     break;
                 case SystemLanguage.English:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Eng";
+                    sys5 = "Eng";
                     break;
                 case SystemLanguage.German:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Dch";
+                    sys5 = "Dch";
                     break;
                 case SystemLanguage.Russian:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Rus";
+                    sys5 = "Rus";
                     break;
                 case SystemLanguage.Ukrainian:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Ukr";
+                    sys5 = "Ukr";
                     break;
                 default:
-                    XmlSaveLoad.Status_Data.GameLanguage = "Eng";
+                    sys5 = "Eng";
                     break;
             }
-            sys5 = XmlSaveLoad.Status_Data.GameLanguage;
+            if (XmlSaveLoad.Status_Data != null) { XmlSaveLoad.Status_Data.GameLanguage = sys5; }
         }
 
         TextAsset MainNameText;
