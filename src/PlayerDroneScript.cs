@@ -55,6 +55,7 @@ public class PlayerDroneScript : MonoBehaviour
 
     float randomYSpeed;
     Vector3 randomvec;
+    bool OffsetChosen = false;
 
     Transform DroneTrans;
     float yAxis;
@@ -145,15 +146,16 @@ public class PlayerDroneScript : MonoBehaviour
         {
             if (TargetTransform != null)
             {
-                // Vector3.zero doubles as "no offset chosen yet", and it is set back to zero when
-                // the turn ends.
-                if (randomvec == Vector3.zero)
+                // OffsetChosen marks that an offset was picked, and it is cleared when the turn
+                // ends.
+                if (!OffsetChosen)
                 {
                     // Each axis gets an offset of ±RandomRange/2. For example, 6 gives up to ±3.
                     randomvec = new Vector3(Random.Range(-RandomRange * 0.5f, RandomRange  * 0.5f), 0, Random.Range(-RandomRange * 0.5f, RandomRange  * 0.5f));
                     TargetVector = randomvec + TargetTransform.position;
+                    OffsetChosen = true;
                 }
-                else if (randomvec != Vector3.zero)
+                else if (OffsetChosen)
                 {
                     if (!AttackEndCheck)
                     {
@@ -285,6 +287,7 @@ public class PlayerDroneScript : MonoBehaviour
                                 TargetTransform = null;
                                 TargetVector = Vector3.zero;
                                 randomvec = Vector3.zero;
+                                OffsetChosen = false;
 
 								transform.rotation =  PU.transform.rotation;
                                 // Counted once per attack, because TurnEnd blocks this branch
@@ -310,6 +313,7 @@ public class PlayerDroneScript : MonoBehaviour
                                 TargetTransform = null;
                                 TargetVector = Vector3.zero;
                                 randomvec = Vector3.zero;
+                                OffsetChosen = false;
 
 								transform.rotation = PU.transform.rotation;
                                 IngameMng.TurnEndUnit += 1;
