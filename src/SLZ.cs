@@ -4,6 +4,7 @@ internal class SLZ : Player_Weapon
 {
     private Transform LeftTransform;
     private Transform RightTransform;
+    private bool TurnEndStarted;
 
 	/// <summary>
 	/// Places one barrier per attack; Bullet is used as the angle between the two end points.
@@ -123,8 +124,13 @@ internal class SLZ : Player_Weapon
                 R.PlayReverse();
             }
 
-            Ingame_Sound_Manager.Audio_Off(PU.gameObject);
-            Ingame_Sound_Manager.Audio_Play(SoundPlay, FIreOffSoundStatus);
+            // The fire-off sound starts once; this block runs every frame until the unit hides.
+            if (!TurnEndStarted)
+            {
+                Ingame_Sound_Manager.Audio_Off(PU.gameObject);
+                Ingame_Sound_Manager.Audio_Play(SoundPlay, FIreOffSoundStatus);
+                TurnEndStarted = true;
+            }
             AimScript.MainWeaponEPosition.GetComponent<TweenPosition>().enabled = false;
             if (CurrentBaseState.fullPathHash == Animator.StringToHash("Base Layer.Other_Idle"))
             {
@@ -144,6 +150,7 @@ internal class SLZ : Player_Weapon
 			{
 				WeaponTimer = -10f;
 				FireBullet = 0;
+				TurnEndStarted = false;
 				return true;
 			} 
 		}
