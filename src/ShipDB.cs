@@ -199,7 +199,7 @@ public struct ShipSkillInfo
 
 
         // 스킬 무기 정보
-        if(this.SkillWeaponIndex != "0" && this.SkillWeaponIndex != string.Empty)
+        if(this.SkillWeaponIndex != "0" && !string.IsNullOrEmpty(this.SkillWeaponIndex))
         {
             TA						= UnityEngine.Resources.Load(@"XML/Ship/Inship_User_Vessel_Weapon") as UnityEngine.TextAsset;
             xmlDoc_Ship				= new System.Xml.XmlDocument();
