@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// One station row from the station table. The two-entry dialogue arrays hold lines 01 and 02 of
@@ -115,13 +116,13 @@ public struct SpaceStation
 		StoreMaxSellCount = int.Parse(xn["StoreBuyMaxSellCount"].InnerText);
 
 		DefaultShipServiceGold = int.Parse(xn["VesselServiceGoldDefaultPrice"].InnerText);
-		DefaultShipServiceGoldFactor = float.Parse(xn["VesselServiceGoldPriceFactor"].InnerText);
+		DefaultShipServiceGoldFactor = float.Parse(xn["VesselServiceGoldPriceFactor"].InnerText, CultureInfo.InvariantCulture);
 		DefaultShipServiceParticle = int.Parse(xn["VesselServiceParticleDefaultPrice"].InnerText);
-		DefaultShipServiceParticleFactor = float.Parse(xn["VesselServiceParticlePriceFactor"].InnerText);
+		DefaultShipServiceParticleFactor = float.Parse(xn["VesselServiceParticlePriceFactor"].InnerText, CultureInfo.InvariantCulture);
 		DefaultUnitServiceGold = int.Parse(xn["UnitServiceGoldDefaultPrice"].InnerText);
-		DefaultUnitServiceGoldFactor = float.Parse(xn["UnitServiceGoldPriceFactor"].InnerText);
+		DefaultUnitServiceGoldFactor = float.Parse(xn["UnitServiceGoldPriceFactor"].InnerText, CultureInfo.InvariantCulture);
 		DefaultUnitServiceParticle = int.Parse(xn["UnitServiceParticleDefaultPrice"].InnerText);
-		DefaultUnitServiceParticleFactor = float.Parse(xn["UnitServiceParticlePriceFactor"].InnerText);
+		DefaultUnitServiceParticleFactor = float.Parse(xn["UnitServiceParticlePriceFactor"].InnerText, CultureInfo.InvariantCulture);
 
 		// Find Start Dialogue
 		TextAsset TempTxt = Resources.Load("XML/Text/Resource_String_Bridge") as TextAsset;
@@ -354,10 +355,10 @@ public struct SpaceStationLoungeProduct
 		DefaultParticlePrice = int.Parse(xn["DefaultParticlePrice"].InnerText);
 		GoldPriceFactor = int.Parse(xn["GoldStatusFactor"].InnerText);
 		ParticlePriceFactor = int.Parse(xn["ParticleStatusFactor"].InnerText);
-		IncreaseMinHP = float.Parse(xn["IncreaseMinHP"].InnerText);
-		IncreaseMaxHP = float.Parse(xn["IncreaseMaxHP"].InnerText);
-		IncreaseMinPower = float.Parse(xn["IncreaseMinPower"].InnerText);
-		IncreaseMaxPower = float.Parse(xn["IncreaseMaxPower"].InnerText);
+		IncreaseMinHP = float.Parse(xn["IncreaseMinHP"].InnerText, CultureInfo.InvariantCulture);
+		IncreaseMaxHP = float.Parse(xn["IncreaseMaxHP"].InnerText, CultureInfo.InvariantCulture);
+		IncreaseMinPower = float.Parse(xn["IncreaseMinPower"].InnerText, CultureInfo.InvariantCulture);
+		IncreaseMaxPower = float.Parse(xn["IncreaseMaxPower"].InnerText, CultureInfo.InvariantCulture);
 
 		ResultIncreaseHp = ResultIncreasePower = 0;
 

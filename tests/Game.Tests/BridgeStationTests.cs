@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Xunit;
 
 // Jobs 18-20 on the Bridge: the space station, the sortie to battle, the endless-mode setup.
@@ -93,6 +95,25 @@ public class BridgeStationTests
 			Assert.Equal(new[] { 1500, 810 - 115 }, new[] { Save.ShipInfo[0].ShipCurrentHealth, Save.Gold });
 			Assert.Equal("False", game.Run(Active("Root UI 12 ServiceCenterUI/Scroll View/S0")));
 		}
+	}
+
+	[Fact]
+	public void TheStationsServicePriceFactorsReadAlikeUnderADecimalCommaCulture()
+	{
+		XmlDocument table = new XmlDocument();
+		table.LoadXml((UnityEngine.Resources.Load("XML/Bridge/Bridge_SpaceStation") as UnityEngine.TextAsset).text);
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			SpaceStation station = new SpaceStation(table.GetElementsByTagName("SpaceStation")[0]);
+			Assert.Equal(new[] { 0.5f, 0.1f, 0.4f, 0.1f }, new[] { station.DefaultShipServiceGoldFactor, station.DefaultShipServiceParticleFactor,
+				station.DefaultUnitServiceGoldFactor, station.DefaultUnitServiceParticleFactor });
+		}
+		finally { CultureInfo.CurrentCulture = before; }
 	}
 
 	[Fact]
