@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// AI 이동 정보
@@ -13,6 +14,6 @@ public class AI_MoveScript
     public AI_MoveScript(XmlNode xn)
     {
         Index = xn["Index"].InnerText;
-        TargetRange = float.Parse(xn["TargetRange"].InnerText);
+        TargetRange = float.Parse(xn["TargetRange"].InnerText, CultureInfo.InvariantCulture);
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// 함장실을 전체적으로 운영하는 매니저스크립트입니다.
@@ -458,7 +459,7 @@ public partial class Bridge_Manager : MonoBehaviour
             // The next research cost grows with the square of the level: DefaultCostPrice + Level
             // * (Level - 1) * PriceFactor. With cost 100, factor 2.5 and Level 3 it is 100 +
             // 3*2*2.5 = 115. At Level 1 the factor term is zero, so the base cost is shown.
-            float IncreaseValue = int.Parse(xn["DefaultCostPrice"].InnerText) + Level * (Level - 1) * float.Parse(xn["PriceFactor"].InnerText);
+            float IncreaseValue = int.Parse(xn["DefaultCostPrice"].InnerText) + Level * (Level - 1) * float.Parse(xn["PriceFactor"].InnerText, CultureInfo.InvariantCulture);
             nextCostPrice.text = IncreaseValue.ToString("n0");
 
             i++;

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// 적 함선 정보
@@ -23,7 +24,7 @@ public class Enemy_Ship_Data
         if (xn["MoveSpeed"] != null) MoveSpeed = int.Parse(xn["MoveSpeed"].InnerText);
         for (int i = 0; i < 3; i++)
         {
-            if (xn["MaxBreakResistType0" + (i + 1)] != null) MaxBreakResist[i] = float.Parse(xn["MaxBreakResistType0" + (i + 1)].InnerText);
+            if (xn["MaxBreakResistType0" + (i + 1)] != null) MaxBreakResist[i] = float.Parse(xn["MaxBreakResistType0" + (i + 1)].InnerText, CultureInfo.InvariantCulture);
         }
         if (xn["FrontPartsType"] != null) FrontPartsType = xn["FrontPartsType"].InnerText;
         if (xn["MiddlePartsType"] != null) MiddlePartsType = xn["MiddlePartsType"].InnerText;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Value type holding one weapon's stats, its localized texts and any random bonus effects, all
@@ -152,14 +153,14 @@ public struct Equip
                 EquipMagazine = int.Parse(node["Ammo"].InnerText);
                 EquipUseCount = int.Parse(node["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(node["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(node["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText);
+                EquipShield = float.Parse(node["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
                 // The AimTime value sets both the maximum and the current aim time.
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(node["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(node["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(node["Distance"].InnerText);
                 EquipDamage = int.Parse(node["Damage"].InnerText);
                 // The two basic effects are built from the row's EffectIndex01 and EffectIndex02
@@ -313,13 +314,13 @@ public struct Equip
                 EquipMagazine = int.Parse(node["Ammo"].InnerText);
                 EquipUseCount = int.Parse(node["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(node["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(node["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText);
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(node["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText);
+                EquipShield = float.Parse(node["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(node["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(node["Distance"].InnerText);
                 EquipDamage = int.Parse(node["Damage"].InnerText);
                 EquipBasicEffect[0] = new BasicEffect(node["EffectIndex01"].InnerText);
@@ -545,13 +546,13 @@ public struct Equip
                 EquipMagazine = int.Parse(node["Ammo"].InnerText);
                 EquipUseCount = int.Parse(node["BunchCount"].InnerText);
                 EquipExplosionDistance = int.Parse(node["ExplodeRange"].InnerText);
-                EquipShield = float.Parse(node["Shield"].InnerText);
-                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText);
-                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText);
-                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText);
-                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
-                EquipMinAngle = float.Parse(node["MinAngle"].InnerText);
-                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText);
+                EquipShield = float.Parse(node["Shield"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAimtime = float.Parse(node["MinAimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAimtime = EquipCurrentAimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipReloadTime = float.Parse(node["ReloadTime"].InnerText, CultureInfo.InvariantCulture);
+                EquipBulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+                EquipMinAngle = float.Parse(node["MinAngle"].InnerText, CultureInfo.InvariantCulture);
+                EquipMaxAngle = EquipCurrentAngle = float.Parse(node["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                 EquipDistance = int.Parse(node["Distance"].InnerText);
                 EquipDamage = int.Parse(node["Damage"].InnerText);
                 EquipBasicEffect[0] = new BasicEffect(node["EffectIndex01"].InnerText);

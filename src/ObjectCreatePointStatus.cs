@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// 오브젝트 생성 위치
@@ -17,6 +18,6 @@ public class ObjectCreatePointStatus
         Index = xn["Index"].InnerText;
         MissionType = int.Parse(xn["MissionType"].InnerText);
         ObjectType = int.Parse(xn["ObjectType"].InnerText);
-        Position = new Vector3(float.Parse(xn["PositionX"].InnerText), 0f, float.Parse(xn["PositionZ"].InnerText));
+        Position = new Vector3(float.Parse(xn["PositionX"].InnerText, CultureInfo.InvariantCulture), 0f, float.Parse(xn["PositionZ"].InnerText, CultureInfo.InvariantCulture));
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// A drone belongs to a Player_Unit. On its turn it flies to an offset around TargetTransform,
@@ -88,9 +89,9 @@ public class PlayerDroneScript : MonoBehaviour
 				Distance = int.Parse(node["Distance"].InnerText);
 				// The Shield column is used as the scatter width for the approach point.
 				RandomRange = int.Parse(node["Shield"].InnerText);
-				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 CurrentAngle = int.Parse(node["MinAngle"].InnerText);
-                CurrentAimtime = float.Parse(node["AimTime"].InnerText);
+                CurrentAimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
 				FireOnSoundIndex = node["FireOnSoundIndex"].InnerText;
                 Range = int.Parse(node["ExplodeRange"].InnerText);
 

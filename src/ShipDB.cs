@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 
 public struct ShipSkillInfo
@@ -546,9 +547,9 @@ public struct SkillMainInfo
                     break;
 
                 case @"PowerUseTime":
-                    // float.Parse follows the current culture, so the decimal separator in the
-                    // tables must match the culture the game runs under.
-                    usePowerTimeInterval		= float.Parse(_SkillNode[@"PowerUseTime"].InnerText);
+                    // The tables write decimals with a point, so they are read with the invariant
+                    // culture whatever the culture the game runs under.
+                    usePowerTimeInterval		= float.Parse(_SkillNode[@"PowerUseTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"PowerUse":
@@ -556,7 +557,7 @@ public struct SkillMainInfo
                     break;
 
                 case @"CoolTime":
-                    coolTimeInterval			= float.Parse(_SkillNode[@"CoolTime"].InnerText);
+                    coolTimeInterval			= float.Parse(_SkillNode[@"CoolTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"ChargeType":
@@ -564,27 +565,27 @@ public struct SkillMainInfo
                     break;
 
                 case @"AimTime":
-                    channalTimeInterval			= float.Parse(_SkillNode[@"AimTime"].InnerText);
+                    channalTimeInterval			= float.Parse(_SkillNode[@"AimTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillUseRange":
-                    useRange					= float.Parse(_SkillNode[@"SkillUseRange"].InnerText);
+                    useRange					= float.Parse(_SkillNode[@"SkillUseRange"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillUseAngle":
-                    useAngle					= float.Parse(_SkillNode[@"SkillUseAngle"].InnerText);
+                    useAngle					= float.Parse(_SkillNode[@"SkillUseAngle"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillEffectRange":
-                    effRange					= float.Parse(_SkillNode[@"SkillEffectRange"].InnerText);
+                    effRange					= float.Parse(_SkillNode[@"SkillEffectRange"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillTime":
-                    waitTimeInterval			= float.Parse(_SkillNode[@"SkillTime"].InnerText);
+                    waitTimeInterval			= float.Parse(_SkillNode[@"SkillTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillEffectSpeed":
-                    effSpeed					= float.Parse(_SkillNode[@"SkillEffectSpeed"].InnerText);
+                    effSpeed					= float.Parse(_SkillNode[@"SkillEffectSpeed"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillUseTarget":
@@ -596,7 +597,7 @@ public struct SkillMainInfo
                     break;
 
                 case @"SkillDurationTime":
-                    durationTimeInterval		= float.Parse(_SkillNode[@"SkillDurationTime"].InnerText);
+                    durationTimeInterval		= float.Parse(_SkillNode[@"SkillDurationTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillEffect01":
@@ -604,11 +605,11 @@ public struct SkillMainInfo
                     break;
 
                 case @"Value01":
-                    effValue01					= float.Parse(_SkillNode[@"Value01"].InnerText);
+                    effValue01					= float.Parse(_SkillNode[@"Value01"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"ValueTime01":
-                    effTimeInterval01			= float.Parse(_SkillNode[@"ValueTime01"].InnerText);
+                    effTimeInterval01			= float.Parse(_SkillNode[@"ValueTime01"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillEffect02":
@@ -616,11 +617,11 @@ public struct SkillMainInfo
                     break;
 
                 case @"Value02":
-                    effValue02					= float.Parse(_SkillNode[@"Value02"].InnerText);
+                    effValue02					= float.Parse(_SkillNode[@"Value02"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"ValueTime02":
-                    effTimeInterval02			= float.Parse(_SkillNode[@"ValueTime02"].InnerText);
+                    effTimeInterval02			= float.Parse(_SkillNode[@"ValueTime02"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillEffect03":
@@ -628,11 +629,11 @@ public struct SkillMainInfo
                     break;
 
                 case @"Value03":
-                    effValue03					= float.Parse(_SkillNode[@"Value03"].InnerText);
+                    effValue03					= float.Parse(_SkillNode[@"Value03"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"ValueTime03":
-                    effTimeInterval03			= float.Parse(_SkillNode[@"ValueTime03"].InnerText);
+                    effTimeInterval03			= float.Parse(_SkillNode[@"ValueTime03"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillObjectIndex":
@@ -640,11 +641,11 @@ public struct SkillMainInfo
                     break;
 
                 case @"SkillObjectMaxCount":
-                    ObjectMaxCount				= float.Parse(_SkillNode[@"SkillObjectMaxCount"].InnerText);
+                    ObjectMaxCount				= float.Parse(_SkillNode[@"SkillObjectMaxCount"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"SkillObjectChargeTime":
-                    ObjectChargeTimeInterval	= float.Parse(_SkillNode[@"SkillObjectChargeTime"].InnerText);
+                    ObjectChargeTimeInterval	= float.Parse(_SkillNode[@"SkillObjectChargeTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
             }
             continue;
@@ -715,63 +716,63 @@ public struct SkillWeaponInfo
                     break;
 
                 case @"AimTime":
-                    Weapon_Aimtime			= float.Parse(xn[@"AimTime"].InnerText);
+                    Weapon_Aimtime			= float.Parse(xn[@"AimTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"WeaponBulletSpeed":
-                    Bullet_to_Bullet_Speed	= float.Parse(xn[@"WeaponBulletSpeed"].InnerText);
+                    Bullet_to_Bullet_Speed	= float.Parse(xn[@"WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"WeaponTime":
-                    Weapon_Time				= float.Parse(xn[@"WeaponTime"].InnerText);
+                    Weapon_Time				= float.Parse(xn[@"WeaponTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"UseDamage":
-                    Weapon_Damage			= float.Parse(xn[@"UseDamage"].InnerText);
+                    Weapon_Damage			= float.Parse(xn[@"UseDamage"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"IncreaseDamgeFactor":
-                    Weapon_IncreaseDamgeFactor	= float.Parse(xn[@"IncreaseDamgeFactor"].InnerText);
+                    Weapon_IncreaseDamgeFactor	= float.Parse(xn[@"IncreaseDamgeFactor"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"ViewRange":
-                    Weapon_View_Distance	= float.Parse(xn[@"ViewRange"].InnerText);
+                    Weapon_View_Distance	= float.Parse(xn[@"ViewRange"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"MaxAngle":
-                    Weapon_HAngle			= float.Parse(xn[@"MaxAngle"].InnerText);
+                    Weapon_HAngle			= float.Parse(xn[@"MaxAngle"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BulletRotate":
-                    Weapon_Angle_Speed		= float.Parse(xn[@"BulletRotate"].InnerText);
+                    Weapon_Angle_Speed		= float.Parse(xn[@"BulletRotate"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BulletSpeed":
-                    Bullet_Speed			= float.Parse(xn[@"BulletSpeed"].InnerText);
+                    Bullet_Speed			= float.Parse(xn[@"BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BulletInduce":
-                    Guide_Time				= float.Parse(xn[@"BulletInduce"].InnerText);
+                    Guide_Time				= float.Parse(xn[@"BulletInduce"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BulletLifeTime":
-                    Destroy_Time			= float.Parse(xn[@"BulletLifeTime"].InnerText);
+                    Destroy_Time			= float.Parse(xn[@"BulletLifeTime"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"DestroyPower":
-                    DestroyPower			= float.Parse(xn[@"DestroyPower"].InnerText);
+                    DestroyPower			= float.Parse(xn[@"DestroyPower"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BreakeType01":
-                    BreakeType01			= float.Parse(xn[@"BreakeType01"].InnerText);
+                    BreakeType01			= float.Parse(xn[@"BreakeType01"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BreakeType02":
-                    BreakeType02			= float.Parse(xn[@"BreakeType02"].InnerText);
+                    BreakeType02			= float.Parse(xn[@"BreakeType02"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"BreakeType03":
-                    BreakeType03			= float.Parse(xn[@"BreakeType03"].InnerText);
+                    BreakeType03			= float.Parse(xn[@"BreakeType03"].InnerText, CultureInfo.InvariantCulture);
                     break;
 
                 case @"FireOnSoundIndex":
@@ -832,21 +833,21 @@ public struct SkillObjInfo
     {
         Index			= _OBJNode[@"Index"].InnerText;
         NameKor			= _OBJNode[@"NameKor"].InnerText;
-        LifeTime		= float.Parse(_OBJNode[@"LifeTime"].InnerText);
-        Speed			= float.Parse(_OBJNode[@"Speed"].InnerText);
-        Height			= float.Parse(_OBJNode[@"Height"].InnerText);
-        MinHeight		= float.Parse(_OBJNode[@"MinHeight"].InnerText);
-        MaxHeight		= float.Parse(_OBJNode[@"MaxHeight"].InnerText);
-        AimTime			= float.Parse(_OBJNode[@"AimTime"].InnerText);
-        WeaponBulletSpeed	= float.Parse(_OBJNode[@"WeaponBulletSpeed"].InnerText);
-        WeaponTime		= float.Parse(_OBJNode[@"WeaponTime"].InnerText);
-        UseDamage		= float.Parse(_OBJNode[@"UseDamage"].InnerText);
-        ViewRange		= float.Parse(_OBJNode[@"ViewRange"].InnerText);
-        MaxAngle		= float.Parse(_OBJNode[@"MaxAngle"].InnerText);
-        BulletSpeed		= float.Parse(_OBJNode[@"BulletSpeed"].InnerText);
-        BreakeType01	= float.Parse(_OBJNode[@"BreakeType01"].InnerText);
-        BreakeType02	= float.Parse(_OBJNode[@"BreakeType02"].InnerText);
-        BreakeType03	= float.Parse(_OBJNode[@"BreakeType03"].InnerText);
+        LifeTime		= float.Parse(_OBJNode[@"LifeTime"].InnerText, CultureInfo.InvariantCulture);
+        Speed			= float.Parse(_OBJNode[@"Speed"].InnerText, CultureInfo.InvariantCulture);
+        Height			= float.Parse(_OBJNode[@"Height"].InnerText, CultureInfo.InvariantCulture);
+        MinHeight		= float.Parse(_OBJNode[@"MinHeight"].InnerText, CultureInfo.InvariantCulture);
+        MaxHeight		= float.Parse(_OBJNode[@"MaxHeight"].InnerText, CultureInfo.InvariantCulture);
+        AimTime			= float.Parse(_OBJNode[@"AimTime"].InnerText, CultureInfo.InvariantCulture);
+        WeaponBulletSpeed	= float.Parse(_OBJNode[@"WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+        WeaponTime		= float.Parse(_OBJNode[@"WeaponTime"].InnerText, CultureInfo.InvariantCulture);
+        UseDamage		= float.Parse(_OBJNode[@"UseDamage"].InnerText, CultureInfo.InvariantCulture);
+        ViewRange		= float.Parse(_OBJNode[@"ViewRange"].InnerText, CultureInfo.InvariantCulture);
+        MaxAngle		= float.Parse(_OBJNode[@"MaxAngle"].InnerText, CultureInfo.InvariantCulture);
+        BulletSpeed		= float.Parse(_OBJNode[@"BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType01	= float.Parse(_OBJNode[@"BreakeType01"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType02	= float.Parse(_OBJNode[@"BreakeType02"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType03	= float.Parse(_OBJNode[@"BreakeType03"].InnerText, CultureInfo.InvariantCulture);
     }
 };
 

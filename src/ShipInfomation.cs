@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using System.Globalization;
 
 public struct ShipInfomation		//ShipInfomation 구조체 정의
 {
@@ -80,15 +81,15 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 		ShipClass = "class";
 		//숫자값 초기화, 디폴트 0
 		EngineStatus = GeneratorStatus = CrackStatus = GoldPrice = ParticlePrice = 0;
-		// int.Parse and float.Parse throw on a missing or non-numeric element. float.Parse uses
-		// the current culture, so a comma-decimal locale reads "0.5" differently.
+		// int.Parse and float.Parse throw on a missing or non-numeric element. Decimals are read
+		// with the invariant culture, so "0.5" reads the same in a comma-decimal locale.
 		BreakRecoveryTime = int.Parse(xn["BreakRecoveryTime"].InnerText);							//쉽 고장 회복 시간 불러오기
 		WarpBreakRecovery = int.Parse(xn["WarpBreakRecovery"].InnerText);							//쉽 워프 완료후 균열 회복 시간 불러오기
 		EngineMaxStatus = int.Parse(xn["MaxBreakResistType01"].InnerText);			//쉽 엔진 상태 불러오기
 		GeneratorMaxStatus = int.Parse(xn["MaxBreakResistType02"].InnerText);		//쉽 제너레이터 상태 불러오기
 		CrackMaxStatus = int.Parse(xn["MaxBreakResistType03"].InnerText);				//쉽 균열 상태 불러오기
 
-		ShipBreakResist = float.Parse(xn["BreakResist"].InnerText);							//쉽 고장 회피율 불러오기
+		ShipBreakResist = float.Parse(xn["BreakResist"].InnerText, CultureInfo.InvariantCulture);							//쉽 고장 회피율 불러오기
 		// Current health starts full. Endless mode later adds the same upgrade to both values, so
 		// they stay equal after construction.
 		ShipMaxHealth = ShipCurrentHealth = int.Parse(xn["HP"].InnerText);														//쉽 체력 2개 생성 불러오기
@@ -96,13 +97,13 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 
 		ShipEnergy = int.Parse(xn["Power"].InnerText);						//쉽 파워 수치 불러오기
 		ShipEnergyRecovery = int.Parse(xn["PowerRecovery"].InnerText);		//쉽 파워 회복 불러오기
-		ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText);			//쉽 파워 소모 방지율 불러오기
+		ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText, CultureInfo.InvariantCulture);			//쉽 파워 소모 방지율 불러오기
 
 		ShipSpeed = int.Parse(xn["MoveSpeed"].InnerText);							//쉽 스피드 불러오기
-		ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText);					//쉽 속도 가함 불러오기
+		ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);					//쉽 속도 가함 불러오기
 		ShipRotateAngle = int.Parse(xn["VesselRotateAngle"].InnerText);						//쉽 선회 각도 불러오기
-		ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText);						//쉽 선회 속도 가감 불러오기
-		ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText);
+		ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture);						//쉽 선회 속도 가감 불러오기
+		ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
 
 		//연구 정보 불러오기
 		TextAsset xd = Resources.Load("XML/Bridge/Bridge_User_Research") as TextAsset;
@@ -289,21 +290,21 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 
 			BreakRecoveryTime = int.Parse(xn["BreakRecoveryTime"].InnerText);
 			WarpBreakRecovery = int.Parse(xn["WarpBreakRecovery"].InnerText);
-			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText);
+			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText, CultureInfo.InvariantCulture);
 
 			int thp = int.Parse(xn["HP"].InnerText);
 			ShipCurrentHealth = ShipMaxHealth = thp;
 
 			ShipEnergy = int.Parse(xn["Power"].InnerText);
 			ShipEnergyRecovery = int.Parse(xn["PowerRecovery"].InnerText);
-			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText);
+			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText, CultureInfo.InvariantCulture);
 
 			ShipSpeed = int.Parse(xn["MoveSpeed"].InnerText);
-			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText);
+			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);
 			ShipRotateAngle = int.Parse(xn["VesselRotateAngle"].InnerText);
-			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText);
+			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture);
 
-			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText);
+			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
 
 			TextAsset xddd = Resources.Load("XML/Bridge/Bridge_User_Research") as TextAsset;
 			XmlDocument xmlDocDDD = new XmlDocument();
@@ -459,7 +460,7 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 
 			BreakRecoveryTime = int.Parse(xn["BreakRecoveryTime"].InnerText);
 			WarpBreakRecovery = int.Parse(xn["WarpBreakRecovery"].InnerText);
-			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText);
+			ShipBreakResist = float.Parse(xn["BreakResist"].InnerText, CultureInfo.InvariantCulture);
 
 			// The product bonus is a fraction of the base value, rounded to the nearest integer.
 			// Example: HP 200 with ResultIncreaseHp 0.15 gives 200 + RoundToInt(30) = 230.
@@ -475,14 +476,14 @@ public struct ShipInfomation		//ShipInfomation 구조체 정의
 			ParticlePrice = Temp.DefaultParticlePrice + Mathf.RoundToInt(Temp.ResultIncreaseHp * Temp.ParticlePriceFactor) + Mathf.RoundToInt(Temp.ResultIncreasePower * Temp.ParticlePriceFactor);
 
 			ShipEnergyRecovery = int.Parse(xn["PowerRecovery"].InnerText);
-			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText);
+			ShipDestroyEnergyResist = float.Parse(xn["DestroyPowerResist"].InnerText, CultureInfo.InvariantCulture);
 
 			ShipSpeed = int.Parse(xn["MoveSpeed"].InnerText);
-			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText);
+			ShipAccel = float.Parse(xn["MoveSpeedAccel"].InnerText, CultureInfo.InvariantCulture);
 			ShipRotateAngle = int.Parse(xn["VesselRotateAngle"].InnerText);
-			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText);
+			ShipRotateAccel = float.Parse(xn["RotateAccel"].InnerText, CultureInfo.InvariantCulture);
 
-			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText);
+			ShipMaxRotateAccel = float.Parse(xn["RotateAngle"].InnerText, CultureInfo.InvariantCulture);
 
 			TextAsset xddd = Resources.Load("XML/Bridge/Bridge_User_Research") as TextAsset;
 			XmlDocument xmlDocDDD = new XmlDocument();

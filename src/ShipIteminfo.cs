@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public struct ShipItemStatus
 {
@@ -143,7 +144,7 @@ public struct ShipItemStatus
 			{
 				ItemEffectCondition[i] = node["ItemEffectCondition0" + (i + 1).ToString()].InnerText;
 				ItemEffectDescription[i] = node["UIText0" + (i + 1).ToString()].InnerText;
-				Value[i] = float.Parse(node["Value0" + (i + 1).ToString()].InnerText);
+				Value[i] = float.Parse(node["Value0" + (i + 1).ToString()].InnerText, CultureInfo.InvariantCulture);
 			}
 
 			// Bonus-option roll. No options are granted unless the 0..99 roll is above
@@ -426,7 +427,7 @@ public struct ShipItemStatus
 			{
 				ItemEffectCondition[i] = node["ItemEffectCondition0" + (i + 1).ToString()].InnerText;
 				ItemEffectDescription[i] = node["UIText0" + (i + 1).ToString()].InnerText;
-				Value[i] = float.Parse(node["Value0" + (i + 1).ToString()].InnerText);
+				Value[i] = float.Parse(node["Value0" + (i + 1).ToString()].InnerText, CultureInfo.InvariantCulture);
 			}
 
 			int basePer = int.Parse(node["StatusRandomRate"].InnerText);

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Timers;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 
     /// <summary>
@@ -93,14 +94,14 @@ using System.Collections.Generic;
             UnitName_Ukr = "0";
             // Health recovery is fixed at 3 for every unit and is not read from the data.
             UnitHealthRecovery = 3;
-            UnitMoveSpeed = float.Parse(xn["MoveSpeed"].InnerText);
+            UnitMoveSpeed = float.Parse(xn["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
             // 무한 모드일 경우 강화 사항을 유닛개인 스텟에 추가함
             if (!XmlSaveLoad.InfinityModeCheck)
             {
                 // Plain stats straight from the data. Max and current health start equal.
                 DefaultDodge = int.Parse(xn["DefaultDodgeRate"].InnerText);
                 DefaultCritical = int.Parse(xn["DefaultCriticalRate"].InnerText);
-                UnitMoveRange = float.Parse(xn["MoveRange"].InnerText);
+                UnitMoveRange = float.Parse(xn["MoveRange"].InnerText, CultureInfo.InvariantCulture);
                 DefaultDamage = int.Parse(xn["DefaultDamage"].InnerText);
                 UnitMaxHealth = UnitCurrentHealth = int.Parse(xn["HP"].InnerText);
             }
@@ -110,7 +111,7 @@ using System.Collections.Generic;
                 // dodge of 10 with UpgradeUnitDodge 5 gives 15.
                 DefaultDodge = int.Parse(xn["DefaultDodgeRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDodge;
                 DefaultCritical = int.Parse(xn["DefaultCriticalRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitCritical;
-                UnitMoveRange = float.Parse(xn["MoveRange"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
+                UnitMoveRange = float.Parse(xn["MoveRange"].InnerText, CultureInfo.InvariantCulture) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
                 DefaultDamage = int.Parse(xn["DefaultDamage"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDamage;
                 UnitMaxHealth = UnitCurrentHealth = int.Parse(xn["HP"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitHealth;
             }
@@ -251,7 +252,7 @@ using System.Collections.Generic;
                     UnitName = ib["NameKor"].InnerText;
                     UnitDescription = ib["Description"].InnerText;
                     UnitHealthRecovery = 3;
-                    UnitMoveSpeed = float.Parse(ib["MoveSpeed"].InnerText);
+                    UnitMoveSpeed = float.Parse(ib["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
 
                     DieSoundIndex = ib["DieSoundIndex"].InnerText;
                     ReloadSoundIndex = ib["ReloadSoundIndex"].InnerText;
@@ -262,7 +263,7 @@ using System.Collections.Generic;
                     {
                         DefaultDodge = int.Parse(ib["DefaultDodgeRate"].InnerText);
                         DefaultCritical = int.Parse(ib["DefaultCriticalRate"].InnerText);
-                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText);
+                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText, CultureInfo.InvariantCulture);
                         DefaultDamage = int.Parse(ib["DefaultDamage"].InnerText);
                         UnitMaxHealth = UnitCurrentHealth = int.Parse(ib["HP"].InnerText);
                     }
@@ -270,7 +271,7 @@ using System.Collections.Generic;
                     {
                         DefaultDodge = int.Parse(ib["DefaultDodgeRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDodge;
                         DefaultCritical = int.Parse(ib["DefaultCriticalRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitCritical;
-                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
+                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText, CultureInfo.InvariantCulture) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
                         DefaultDamage = int.Parse(ib["DefaultDamage"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDamage;
                         UnitMaxHealth = UnitCurrentHealth = int.Parse(ib["HP"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitHealth;
                     }
@@ -385,7 +386,7 @@ using System.Collections.Generic;
                     // Particle price uses the same rule with its own base price and factor.
                     ParticlePrice = Temp.DefaultParticlePrice + Mathf.RoundToInt(Temp.ResultIncreaseHp * Temp.ParticlePriceFactor);
                     UnitHealthRecovery = 3;
-                    UnitMoveSpeed = float.Parse(ib["MoveSpeed"].InnerText);
+                    UnitMoveSpeed = float.Parse(ib["MoveSpeed"].InnerText, CultureInfo.InvariantCulture);
 
                     DieSoundIndex = ib["DieSoundIndex"].InnerText;
                     ReloadSoundIndex = ib["ReloadSoundIndex"].InnerText;
@@ -396,7 +397,7 @@ using System.Collections.Generic;
                     {
                         DefaultDodge = int.Parse(ib["DefaultDodgeRate"].InnerText);
                         DefaultCritical = int.Parse(ib["DefaultCriticalRate"].InnerText);
-                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText);
+                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText, CultureInfo.InvariantCulture);
                         DefaultDamage = int.Parse(ib["DefaultDamage"].InnerText);
                         // Health is the base HP plus the base HP times the increase, rounded. For
                         // example, 200 + RoundToInt(200 * 0.25) = 250.
@@ -406,7 +407,7 @@ using System.Collections.Generic;
                     {
                         DefaultDodge = int.Parse(ib["DefaultDodgeRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDodge;
                         DefaultCritical = int.Parse(ib["DefaultCriticalRate"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitCritical;
-                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
+                        UnitMoveRange = float.Parse(ib["MoveRange"].InnerText, CultureInfo.InvariantCulture) + XmlSaveLoad.Status_Data.UpgradeUnitMoveDistance;
                         DefaultDamage = int.Parse(ib["DefaultDamage"].InnerText) + XmlSaveLoad.Status_Data.UpgradeUnitDamage;
                         // The endless-mode upgrade is added after the shop scaling, so it is never
                         // multiplied. For example, 200 + 50 + 30 = 280.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// BasicEffect Constructor
@@ -40,7 +41,7 @@ public struct BasicEffect
 			{
 				this.Index = xn["StatusIndex"].InnerText;
 
-				TurnTiming = float.Parse(xn["TurnTiming"].InnerText);
+				TurnTiming = float.Parse(xn["TurnTiming"].InnerText, CultureInfo.InvariantCulture);
 				Distance = int.Parse(xn["Distance"].InnerText);
 				Value = int.Parse(xn["Value"].InnerText);
 			}

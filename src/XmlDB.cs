@@ -3,6 +3,7 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 무기 1개의 정보값들
@@ -31,8 +32,7 @@ public class SkillOBJ
 
     /// <summary>
     /// Every listed child element must exist, or the indexer returns null and reading InnerText
-    /// throws. float.Parse uses the current culture, so a decimal-comma locale can misread values
-    /// such as "1.5".
+    /// throws. Decimals such as "1.5" are read with the invariant culture, whatever the locale.
     /// </summary>
     public SkillOBJ(XmlNode _OBJNode)
     {
@@ -40,22 +40,22 @@ public class SkillOBJ
         // choose spray behaviour.
         Index = _OBJNode["Index"].InnerText;
         NameKor = _OBJNode["NameKor"].InnerText;
-        LifeTime = float.Parse(_OBJNode["LifeTime"].InnerText);
-        Speed = float.Parse(_OBJNode["Speed"].InnerText);
-        Height = float.Parse(_OBJNode["Height"].InnerText);
-        MinHeight = float.Parse(_OBJNode["MinHeight"].InnerText);
-        MaxHeight = float.Parse(_OBJNode["MaxHeight"].InnerText);
-        AimTime = float.Parse(_OBJNode["AimTime"].InnerText);
-        WeaponBulletSpeed = float.Parse(_OBJNode["WeaponBulletSpeed"].InnerText);
-        WeaponTime = float.Parse(_OBJNode["WeaponTime"].InnerText);
-        UseDamage = float.Parse(_OBJNode["UseDamage"].InnerText);
-        ViewRange = float.Parse(_OBJNode["ViewRange"].InnerText);
-        MaxAngle = float.Parse(_OBJNode["MaxAngle"].InnerText);
+        LifeTime = float.Parse(_OBJNode["LifeTime"].InnerText, CultureInfo.InvariantCulture);
+        Speed = float.Parse(_OBJNode["Speed"].InnerText, CultureInfo.InvariantCulture);
+        Height = float.Parse(_OBJNode["Height"].InnerText, CultureInfo.InvariantCulture);
+        MinHeight = float.Parse(_OBJNode["MinHeight"].InnerText, CultureInfo.InvariantCulture);
+        MaxHeight = float.Parse(_OBJNode["MaxHeight"].InnerText, CultureInfo.InvariantCulture);
+        AimTime = float.Parse(_OBJNode["AimTime"].InnerText, CultureInfo.InvariantCulture);
+        WeaponBulletSpeed = float.Parse(_OBJNode["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+        WeaponTime = float.Parse(_OBJNode["WeaponTime"].InnerText, CultureInfo.InvariantCulture);
+        UseDamage = float.Parse(_OBJNode["UseDamage"].InnerText, CultureInfo.InvariantCulture);
+        ViewRange = float.Parse(_OBJNode["ViewRange"].InnerText, CultureInfo.InvariantCulture);
+        MaxAngle = float.Parse(_OBJNode["MaxAngle"].InnerText, CultureInfo.InvariantCulture);
 
-        BulletSpeed = float.Parse(_OBJNode["BulletSpeed"].InnerText);
-        BreakeType01 = float.Parse(_OBJNode["BreakeType01"].InnerText);
-        BreakeType02 = float.Parse(_OBJNode["BreakeType02"].InnerText);
-        BreakeType03 = float.Parse(_OBJNode["BreakeType03"].InnerText);                     
+        BulletSpeed = float.Parse(_OBJNode["BulletSpeed"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType01 = float.Parse(_OBJNode["BreakeType01"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType02 = float.Parse(_OBJNode["BreakeType02"].InnerText, CultureInfo.InvariantCulture);
+        BreakeType03 = float.Parse(_OBJNode["BreakeType03"].InnerText, CultureInfo.InvariantCulture);                     
     }
 
     /// <summary>
