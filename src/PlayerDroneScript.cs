@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// A drone belongs to a Player_Unit. On its turn it flies to an offset around TargetTransform,
@@ -55,6 +56,7 @@ public class PlayerDroneScript : MonoBehaviour
 
     float randomYSpeed;
     Vector3 randomvec;
+    bool OffsetChosen = false;
 
     Transform DroneTrans;
     float yAxis;
@@ -87,9 +89,9 @@ public class PlayerDroneScript : MonoBehaviour
 				Distance = int.Parse(node["Distance"].InnerText);
 				// The Shield column is used as the scatter width for the approach point.
 				RandomRange = int.Parse(node["Shield"].InnerText);
-				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText);
+				BulletSpeed = float.Parse(node["WeaponBulletSpeed"].InnerText, CultureInfo.InvariantCulture);
                 CurrentAngle = int.Parse(node["MinAngle"].InnerText);
-                CurrentAimtime = float.Parse(node["AimTime"].InnerText);
+                CurrentAimtime = float.Parse(node["AimTime"].InnerText, CultureInfo.InvariantCulture);
 				FireOnSoundIndex = node["FireOnSoundIndex"].InnerText;
                 Range = int.Parse(node["ExplodeRange"].InnerText);
 
@@ -145,15 +147,16 @@ public class PlayerDroneScript : MonoBehaviour
         {
             if (TargetTransform != null)
             {
-                // Vector3.zero doubles as "no offset chosen yet", and it is set back to zero when
-                // the turn ends.
-                if (randomvec == Vector3.zero)
+                // OffsetChosen marks that an offset was picked, and it is cleared when the turn
+                // ends.
+                if (!OffsetChosen)
                 {
                     // Each axis gets an offset of ±RandomRange/2. For example, 6 gives up to ±3.
                     randomvec = new Vector3(Random.Range(-RandomRange * 0.5f, RandomRange  * 0.5f), 0, Random.Range(-RandomRange * 0.5f, RandomRange  * 0.5f));
                     TargetVector = randomvec + TargetTransform.position;
+                    OffsetChosen = true;
                 }
-                else if (randomvec != Vector3.zero)
+                else if (OffsetChosen)
                 {
                     if (!AttackEndCheck)
                     {
@@ -285,6 +288,7 @@ public class PlayerDroneScript : MonoBehaviour
                                 TargetTransform = null;
                                 TargetVector = Vector3.zero;
                                 randomvec = Vector3.zero;
+                                OffsetChosen = false;
 
 								transform.rotation =  PU.transform.rotation;
                                 // Counted once per attack, because TurnEnd blocks this branch
@@ -310,6 +314,7 @@ public class PlayerDroneScript : MonoBehaviour
                                 TargetTransform = null;
                                 TargetVector = Vector3.zero;
                                 randomvec = Vector3.zero;
+                                OffsetChosen = false;
 
 								transform.rotation = PU.transform.rotation;
                                 IngameMng.TurnEndUnit += 1;
