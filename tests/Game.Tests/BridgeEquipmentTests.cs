@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13-17 on the Bridge: fleet and company info, equipment, dismiss and scrap, repair and cure,
+// On the Bridge: fleet and company info, equipment, dismiss and scrap, repair and cure,
 // research and training; then the rules they rest on.
 public class BridgeEquipmentTests
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml;
 using Xunit;
 
-// Jobs 18-20 on the Bridge: the space station, the sortie to battle, the endless-mode setup.
+// On the Bridge: the space station, the sortie to battle, the endless-mode setup.
 public class BridgeStationTests
 {
 	const string Lounge = "\"UI Root/Root UI 11 LoungeUI";
