@@ -15,27 +15,27 @@ public partial class Bridge_Manager : MonoBehaviour
 	{
 		// The prefab is loaded on every call but instantiated only when the source has more items
 		// than there are cards.
-		GameObject gameObject = Resources.Load("Prefab/Bridge/UIModel/StoreItemSlot") as GameObject;
+		GameObject slotPrefab = Resources.Load("Prefab/Bridge/UIModel/StoreItemSlot") as GameObject;
 		// Every card is a direct child of "Scroll View", and its child index equals its item
 		// index.
-		Transform transform = ButtonMng.Store_UI.transform.FindChild("Scroll View");
+		Transform scrollView = ButtonMng.Store_UI.transform.FindChild("Scroll View");
 		// Checks 1 and 2 list store products; checks 3 and 4 list owned items. Both halves end the
 		// same way, hiding leftovers and resetting the scroll.
 		if (Check <= 2)
 		{
-			int num = 0;
+			int index = 0;
 			if (Check == 1)
 			{
-				num = 0;
-				while (num < this.CurrentUnitItemProductList.Count)
+				index = 0;
+				while (index < this.CurrentUnitItemProductList.Count)
 				{
-					Transform transform2;
-					if (num < transform.childCount)
+					Transform slot;
+					if (index < scrollView.childCount)
 					{
 						// A reused card gets its name reset to the index; its position is left as
 						// it was.
-						transform2 = transform.GetChild(num);
-						transform2.name = num.ToString();
+						slot = scrollView.GetChild(index);
+						slot.name = index.ToString();
 					}
 					else
 					{
@@ -43,222 +43,220 @@ public partial class Bridge_Manager : MonoBehaviour
 						// only here: card n sits at x = 380 * n + 322, e.g. card 0 at 322 and card
 						// 2 at 1082, with y fixed at 225. Reused cards keep their position, so the
 						// layout relies on children staying in index order.
-						transform2 = ((GameObject)UnityEngine.Object.Instantiate(gameObject, Vector3.zero, Quaternion.identity)).transform;
-						transform2.parent = transform;
-						transform2.localScale = Vector3.one;
-						transform2.localPosition = new Vector3((float)(380 * num + 322), 225f, 0f);
-						transform2.name = num.ToString();
+						slot = ((GameObject)UnityEngine.Object.Instantiate(slotPrefab, Vector3.zero, Quaternion.identity)).transform;
+						slot.parent = scrollView;
+						slot.localScale = Vector3.one;
+						slot.localPosition = new Vector3(380 * index + 322, 225f, 0f);
+						slot.name = index.ToString();
 					}
 					// For store weapons the card reads the Equip inside the product; ship products
 					// read ShipProduct instead.
-					SpaceStationItemProduct spaceStationItemProduct = this.CurrentUnitItemProductList[num];
-					Equip product = spaceStationItemProduct.Product;
-					transform2.FindChild("Icon").GetComponent<UISprite>().spriteName = product.EquipIndex;
+					Equip product = this.CurrentUnitItemProductList[index].Product;
+					slot.FindChild("Icon").GetComponent<UISprite>().spriteName = product.EquipIndex;
 					// A GameLanguage outside these five codes leaves the name label as the card
 					// last had it.
 					if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Eng);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Eng);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Dch);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Dch);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Rus);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Rus);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Ukr);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(product.EquipName_Ukr);
 					}
 					for (int i = 0; i < 5; i++)
 					{
-						if (i < this.CurrentUnitItemProductList[num].Product.Effect.Count)
+						if (i < this.CurrentUnitItemProductList[index].Product.Effect.Count)
 						{
 							// One star per entry in Effect, capped at five. Three entries show
 							// 01_Star to 03_Star and hide 04 and 05. Seven entries show all five,
 							// and an empty list hides them all.
-							transform2.FindChild((i + 1).ToString("00") + "_Star").gameObject.SetActive(true);
+							slot.FindChild((i + 1).ToString("00") + "_Star").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform2.FindChild((i + 1).ToString("00") + "_Star").gameObject.SetActive(false);
+							slot.FindChild((i + 1).ToString("00") + "_Star").gameObject.SetActive(false);
 						}
 					}
 					// The item kind comes from the fifth character of EquipIndex minus one. The
 					// index must therefore be at least five characters long with a digit in that
-					// place, or int.Parse throws. Digits 0 to 2 give num2 of -1 to 1 and the
+					// place, or int.Parse throws. Digits 0 to 2 give itemKind of -1 to 1 and the
 					// weapon layout. Digits 3 and 4 give the single-option layout, and 5 gives the
 					// three-option layout. Digits 6 to 9 match no branch, so the option rows, DPS
 					// labels and description keep their previous content.
-					int num2 = int.Parse(this.CurrentUnitItemProductList[num].Product.EquipIndex[4].ToString()) - 1;
-					if (num2 < 2)
+					int itemKind = int.Parse(this.CurrentUnitItemProductList[index].Product.EquipIndex[4].ToString()) - 1;
+					if (itemKind < 2)
 					{
 						// The two listed indexes get no DPS readout; every other item in this
 						// layout gets one. The else branch hides both labels so a reused card does
 						// not keep an earlier DPS.
 						if (product.EquipIndex != "1000209" && product.EquipIndex != "1000214")
 						{
-							transform2.FindChild("DPS").GetComponent<UILabel>().text = "DPS";
+							slot.FindChild("DPS").GetComponent<UILabel>().text = "DPS";
 							// DPS is EquipDamage divided by EquipBulletSpeed (the value row 04
 							// shows in seconds), rounded to the nearest integer. For example, 100
 							// damage at 2 gives 50.
-							transform2.FindChild("DEffectValueLabel").GetComponent<UILabel>().text = Mathf.RoundToInt(product.EquipDamage / product.EquipBulletSpeed).ToString();
-							transform2.FindChild("DPS").gameObject.SetActive(true);
-							transform2.FindChild("DEffectValueLabel").gameObject.SetActive(true);
+							slot.FindChild("DEffectValueLabel").GetComponent<UILabel>().text = Mathf.RoundToInt(product.EquipDamage / product.EquipBulletSpeed).ToString();
+							slot.FindChild("DPS").gameObject.SetActive(true);
+							slot.FindChild("DEffectValueLabel").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform2.FindChild("DPS").gameObject.SetActive(false);
-							transform2.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+							slot.FindChild("DPS").gameObject.SetActive(false);
+							slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
 						}
 						// ConvertString must hold entries up to index 15 for the three equipment
 						// layouts; this one uses indexes 5 to 9.
-						transform2.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[5];
-						transform2.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_01_Damage";
-						transform2.FindChild("01_Option/Value").GetComponent<UILabel>().text = product.EquipDamage.ToString();
-						transform2.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[6];
-						transform2.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
-						transform2.FindChild("02_Option/Value").GetComponent<UILabel>().text = product.EquipDistance.ToString();
-						transform2.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[7];
-						transform2.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_03_Ammo";
+						slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[5];
+						slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_01_Damage";
+						slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = product.EquipDamage.ToString();
+						slot.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[6];
+						slot.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
+						slot.FindChild("02_Option/Value").GetComponent<UILabel>().text = product.EquipDistance.ToString();
+						slot.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[7];
+						slot.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_03_Ammo";
 						// Ammo is shown as current over maximum, e.g. "8 / 12".
-						transform2.FindChild("03_Option/Value").GetComponent<UILabel>().text = product.EquipMagazine + " / " + product.EquipMaxMagazine;
-						transform2.FindChild("04_Option").GetComponent<UILabel>().text = this.ConvertString[8];
-						transform2.FindChild("04_Option/Icon").GetComponent<UISprite>().spriteName = "88_04_RoF";
+						slot.FindChild("03_Option/Value").GetComponent<UILabel>().text = product.EquipMagazine + " / " + product.EquipMaxMagazine;
+						slot.FindChild("04_Option").GetComponent<UILabel>().text = this.ConvertString[8];
+						slot.FindChild("04_Option/Icon").GetComponent<UISprite>().spriteName = "88_04_RoF";
 						// One decimal plus "s", e.g. 0.5 shows "0.5s" and 2 shows "2.0s".
-						transform2.FindChild("04_Option/Value").GetComponent<UILabel>().text = product.EquipBulletSpeed.ToString("0.0") + "s";
-						transform2.FindChild("05_Option").GetComponent<UILabel>().text = this.ConvertString[9];
-						transform2.FindChild("05_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
-						transform2.FindChild("05_Option/Value").GetComponent<UILabel>().text = product.EquipCurrentAngle.ToString();
-						transform2.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
-						transform2.FindChild("01_Option").gameObject.SetActive(true);
-						transform2.FindChild("02_Option").gameObject.SetActive(true);
-						transform2.FindChild("03_Option").gameObject.SetActive(true);
-						transform2.FindChild("04_Option").gameObject.SetActive(true);
+						slot.FindChild("04_Option/Value").GetComponent<UILabel>().text = product.EquipBulletSpeed.ToString("0.0") + "s";
+						slot.FindChild("05_Option").GetComponent<UILabel>().text = this.ConvertString[9];
+						slot.FindChild("05_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
+						slot.FindChild("05_Option/Value").GetComponent<UILabel>().text = product.EquipCurrentAngle.ToString();
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(true);
+						slot.FindChild("03_Option").gameObject.SetActive(true);
+						slot.FindChild("04_Option").gameObject.SetActive(true);
 						// All five rows are shown because a card reused from a ship part or a
 						// smaller layout may have some of them hidden.
-						transform2.FindChild("05_Option").gameObject.SetActive(true);
+						slot.FindChild("05_Option").gameObject.SetActive(true);
 					}
-					else if (num2 == 2 || num2 == 3)
+					else if (itemKind == 2 || itemKind == 3)
 					{
-						// Here num2 2 shows EquipBasicEffect[0] as "- N%" and num2 3 as "+ N%".
+						// Here itemKind 2 shows EquipBasicEffect[0] as "- N%" and itemKind 3 as "+ N%".
 						// EquipBasicEffect needs at least one entry.
-						if (num2 == 2)
+						if (itemKind == 2)
 						{
-							transform2.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[9];
-							transform2.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
-							transform2.FindChild("01_Option/Value").GetComponent<UILabel>().text = "- " + product.EquipBasicEffect[0].Value + "%";
+							slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[9];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = "- " + product.EquipBasicEffect[0].Value + "%";
 						}
 						else
 						{
-							transform2.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[10];
-							transform2.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_10_Dodge";
-							transform2.FindChild("01_Option/Value").GetComponent<UILabel>().text = "+ " + product.EquipBasicEffect[0].Value + "%";
+							slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[10];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_10_Dodge";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = "+ " + product.EquipBasicEffect[0].Value + "%";
 						}
-						transform2.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
-						transform2.FindChild("DPS").gameObject.SetActive(false);
-						transform2.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
+						slot.FindChild("DPS").gameObject.SetActive(false);
+						slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
 						// Only row 01 is used in this layout; the rest are hidden explicitly
 						// because the card may come from a weapon layout.
-						transform2.FindChild("01_Option").gameObject.SetActive(true);
-						transform2.FindChild("02_Option").gameObject.SetActive(false);
-						transform2.FindChild("03_Option").gameObject.SetActive(false);
-						transform2.FindChild("04_Option").gameObject.SetActive(false);
-						transform2.FindChild("05_Option").gameObject.SetActive(false);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(false);
+						slot.FindChild("03_Option").gameObject.SetActive(false);
+						slot.FindChild("04_Option").gameObject.SetActive(false);
+						slot.FindChild("05_Option").gameObject.SetActive(false);
 					}
-					else if (num2 == 4)
+					else if (itemKind == 4)
 					{
-						transform2.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[11];
+						slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[11];
 						// The six listed indexes show ConvertString[12] with the target-range
 						// icon; all other items in this layout show ConvertString[13].
 						if (product.EquipIndex == "1000508" || product.EquipIndex == "1000506" || product.EquipIndex == "1000505" || product.EquipIndex == "1000503" || product.EquipIndex == "1000501" || product.EquipIndex == "1000509")
 						{
-							transform2.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[12];
-							transform2.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_07_TargetRange";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[12];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_07_TargetRange";
 						}
 						else
 						{
-							transform2.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[13];
-							transform2.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_06_Target";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[13];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_06_Target";
 						}
-						transform2.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[14];
-						transform2.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
-						transform2.FindChild("02_Option/Value").GetComponent<UILabel>().text = product.EquipDistance.ToString();
-						transform2.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[15];
-						transform2.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_08_Count";
-						transform2.FindChild("03_Option/Value").GetComponent<UILabel>().text = product.EquipUseCount.ToString();
-						transform2.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
-						transform2.FindChild("DPS").gameObject.SetActive(false);
-						transform2.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+						slot.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[14];
+						slot.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
+						slot.FindChild("02_Option/Value").GetComponent<UILabel>().text = product.EquipDistance.ToString();
+						slot.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[15];
+						slot.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_08_Count";
+						slot.FindChild("03_Option/Value").GetComponent<UILabel>().text = product.EquipUseCount.ToString();
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(product);
+						slot.FindChild("DPS").gameObject.SetActive(false);
+						slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
 						// Rows 01 to 03 are used here; 04 and 05 are hidden for the same reuse
 						// reason.
-						transform2.FindChild("01_Option").gameObject.SetActive(true);
-						transform2.FindChild("02_Option").gameObject.SetActive(true);
-						transform2.FindChild("03_Option").gameObject.SetActive(true);
-						transform2.FindChild("04_Option").gameObject.SetActive(false);
-						transform2.FindChild("05_Option").gameObject.SetActive(false);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(true);
+						slot.FindChild("03_Option").gameObject.SetActive(true);
+						slot.FindChild("04_Option").gameObject.SetActive(false);
+						slot.FindChild("05_Option").gameObject.SetActive(false);
 					}
 					// Equipment cards show the Icon sprite. ShipItemIcon is hidden but keeps
 					// whatever sprite name it last had.
-					transform2.FindChild("Icon").gameObject.SetActive(true);
-					transform2.FindChild("ShipItemIcon").gameObject.SetActive(false);
-					// For a reused card this is transform2 itself. Cards are filled in order, so
-					// when a new one is created childCount equals num and the appended child also
-					// lands at index num. Activation comes last so that a card hidden by an
+					slot.FindChild("Icon").gameObject.SetActive(true);
+					slot.FindChild("ShipItemIcon").gameObject.SetActive(false);
+					// For a reused card this is slot itself. Cards are filled in order, so
+					// when a new one is created childCount equals index and the appended child also
+					// lands at that index. Activation comes last so that a card hidden by an
 					// earlier, shorter list is shown again.
-					transform.GetChild(num).gameObject.SetActive(true);
-					num++;
+					scrollView.GetChild(index).gameObject.SetActive(true);
+					index++;
 				}
 			}
 			else if (Check == 2)
 			{
-				num = 0;
-				while (num < this.CurrentShipItemProductList.Count)
+				index = 0;
+				while (index < this.CurrentShipItemProductList.Count)
 				{
-					Transform transform2;
-					if (num < transform.childCount)
+					Transform slot;
+					if (index < scrollView.childCount)
 					{
-						transform2 = transform.GetChild(num);
-						transform2.name = num.ToString();
+						slot = scrollView.GetChild(index);
+						slot.name = index.ToString();
 					}
 					else
 					{
-						transform2 = ((GameObject)UnityEngine.Object.Instantiate(gameObject, Vector3.zero, Quaternion.identity)).transform;
-						transform2.parent = transform;
-						transform2.localScale = Vector3.one;
-						transform2.localPosition = new Vector3((float)(380 * num + 322), 225f, 0f);
-						transform2.name = num.ToString();
+						slot = ((GameObject)UnityEngine.Object.Instantiate(slotPrefab, Vector3.zero, Quaternion.identity)).transform;
+						slot.parent = scrollView;
+						slot.localScale = Vector3.one;
+						slot.localPosition = new Vector3(380 * index + 322, 225f, 0f);
+						slot.name = index.ToString();
 					}
 					// Same card reuse and creation as the Check 1 loop, filled from ShipProduct
 					// instead.
-					SpaceStationItemProduct spaceStationItemProduct = this.CurrentShipItemProductList[num];
-					ShipItemStatus shipProduct = spaceStationItemProduct.ShipProduct;
-					transform2.FindChild("ShipItemIcon").GetComponent<UISprite>().spriteName = shipProduct.Index;
+					ShipItemStatus shipProduct = this.CurrentShipItemProductList[index].ShipProduct;
+					slot.FindChild("ShipItemIcon").GetComponent<UISprite>().spriteName = shipProduct.Index;
 					if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Eng);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Eng);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Dch);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Dch);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Rus);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Rus);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 					{
-						transform2.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Ukr);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipProduct.ItemName_Ukr);
 					}
 					for (int j = 0; j < 5; j++)
 					{
@@ -266,11 +264,11 @@ public partial class Bridge_Manager : MonoBehaviour
 						// hides all stars.
 						if (j < shipProduct.OptionStackCount)
 						{
-							transform2.FindChild((j + 1).ToString("00") + "_Star").gameObject.SetActive(true);
+							slot.FindChild((j + 1).ToString("00") + "_Star").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform2.FindChild((j + 1).ToString("00") + "_Star").gameObject.SetActive(false);
+							slot.FindChild((j + 1).ToString("00") + "_Star").gameObject.SetActive(false);
 						}
 					}
 					for (int j = 0; j < 3; j++)
@@ -288,7 +286,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								// This builds the row name "01_Option" to "03_Option" from the
 								// slot index. It only yields these names while the index stays
 								// below 9.
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -297,7 +295,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -306,7 +304,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -315,7 +313,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -324,7 +322,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -335,7 +333,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							// "- N%", 111 to 113 show "+ N%", and every other code shows "+ N".
 							if (shipProduct.ItemEffectCondition[j] == "118")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -344,7 +342,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (shipProduct.ItemEffectCondition[j] == "117" || shipProduct.ItemEffectCondition[j] == "121")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -353,7 +351,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (shipProduct.ItemEffectCondition[j] == "111" || shipProduct.ItemEffectCondition[j] == "112" || shipProduct.ItemEffectCondition[j] == "113")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -362,7 +360,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -374,7 +372,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							// as "+ N%", e.g. a Value of 15 shows "+ 15%".
 							if (shipProduct.ItemEffectCondition[j] == "119" || shipProduct.ItemEffectCondition[j] == "120")
 							{
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -386,7 +384,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							switch (shipProduct.ItemEffectCondition[j])
 							{
 							case "101":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -394,7 +392,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_12_Hull";
 								break;
 							case "102":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -402,7 +400,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_13_Spd";
 								break;
 							case "103":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -410,7 +408,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_14_SpdAccel";
 								break;
 							case "104":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -418,7 +416,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_15_RotSpd";
 								break;
 							case "105":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -426,7 +424,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_16_RotSpdAccel";
 								break;
 							case "106":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -434,7 +432,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_17_DebuffShot";
 								break;
 							case "107":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -442,7 +440,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_18_CannonCount";
 								break;
 							case "108":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -450,7 +448,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_19_LaserCount";
 								break;
 							case "109":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -458,7 +456,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_20_Cannon_Distance";
 								break;
 							case "110":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -466,7 +464,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_21_LaserDistance";
 								break;
 							case "111":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -474,7 +472,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_22_CannonDMG";
 								break;
 							case "112":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -482,7 +480,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_23_LaserDMG";
 								break;
 							case "113":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -490,7 +488,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_24_MissileDMG";
 								break;
 							case "114":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -498,7 +496,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_25_MissileTarget";
 								break;
 							case "115":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -506,7 +504,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_31_MaxPower_Range";
 								break;
 							case "116":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -514,7 +512,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_26_PowerRG";
 								break;
 							case "117":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -522,7 +520,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_27_SkillUsePower";
 								break;
 							case "118":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -530,7 +528,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_28_RepairCost";
 								break;
 							case "119":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -538,7 +536,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_29_HullRepair";
 								break;
 							case "120":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -546,7 +544,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_30_ShipSurvive";
 								break;
 							case "121":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -554,7 +552,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_32_Broken_Resist";
 								break;
 							case "122":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -562,7 +560,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_33_Broken_Recovery";
 								break;
 							case "123":
-								transform2.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									j + 1,
@@ -570,7 +568,7 @@ public partial class Bridge_Manager : MonoBehaviour
 								})).GetComponent<UISprite>().spriteName = "88_34_Shield_Effect";
 								break;
 							}
-							transform2.FindChild(string.Concat(new object[]
+							slot.FindChild(string.Concat(new object[]
 							{
 								"0",
 								j + 1,
@@ -579,7 +577,7 @@ public partial class Bridge_Manager : MonoBehaviour
 						}
 						else
 						{
-							transform2.FindChild(string.Concat(new object[]
+							slot.FindChild(string.Concat(new object[]
 							{
 								"0",
 								j + 1,
@@ -588,237 +586,237 @@ public partial class Bridge_Manager : MonoBehaviour
 						}
 					}
 					// Ship parts show ShipItemIcon instead, with Icon hidden but unchanged.
-					transform2.FindChild("Icon").gameObject.SetActive(false);
-					transform2.FindChild("ShipItemIcon").gameObject.SetActive(true);
-					transform2.FindChild("DPS").gameObject.SetActive(false);
-					transform2.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+					slot.FindChild("Icon").gameObject.SetActive(false);
+					slot.FindChild("ShipItemIcon").gameObject.SetActive(true);
+					slot.FindChild("DPS").gameObject.SetActive(false);
+					slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
 					// The effect loop covers only rows 01 to 03. Rows 04 and 05 and the DPS labels
 					// must be hidden here, or a card last used for a weapon would still show them.
-					transform2.FindChild("04_Option").gameObject.SetActive(false);
-					transform2.FindChild("05_Option").gameObject.SetActive(false);
+					slot.FindChild("04_Option").gameObject.SetActive(false);
+					slot.FindChild("05_Option").gameObject.SetActive(false);
 					// The description is set after the rows so that every ship card overwrites the
 					// text from the card's previous use.
-					transform2.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(shipProduct);
-					transform.GetChild(num).gameObject.SetActive(true);
-					num++;
+					slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(shipProduct);
+					scrollView.GetChild(index).gameObject.SetActive(true);
+					index++;
 				}
 			}
 			// Hides leftover cards past the filled count, e.g. with 7 cards and 4 items, cards 4
 			// to 6 are hidden. An empty source hides every card. Cards are never destroyed, only
 			// hidden, so the pool only grows.
-			while (num < transform.childCount)
+			while (index < scrollView.childCount)
 			{
-				transform.GetChild(num).gameObject.SetActive(false);
-				num++;
+				scrollView.GetChild(index).gameObject.SetActive(false);
+				index++;
 			}
 			// The content has changed, so the scroll view is re-fitted and the bar is set back to
 			// 0 to line up with the first card.
-			transform.GetComponent<UIScrollView>().UpdatePosition();
+			scrollView.GetComponent<UIScrollView>().UpdatePosition();
 			ButtonMng.Store_UI.transform.FindChild("Scroll Bar").GetComponent<UISlider>().value = 0f;
 		}
 		else if (Check >= 3)
 		{
-			int num = 0;
+			int index = 0;
 			if (Check == 3)
 			{
 				// Same fill as the Check 1 loop, read from the owned Inventory's Equip entries.
-				num = 0;
-				while (num < XmlSaveLoad.Game_Data.Inventory.Count)
+				index = 0;
+				while (index < XmlSaveLoad.Game_Data.Inventory.Count)
 				{
-					Transform transform3;
-					if (num < transform.childCount)
+					Transform slot;
+					if (index < scrollView.childCount)
 					{
-						transform3 = transform.GetChild(num);
-						transform3.name = num.ToString();
+						slot = scrollView.GetChild(index);
+						slot.name = index.ToString();
 					}
 					else
 					{
-						transform3 = ((GameObject)UnityEngine.Object.Instantiate(gameObject, Vector3.zero, Quaternion.identity)).transform;
-						transform3.parent = transform;
-						transform3.localScale = Vector3.one;
-						transform3.localPosition = new Vector3((float)(380 * num + 322), 225f, 0f);
-						transform3.name = num.ToString();
+						slot = ((GameObject)UnityEngine.Object.Instantiate(slotPrefab, Vector3.zero, Quaternion.identity)).transform;
+						slot.parent = scrollView;
+						slot.localScale = Vector3.one;
+						slot.localPosition = new Vector3(380 * index + 322, 225f, 0f);
+						slot.name = index.ToString();
 					}
-					Equip equip = XmlSaveLoad.Game_Data.Inventory[num];
-					transform3.FindChild("Icon").GetComponent<UISprite>().spriteName = equip.EquipIndex;
+					Equip equip = XmlSaveLoad.Game_Data.Inventory[index];
+					slot.FindChild("Icon").GetComponent<UISprite>().spriteName = equip.EquipIndex;
 					if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Eng);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Eng);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Dch);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Dch);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Rus);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Rus);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Ukr);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(equip.EquipName_Ukr);
 					}
 					for (int k = 0; k < 5; k++)
 					{
 						if (k < equip.Effect.Count)
 						{
-							transform3.FindChild((k + 1).ToString("00") + "_Star").gameObject.SetActive(true);
+							slot.FindChild((k + 1).ToString("00") + "_Star").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform3.FindChild((k + 1).ToString("00") + "_Star").gameObject.SetActive(false);
+							slot.FindChild((k + 1).ToString("00") + "_Star").gameObject.SetActive(false);
 						}
 					}
 					// Same kind digit rule as for store weapons: the fifth character of EquipIndex
 					// must be a digit.
-					int num5 = int.Parse(equip.EquipIndex[4].ToString()) - 1;
-					if (num5 < 2)
+					int itemKind = int.Parse(equip.EquipIndex[4].ToString()) - 1;
+					if (itemKind < 2)
 					{
 						if (equip.EquipIndex != "1000209" && equip.EquipIndex != "1000214")
 						{
-							transform3.FindChild("DPS").GetComponent<UILabel>().text = "DPS";
-							transform3.FindChild("DEffectValueLabel").GetComponent<UILabel>().text = Mathf.RoundToInt(equip.EquipDamage / equip.EquipBulletSpeed).ToString();
-							transform3.FindChild("DPS").gameObject.SetActive(true);
-							transform3.FindChild("DEffectValueLabel").gameObject.SetActive(true);
+							slot.FindChild("DPS").GetComponent<UILabel>().text = "DPS";
+							slot.FindChild("DEffectValueLabel").GetComponent<UILabel>().text = Mathf.RoundToInt(equip.EquipDamage / equip.EquipBulletSpeed).ToString();
+							slot.FindChild("DPS").gameObject.SetActive(true);
+							slot.FindChild("DEffectValueLabel").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform3.FindChild("DPS").gameObject.SetActive(false);
-							transform3.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+							slot.FindChild("DPS").gameObject.SetActive(false);
+							slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
 						}
-						transform3.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[5];
-						transform3.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_01_Damage";
-						transform3.FindChild("01_Option/Value").GetComponent<UILabel>().text = equip.EquipDamage.ToString();
-						transform3.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[6];
-						transform3.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
-						transform3.FindChild("02_Option/Value").GetComponent<UILabel>().text = equip.EquipDistance.ToString();
-						transform3.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[7];
-						transform3.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_03_Ammo";
-						transform3.FindChild("03_Option/Value").GetComponent<UILabel>().text = equip.EquipMagazine + " / " + equip.EquipMaxMagazine;
-						transform3.FindChild("04_Option").GetComponent<UILabel>().text = this.ConvertString[8];
-						transform3.FindChild("04_Option/Icon").GetComponent<UISprite>().spriteName = "88_04_RoF";
-						transform3.FindChild("04_Option/Value").GetComponent<UILabel>().text = equip.EquipBulletSpeed.ToString("0.0") + "s";
-						transform3.FindChild("05_Option").GetComponent<UILabel>().text = this.ConvertString[9];
-						transform3.FindChild("05_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
-						transform3.FindChild("05_Option/Value").GetComponent<UILabel>().text = equip.EquipCurrentAngle.ToString();
-						transform3.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
-						transform3.FindChild("01_Option").gameObject.SetActive(true);
-						transform3.FindChild("02_Option").gameObject.SetActive(true);
-						transform3.FindChild("03_Option").gameObject.SetActive(true);
-						transform3.FindChild("04_Option").gameObject.SetActive(true);
-						transform3.FindChild("05_Option").gameObject.SetActive(true);
+						slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[5];
+						slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_01_Damage";
+						slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = equip.EquipDamage.ToString();
+						slot.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[6];
+						slot.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
+						slot.FindChild("02_Option/Value").GetComponent<UILabel>().text = equip.EquipDistance.ToString();
+						slot.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[7];
+						slot.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_03_Ammo";
+						slot.FindChild("03_Option/Value").GetComponent<UILabel>().text = equip.EquipMagazine + " / " + equip.EquipMaxMagazine;
+						slot.FindChild("04_Option").GetComponent<UILabel>().text = this.ConvertString[8];
+						slot.FindChild("04_Option/Icon").GetComponent<UISprite>().spriteName = "88_04_RoF";
+						slot.FindChild("04_Option/Value").GetComponent<UILabel>().text = equip.EquipBulletSpeed.ToString("0.0") + "s";
+						slot.FindChild("05_Option").GetComponent<UILabel>().text = this.ConvertString[9];
+						slot.FindChild("05_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
+						slot.FindChild("05_Option/Value").GetComponent<UILabel>().text = equip.EquipCurrentAngle.ToString();
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(true);
+						slot.FindChild("03_Option").gameObject.SetActive(true);
+						slot.FindChild("04_Option").gameObject.SetActive(true);
+						slot.FindChild("05_Option").gameObject.SetActive(true);
 					}
-					else if (num5 == 2 || num5 == 3)
+					else if (itemKind == 2 || itemKind == 3)
 					{
-						if (num5 == 2)
+						if (itemKind == 2)
 						{
-							transform3.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[9];
-							transform3.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
-							transform3.FindChild("01_Option/Value").GetComponent<UILabel>().text = "- " + equip.EquipBasicEffect[0].Value + "%";
+							slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[9];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_05_Acc";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = "- " + equip.EquipBasicEffect[0].Value + "%";
 						}
 						else
 						{
-							transform3.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[10];
-							transform3.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_10_Dodge";
-							transform3.FindChild("01_Option/Value").GetComponent<UILabel>().text = "+ " + equip.EquipBasicEffect[0].Value + "%";
+							slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[10];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_10_Dodge";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = "+ " + equip.EquipBasicEffect[0].Value + "%";
 						}
-						transform3.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
-						transform3.FindChild("DPS").gameObject.SetActive(false);
-						transform3.FindChild("DEffectValueLabel").gameObject.SetActive(false);
-						transform3.FindChild("01_Option").gameObject.SetActive(true);
-						transform3.FindChild("02_Option").gameObject.SetActive(false);
-						transform3.FindChild("03_Option").gameObject.SetActive(false);
-						transform3.FindChild("04_Option").gameObject.SetActive(false);
-						transform3.FindChild("05_Option").gameObject.SetActive(false);
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
+						slot.FindChild("DPS").gameObject.SetActive(false);
+						slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(false);
+						slot.FindChild("03_Option").gameObject.SetActive(false);
+						slot.FindChild("04_Option").gameObject.SetActive(false);
+						slot.FindChild("05_Option").gameObject.SetActive(false);
 					}
-					else if (num5 == 4)
+					else if (itemKind == 4)
 					{
-						transform3.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[11];
+						slot.FindChild("01_Option").GetComponent<UILabel>().text = this.ConvertString[11];
 						if (equip.EquipIndex == "1000508" || equip.EquipIndex == "1000506" || equip.EquipIndex == "1000505" || equip.EquipIndex == "1000503" || equip.EquipIndex == "1000501" || equip.EquipIndex == "1000509")
 						{
-							transform3.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[12];
-							transform3.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_07_TargetRange";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[12];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_07_TargetRange";
 						}
 						else
 						{
-							transform3.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[13];
-							transform3.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_06_Target";
+							slot.FindChild("01_Option/Value").GetComponent<UILabel>().text = this.ConvertString[13];
+							slot.FindChild("01_Option/Icon").GetComponent<UISprite>().spriteName = "88_06_Target";
 						}
-						transform3.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[14];
-						transform3.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
-						transform3.FindChild("02_Option/Value").GetComponent<UILabel>().text = equip.EquipDistance.ToString();
-						transform3.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[15];
-						transform3.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_08_Count";
-						transform3.FindChild("03_Option/Value").GetComponent<UILabel>().text = equip.EquipUseCount.ToString();
-						transform3.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
-						transform3.FindChild("DPS").gameObject.SetActive(false);
-						transform3.FindChild("DEffectValueLabel").gameObject.SetActive(false);
-						transform3.FindChild("01_Option").gameObject.SetActive(true);
-						transform3.FindChild("02_Option").gameObject.SetActive(true);
-						transform3.FindChild("03_Option").gameObject.SetActive(true);
-						transform3.FindChild("04_Option").gameObject.SetActive(false);
-						transform3.FindChild("05_Option").gameObject.SetActive(false);
+						slot.FindChild("02_Option").GetComponent<UILabel>().text = this.ConvertString[14];
+						slot.FindChild("02_Option/Icon").GetComponent<UISprite>().spriteName = "88_02_Range";
+						slot.FindChild("02_Option/Value").GetComponent<UILabel>().text = equip.EquipDistance.ToString();
+						slot.FindChild("03_Option").GetComponent<UILabel>().text = this.ConvertString[15];
+						slot.FindChild("03_Option/Icon").GetComponent<UISprite>().spriteName = "88_08_Count";
+						slot.FindChild("03_Option/Value").GetComponent<UILabel>().text = equip.EquipUseCount.ToString();
+						slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(equip);
+						slot.FindChild("DPS").gameObject.SetActive(false);
+						slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+						slot.FindChild("01_Option").gameObject.SetActive(true);
+						slot.FindChild("02_Option").gameObject.SetActive(true);
+						slot.FindChild("03_Option").gameObject.SetActive(true);
+						slot.FindChild("04_Option").gameObject.SetActive(false);
+						slot.FindChild("05_Option").gameObject.SetActive(false);
 					}
-					transform3.FindChild("Icon").gameObject.SetActive(true);
-					transform3.FindChild("ShipItemIcon").gameObject.SetActive(false);
-					transform.GetChild(num).gameObject.SetActive(true);
-					num++;
+					slot.FindChild("Icon").gameObject.SetActive(true);
+					slot.FindChild("ShipItemIcon").gameObject.SetActive(false);
+					scrollView.GetChild(index).gameObject.SetActive(true);
+					index++;
 				}
 			}
 			else if (Check == 4)
 			{
 				// Same fill as the Check 2 loop, read from the owned ShipItemInventory.
-				num = 0;
-				while (num < XmlSaveLoad.Game_Data.ShipItemInventory.Count)
+				index = 0;
+				while (index < XmlSaveLoad.Game_Data.ShipItemInventory.Count)
 				{
-					Transform transform3;
-					if (num < transform.childCount)
+					Transform slot;
+					if (index < scrollView.childCount)
 					{
-						transform3 = transform.GetChild(num);
-						transform3.name = num.ToString();
+						slot = scrollView.GetChild(index);
+						slot.name = index.ToString();
 					}
 					else
 					{
-						transform3 = ((GameObject)UnityEngine.Object.Instantiate(gameObject, Vector3.zero, Quaternion.identity)).transform;
-						transform3.parent = transform;
-						transform3.localScale = Vector3.one;
-						transform3.localPosition = new Vector3((float)(380 * num + 322), 225f, 0f);
-						transform3.name = num.ToString();
+						slot = ((GameObject)UnityEngine.Object.Instantiate(slotPrefab, Vector3.zero, Quaternion.identity)).transform;
+						slot.parent = scrollView;
+						slot.localScale = Vector3.one;
+						slot.localPosition = new Vector3(380 * index + 322, 225f, 0f);
+						slot.name = index.ToString();
 					}
-					ShipItemStatus shipItemStatus = XmlSaveLoad.Game_Data.ShipItemInventory[num];
-					transform3.FindChild("ShipItemIcon").GetComponent<UISprite>().spriteName = shipItemStatus.Index;
+					ShipItemStatus shipItemStatus = XmlSaveLoad.Game_Data.ShipItemInventory[index];
+					slot.FindChild("ShipItemIcon").GetComponent<UISprite>().spriteName = shipItemStatus.Index;
 					if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Eng);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Eng);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Dch);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Dch);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Rus);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Rus);
 					}
 					else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 					{
-						transform3.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Ukr);
+						slot.FindChild("DItemNameLabel").GetComponent<UILabel>().text = XmlSaveLoad.XmlScript.EnterString(shipItemStatus.ItemName_Ukr);
 					}
 					for (int l = 0; l < 5; l++)
 					{
 						if (l < shipItemStatus.OptionStackCount)
 						{
-							transform3.FindChild((l + 1).ToString("00") + "_Star").gameObject.SetActive(true);
+							slot.FindChild((l + 1).ToString("00") + "_Star").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform3.FindChild((l + 1).ToString("00") + "_Star").gameObject.SetActive(false);
+							slot.FindChild((l + 1).ToString("00") + "_Star").gameObject.SetActive(false);
 						}
 					}
 					for (int l = 0; l < 3; l++)
@@ -827,7 +825,7 @@ public partial class Bridge_Manager : MonoBehaviour
 						{
 							if (XmlSaveLoad.Status_Data.GameLanguage == "Kor")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -836,7 +834,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Eng")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -845,7 +843,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Dch")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -854,7 +852,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Rus")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -863,7 +861,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (XmlSaveLoad.Status_Data.GameLanguage == "Ukr")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -874,7 +872,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							// 119 and 120 below must stay after this block.
 							if (shipItemStatus.ItemEffectCondition[l] == "118")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -883,7 +881,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (shipItemStatus.ItemEffectCondition[l] == "117" || shipItemStatus.ItemEffectCondition[l] == "121")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -892,7 +890,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else if (shipItemStatus.ItemEffectCondition[l] == "111" || shipItemStatus.ItemEffectCondition[l] == "112" || shipItemStatus.ItemEffectCondition[l] == "113")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -901,7 +899,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							else
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -910,7 +908,7 @@ public partial class Bridge_Manager : MonoBehaviour
 							}
 							if (shipItemStatus.ItemEffectCondition[l] == "119" || shipItemStatus.ItemEffectCondition[l] == "120")
 							{
-								transform3.FindChild(string.Concat(new object[]
+								slot.FindChild(string.Concat(new object[]
 								{
 									"0",
 									l + 1,
@@ -922,100 +920,100 @@ public partial class Bridge_Manager : MonoBehaviour
 							switch (shipItemStatus.ItemEffectCondition[l])
 							{
 							case "101":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_12_Hull";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_12_Hull";
 								break;
 							case "102":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_13_Spd";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_13_Spd";
 								break;
 							case "103":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_14_SpdAccel";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_14_SpdAccel";
 								break;
 							case "104":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_15_RotSpd";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_15_RotSpd";
 								break;
 							case "105":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_16_RotSpdAccel";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_16_RotSpdAccel";
 								break;
 							case "106":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_17_DebuffShot";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_17_DebuffShot";
 								break;
 							case "107":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_18_CannonCount";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_18_CannonCount";
 								break;
 							case "108":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_19_LaserCount";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_19_LaserCount";
 								break;
 							case "109":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_20_Cannon_Distance";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_20_Cannon_Distance";
 								break;
 							case "110":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_21_LaserDistance";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_21_LaserDistance";
 								break;
 							case "111":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_22_CannonDMG";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_22_CannonDMG";
 								break;
 							case "112":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_23_LaserDMG";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_23_LaserDMG";
 								break;
 							case "113":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_24_MissileDMG";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_24_MissileDMG";
 								break;
 							case "114":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_25_MissileTarget";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_25_MissileTarget";
 								break;
 							case "115":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_31_MaxPower_Range";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_31_MaxPower_Range";
 								break;
 							case "116":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_26_PowerRG";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_26_PowerRG";
 								break;
 							case "117":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_27_SkillUsePower";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_27_SkillUsePower";
 								break;
 							case "118":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_28_RepairCost";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_28_RepairCost";
 								break;
 							case "119":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_29_HullRepair";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_29_HullRepair";
 								break;
 							case "120":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_30_ShipSurvive";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_30_ShipSurvive";
 								break;
 							case "121":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_32_Broken_Resist";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_32_Broken_Resist";
 								break;
 							case "122":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_33_Broken_Recovery";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_33_Broken_Recovery";
 								break;
 							case "123":
-								transform3.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_34_Shield_Effect";
+								slot.FindChild("0" + (l + 1) + "_Option/Icon").GetComponent<UISprite>().spriteName = "88_34_Shield_Effect";
 								break;
 							}
-							transform3.FindChild("0" + (l + 1) + "_Option").gameObject.SetActive(true);
+							slot.FindChild("0" + (l + 1) + "_Option").gameObject.SetActive(true);
 						}
 						else
 						{
-							transform3.FindChild("0" + (l + 1) + "_Option").gameObject.SetActive(false);
+							slot.FindChild("0" + (l + 1) + "_Option").gameObject.SetActive(false);
 						}
 					}
-					transform3.FindChild("Icon").gameObject.SetActive(false);
-					transform3.FindChild("ShipItemIcon").gameObject.SetActive(true);
-					transform3.FindChild("DPS").gameObject.SetActive(false);
-					transform3.FindChild("DEffectValueLabel").gameObject.SetActive(false);
-					transform3.FindChild("04_Option").gameObject.SetActive(false);
-					transform3.FindChild("05_Option").gameObject.SetActive(false);
-					transform3.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(shipItemStatus);
-					transform.GetChild(num).gameObject.SetActive(true);
-					num++;
+					slot.FindChild("Icon").gameObject.SetActive(false);
+					slot.FindChild("ShipItemIcon").gameObject.SetActive(true);
+					slot.FindChild("DPS").gameObject.SetActive(false);
+					slot.FindChild("DEffectValueLabel").gameObject.SetActive(false);
+					slot.FindChild("04_Option").gameObject.SetActive(false);
+					slot.FindChild("05_Option").gameObject.SetActive(false);
+					slot.FindChild("Description").GetComponent<UILabel>().text = ButtonMng.ItemDescriptionConvert(shipItemStatus);
+					scrollView.GetChild(index).gameObject.SetActive(true);
+					index++;
 				}
 			}
 			// Hides the cards past the owned item count, the same way as for the store lists.
-			while (num < transform.childCount)
+			while (index < scrollView.childCount)
 			{
-				transform.GetChild(num).gameObject.SetActive(false);
-				num++;
+				scrollView.GetChild(index).gameObject.SetActive(false);
+				index++;
 			}
-			transform.GetComponent<UIScrollView>().UpdatePosition();
+			scrollView.GetComponent<UIScrollView>().UpdatePosition();
 			ButtonMng.Store_UI.transform.FindChild("Scroll Bar").GetComponent<UISlider>().value = 0f;
 		}
 	}
