@@ -520,12 +520,12 @@ public class XmlSaveLoad : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity passes false here when the app resumes. This branch saves then; the other branch runs
-    /// when the app goes to the background.
+    /// Unity passes true here when the app goes to the background. This branch saves then; the
+    /// other branch runs when the app resumes.
     /// </summary>
     void OnApplicationPause(bool pause)
     {
-        if (!pause)
+        if (pause)
         {
             S_data = SerializeObject(Status_Data, "GST");
             FileName = "GameStatus.xml";
