@@ -1057,11 +1057,10 @@ public class XmlSaveLoad : MonoBehaviour
 
                                 else if (temp[k] == '%')
                                 {
-                                    // A '%' in the last position is copied as is.
-                                    if (k > temp.Length - 2)
+                                    // A '%' without two characters after it is copied as is.
+                                    if (k > temp.Length - 3)
                                     {
                                         temp2.Append(temp[k]);
-                                        k++;
                                     }
 
                                     else
@@ -1236,7 +1235,7 @@ public class XmlSaveLoad : MonoBehaviour
                                     temp2.Append("\n");
                                 }
 
-                                else if (temp[k] == '%')
+                                else if (temp[k] == '%' && k + 2 < temp.Length)
                                 {
                                     // Only %CT is replaced here. Any other token is copied with
                                     // its '%', so it shows up unchanged.
@@ -1317,7 +1316,7 @@ public class XmlSaveLoad : MonoBehaviour
                         temp2.Append("\n");
                     }
 
-                    else if (temp[j] == '%')
+                    else if (temp[j] == '%' && j + 2 < temp.Length)
                     {
                         switch (temp.Substring(j + 1, 2))
                         {
@@ -1375,7 +1374,7 @@ public class XmlSaveLoad : MonoBehaviour
                         temp2.Append("\n");
                     }
 
-                    else if (temp[j] == '%')
+                    else if (temp[j] == '%' && j + 2 < temp.Length)
                     {
                         switch (temp.Substring(j + 1, 2))
                         {

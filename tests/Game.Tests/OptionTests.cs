@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Xml;
 using UnityEngine;
 using Xunit;
 
@@ -83,5 +85,50 @@ public class OptionTests
 			game.Run("click \"UI Root\" Option", "click \"UI Root/Option\" GameExit");
 			Assert.True(EngineHost.QuitRequested);
 		}
+	}
+
+	// The string tables copied with an English text changed, for the time of one test.
+	static void WithText(Action body, params string[] fileKeyText)
+	{
+		string root = Resources.Root, copy = Path.Combine(Path.GetTempPath(), "game-tables-" + Guid.NewGuid().ToString("N"));
+		foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
+		{
+			string target = Path.Combine(copy, Path.GetRelativePath(root, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			File.Copy(file, target);
+		}
+		for (int i = 0; i < fileKeyText.Length; i += 3)
+		{
+			string table = Path.Combine(copy, "XML/Text/" + fileKeyText[i] + ".xml");
+			XmlDocument doc = new XmlDocument();
+			doc.Load(table);
+			foreach (XmlElement row in doc.DocumentElement.ChildNodes)
+				if (row.InnerText == fileKeyText[i + 1]) row.SetAttribute("Eng", fileKeyText[i + 2]);
+			doc.Save(table);
+		}
+		Resources.Root = copy;
+		try { body(); }
+		finally { Resources.Root = root; Directory.Delete(copy, true); }
+	}
+
+	// A '%' with no two-letter code after it stays as it is, in the menu, on the Bridge and in
+	// StringConvert.
+	[Fact]
+	public void ATextEndingInAPercentSignShowsItInEveryScene()
+	{
+		WithText(() =>
+		{
+			using (Play game = new Play("01_Main"))
+			{
+				Assert.Equal("Saved 0%.", game.Run("label \"UI Root/Bottom/ModeTray/NormalTray/ContinueGame/Frame/MAIN_COMMON_TEXT_CONTINUE_DESCRIPTION_01\""));
+				Assert.Equal("Done 100%", XmlSaveLoad.XmlScript.StringConvert("Resource_String_Bridge", "BRIDGE_RESEARCH_BUTTON_COMPLETE"));
+				Assert.Equal("Mission 5%", XmlSaveLoad.XmlScript.StringConvert("INSHIP_UI_TEXT_01"));
+				game.Run("click \"UI Root\" GameStart \"UI Root/Bottom/ModeTray/NormalTray/NewGame\"", "click \"UI Root\" DifficultSetting \"UI Root/ConfirmPanel/Confirm\"",
+					"click \"UI Root\" NewGameData \"UI Root/DifficultPanel/Easy\"");
+				game.Restart("04_Bridge");
+				Assert.Equal("Remaining %", game.Run("label \"UI Root/Root UI 00 BridgeUI/TopLine/BRIDGE_TEXT_CURRENTCOUNT_01\""));
+			}
+		}, "Resource_String_Main", "MAIN_COMMON_TEXT_CONTINUE_DESCRIPTION_01", "Saved 0%.", "Resource_String_Bridge", "BRIDGE_RESEARCH_BUTTON_COMPLETE", "Done 100%",
+			"Resource_String_Bridge", "BRIDGE_TEXT_CURRENTCOUNT_01", "Remaining %", "Resource_String_Game", "INSHIP_UI_TEXT_01", "Mission 5%");
 	}
 }
