@@ -551,8 +551,12 @@ public class Player_Unit : MonoBehaviour
 		
 		this.Supply = XmlSaveLoad.Game_Data.UnitInfo[XmlSlotNum].UnitEquip[4];
 		
-		// Taken after the accessory step, so sub weapon reloads fill to the boosted magazine size.
+		// Taken after the accessory step, so reloads fill to the boosted magazine size.
 		SubWeaponReloadBullet = SubWeapon.Magazine;
+		if(MainWeapon != null)
+		{
+			MainWeaponReloadBullet = MainWeapon.Magazine;
+		}
 		
 		RemainSupplyCount = this.Supply.EquipUseCount;
 		

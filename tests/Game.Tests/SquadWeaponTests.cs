@@ -55,19 +55,22 @@ public class SquadWeaponTests
 		}
 	}
 
-	[Fact]
-	public void AReloadRefillsTheMagazineFromTheReserve()
+	// Vale's rifle holds 30; the accessory 1000307 (effect 209, +50%) makes it 45.
+	[Theory]
+	[InlineData(null, "25", "30")]
+	[InlineData("1000307", "40", "45")]
+	public void AReloadRefillsTheMagazineFromTheReserve(string accessory, string fired, string full)
 	{
-		using (Play game = Squad())
+		using (Play game = Squad(save => { if (accessory != null) save.UnitInfo[1].UnitEquip[2] = new Equip(accessory); }))
 		{
 			game.Run(Click(0, 0));
 			game.Run(Aim("MainWeaponButton", 0, 22, "Bullet_5"));
 			game.Run(Tap("ReloadOrder", "01_OrderFrame/Order/ReloadButton"), Tap("WeaponSelect", "01_OrderFrame/MainWeaponButton"));
 			Assert.Equal("[2, 4]", Get(game, "Unit_1 Player_Unit TurnBehaviour"));
 			game.Run(TurnStart, "wait 2.5");
-			Assert.Equal("25 True", Get(game, "Unit_1 Player_Unit MainWeapon.Magazine", "\"UI Root/UnitUI_1/INGAME_EFFECT_TEXT_03\" Transform gameObject.activeSelf"));
+			Assert.Equal(fired + " True", Get(game, "Unit_1 Player_Unit MainWeapon.Magazine", "\"UI Root/UnitUI_1/INGAME_EFFECT_TEXT_03\" Transform gameObject.activeSelf"));
 			game.Run("wait 1.5");
-			Assert.Equal("30 85", Get(game, "Unit_1 Player_Unit MainWeapon.Magazine", "Unit_1 Player_Unit MainWeapon.RemainMaxMagazine"));
+			Assert.Equal(full + " 85", Get(game, "Unit_1 Player_Unit MainWeapon.Magazine", "Unit_1 Player_Unit MainWeapon.RemainMaxMagazine"));
 		}
 	}
 
