@@ -399,9 +399,9 @@ public struct Equip
                 }
 
 
-                // Unity's integer Range excludes its upper bound, so Range(0, 1) always returns 0.
-                // Effects are therefore rolled whenever StatusRandomRate is greater than 0.
-                int randomValue = UnityEngine.Random.Range(0, 1);
+                // StatusRandomRate is a percentage, rolled over 0..99 as the space station's
+                // products are.
+                int randomValue = UnityEngine.Random.Range(0, 100);
 
                 /// 랜덤으로 무기에 장착된 효과를 생성한다.
                 /// 계산 방식
